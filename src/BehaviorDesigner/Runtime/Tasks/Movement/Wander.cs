@@ -1,0 +1,17 @@
+using BehaviorDesigner.Runtime.Tasks.Movement;
+using BehaviorDesigner.Runtime.Tasks.Unity.Math;
+using BehaviorDesigner.Runtime.Tasks.Unity.UnityGameObject;
+using Pathfinding;
+using UnityEngine;
+
+namespace BehaviorDesigner.Runtime.Tasks.Movement {
+    /// <summary>
+    /// Wander adds nothing to NavMeshAgentMovement; all behaviour is inherited.
+    /// </summary>
+    [TaskDescription("Wander using the Unity NavMesh.")]
+    [TaskCategory("Movement")]
+    [HelpURL("http://www.opsive.com/assets/BehaviorDesigner/Movement/documentation.php?id=9")]
+    [TaskIcon("Assets/Behavior Designer Movement/Editor/Icons/{SkinColor}WanderIcon.png")]
+    public class Wander : NavMeshAgentMovement {
+    }
+}

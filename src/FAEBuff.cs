@@ -1,0 +1,11 @@
+/// <summary>
+/// 加BUff
+/// </summary>
+public class FAEBuff : FightActionEffectBase
+{
+    public int[] m_szBuffID;
+
+    public FAEBuff()
+    {
+    }
+}

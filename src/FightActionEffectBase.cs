@@ -1,0 +1,8 @@
+public class FightActionEffectBase
+{
+    public JalveDex.TargetableObjectData m_pTagData;
+
+    public FightActionEffectBase()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameHotfix.Framework
+{
+    public interface IDispose
+    {
+        void Dispose();
+    }
+}

@@ -1,0 +1,42 @@
+using GameHotfix.Framework;
+using System.Collections.Generic;
+namespace GameHotfix.Game
+{
+	/// <summary>
+	/// Loads the equipment level-up table into a static map keyed by ID, shared by every instance.
+	/// </summary>
+	public class EquipLevelUpConfig : BaseConfig
+	{
+		public override void Deserialize(byte[] bytes)
+	    {
+	        // Clearing first lets a reload replace the table; a duplicate ID in the payload throws
+	        // from Dictionary.Add.
+	        _defDic.Clear();
+	        int offset = 0;
+	        int defCount = GameInit.Framework.ByteUtil.ReadSignedInt(bytes, ref offset);
+	        for (int i = 0; i < defCount; i++)
+	        {
+	            EquipLevelUpDef def = new EquipLevelUpDef();
+	            def.Parse(bytes,ref offset);
+	            _defDic.Add(def.ID, def);
+	        }
+	
+	    }
+	
+		/// <summary>
+		///设备升级
+		/// </summary>
+		public static EquipLevelUpDef Get(int ID)
+		{
+		    // Returns null for an unknown ID, so callers must check.
+		    _defDic.TryGetValue(ID, out EquipLevelUpDef def);
+		    return def;
+		}
+		
+		public static Dictionary<int, EquipLevelUpDef> GetDefDic()
+	    {
+	        return _defDic;
+	    }
+	    private static Dictionary<int, EquipLevelUpDef> _defDic = new Dictionary<int, EquipLevelUpDef>();
+	}
+}

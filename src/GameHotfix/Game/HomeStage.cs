@@ -1,0 +1,34 @@
+using GameInit.Framework;
+
+namespace GameHotfix.Game
+{
+    public class HomeStage : StageBase
+    {
+        public HomeStage() : base(StageType.HomeStage)
+        {
+        }
+
+        /// <summary>
+        /// Opens the home window first, then starts the music and fades the loading screen out over
+        /// 3 seconds.
+        /// </summary>
+        protected override async void OnEnter(params object[] args)
+        {
+            await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow((uint) WindowEnum.HomeWindow);
+            Framework.Singleton<SoundManager>.Instance.PlayBackGroundSound("AU_home_music");
+            Framework.DataModelBase<AnalyticsModel>.Instance.TrackHomeScene();
+            Singleton<LoadingManager>.Instance.HideLoading(false, 3f);
+        }
+
+        /// <summary>
+        /// Closes the home window and shows the loading screen again over 0.5 seconds, ready for
+        /// the next stage.
+        /// </summary>
+        protected override void OnExit()
+        {
+            Framework.Singleton<SoundManager>.Instance.StopAllSound();
+            Framework.Singleton<Framework.WindowManager>.Instance.CloseWindow((uint) WindowEnum.HomeWindow);
+            Singleton<LoadingManager>.Instance.HideLoading(true, 0.5f);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using GameHotfix.Framework;
+using System.Collections.Generic;
+namespace GameHotfix.Game
+{
+	/// <summary>
+	/// Loads the Lang_HK text table into a static map keyed by ID, shared by every instance.
+	/// </summary>
+	public class Lang_HKConfig : BaseConfig
+	{
+		public override void Deserialize(byte[] bytes)
+	    {
+	        // Clearing first lets a reload replace the table; a duplicate ID in the payload throws
+	        // from Dictionary.Add.
+	        _defDic.Clear();
+	        int offset = 0;
+	        int defCount = GameInit.Framework.ByteUtil.ReadSignedInt(bytes, ref offset);
+	        for (int i = 0; i < defCount; i++)
+	        {
+	            Lang_HKDef def = new Lang_HKDef();
+	            def.Parse(bytes,ref offset);
+	            _defDic.Add(def.ID, def);
+	        }
+	
+	    }
+	
+		/// <summary>
+		///海外版中文繁体
+		/// </summary>
+		public static Lang_HKDef Get(int ID)
+		{
+		    // Returns null for an unknown ID, so callers must check.
+		    _defDic.TryGetValue(ID, out Lang_HKDef def);
+		    return def;
+		}
+		
+		public static Dictionary<int, Lang_HKDef> GetDefDic()
+	    {
+	        return _defDic;
+	    }
+	    private static Dictionary<int, Lang_HKDef> _defDic = new Dictionary<int, Lang_HKDef>();
+	}
+}

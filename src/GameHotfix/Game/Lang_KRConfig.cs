@@ -1,0 +1,42 @@
+using GameHotfix.Framework;
+using System.Collections.Generic;
+namespace GameHotfix.Game
+{
+	/// <summary>
+	/// Loads the Lang_KR text table into a static map keyed by ID, shared by every instance.
+	/// </summary>
+	public class Lang_KRConfig : BaseConfig
+	{
+		public override void Deserialize(byte[] bytes)
+	    {
+	        // Clearing first lets a reload replace the table; a duplicate ID in the payload throws
+	        // from Dictionary.Add.
+	        _defDic.Clear();
+	        int offset = 0;
+	        int defCount = GameInit.Framework.ByteUtil.ReadSignedInt(bytes, ref offset);
+	        for (int i = 0; i < defCount; i++)
+	        {
+	            Lang_KRDef def = new Lang_KRDef();
+	            def.Parse(bytes,ref offset);
+	            _defDic.Add(def.ID, def);
+	        }
+	
+	    }
+	
+		/// <summary>
+		///韩文
+		/// </summary>
+		public static Lang_KRDef Get(int ID)
+		{
+		    // Returns null for an unknown ID, so callers must check.
+		    _defDic.TryGetValue(ID, out Lang_KRDef def);
+		    return def;
+		}
+		
+		public static Dictionary<int, Lang_KRDef> GetDefDic()
+	    {
+	        return _defDic;
+	    }
+	    private static Dictionary<int, Lang_KRDef> _defDic = new Dictionary<int, Lang_KRDef>();
+	}
+}

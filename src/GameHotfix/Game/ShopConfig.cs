@@ -1,0 +1,42 @@
+using GameHotfix.Framework;
+using System.Collections.Generic;
+namespace GameHotfix.Game
+{
+	/// <summary>
+	/// Loads the shop table into a static map keyed by ID, shared by every instance.
+	/// </summary>
+	public class ShopConfig : BaseConfig
+	{
+		public override void Deserialize(byte[] bytes)
+	    {
+	        // Clearing first lets a reload replace the table; a duplicate ID in the payload throws
+	        // from Dictionary.Add.
+	        _defDic.Clear();
+	        int offset = 0;
+	        int defCount = GameInit.Framework.ByteUtil.ReadSignedInt(bytes, ref offset);
+	        for (int i = 0; i < defCount; i++)
+	        {
+	            ShopDef def = new ShopDef();
+	            def.Parse(bytes,ref offset);
+	            _defDic.Add(def.ID, def);
+	        }
+	
+	    }
+	
+		/// <summary>
+		///商城
+		/// </summary>
+		public static ShopDef Get(int ID)
+		{
+		    // Returns null for an unknown ID, so callers must check.
+		    _defDic.TryGetValue(ID, out ShopDef def);
+		    return def;
+		}
+		
+		public static Dictionary<int, ShopDef> GetDefDic()
+	    {
+	        return _defDic;
+	    }
+	    private static Dictionary<int, ShopDef> _defDic = new Dictionary<int, ShopDef>();
+	}
+}

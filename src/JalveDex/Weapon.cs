@@ -1,0 +1,11 @@
+using UnityEngine;
+using JalveDex;
+
+namespace JalveDex
+{
+    //外表脚本
+    public class Weapon : FightEntity
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+using Mirror;
+
+public class MonsterShowItemNetworkEntity : NetworkBehaviour
+{
+    [SyncVar]
+    public MonsterShowItemData data;
+}

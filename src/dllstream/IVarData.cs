@@ -1,0 +1,17 @@
+using UnityEngine.SceneManagement;
+using UnityEngine;
+using GameLogic;
+
+namespace dllstream
+{
+    /// <summary>
+    /// Each serialisable message reports its own id and can write itself to and read itself from a
+    /// VarData stream.
+    /// </summary>
+    public interface IVarData
+    {
+        uint GetId();
+        VarData Marshal(VarData stream);
+        void Unmarshal(VarData stream);
+    }
+}
