@@ -13,26 +13,26 @@ namespace Battle.Grpc {
     static readonly string __ServiceName = "pb.MailApi";
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-    static readonly grpc::Marshaller<global::Battle.SSGetMailListReq> __Marshaller_pb_SSGetMailListReq = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.SSGetMailListReq.Parser));
+    static readonly grpc::Marshaller<global::Battle.Grpc.SSGetMailListReq> __Marshaller_pb_SSGetMailListReq = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.Grpc.SSGetMailListReq.Parser));
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-    static readonly grpc::Marshaller<global::Battle.SSGetMailListRes> __Marshaller_pb_SSGetMailListRes = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.SSGetMailListRes.Parser));
+    static readonly grpc::Marshaller<global::Battle.Grpc.SSGetMailListRes> __Marshaller_pb_SSGetMailListRes = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.Grpc.SSGetMailListRes.Parser));
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-    static readonly grpc::Marshaller<global::Battle.SSAddMailReq> __Marshaller_pb_SSAddMailReq = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.SSAddMailReq.Parser));
+    static readonly grpc::Marshaller<global::Battle.Grpc.SSAddMailReq> __Marshaller_pb_SSAddMailReq = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.Grpc.SSAddMailReq.Parser));
     /// <summary>
     /// SSAddMail and SSDeleteMail both reply with SSCommonRes, so this one marshaller serves both
     /// methods.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-    static readonly grpc::Marshaller<global::Battle.SSCommonRes> __Marshaller_pb_SSCommonRes = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.SSCommonRes.Parser));
+    static readonly grpc::Marshaller<global::Battle.Grpc.SSCommonRes> __Marshaller_pb_SSCommonRes = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.Grpc.SSCommonRes.Parser));
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-    static readonly grpc::Marshaller<global::Battle.SSDeleteMailReq> __Marshaller_pb_SSDeleteMailReq = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.SSDeleteMailReq.Parser));
+    static readonly grpc::Marshaller<global::Battle.Grpc.SSDeleteMailReq> __Marshaller_pb_SSDeleteMailReq = grpc::Marshallers.Create(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, global::Battle.Grpc.SSDeleteMailReq.Parser));
 
     /// <summary>
     /// Each method pairs the service name and method name with its request and response
     /// marshallers; the method name string must match the proto definition exactly on both sides.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-    static readonly grpc::Method<global::Battle.SSGetMailListReq, global::Battle.SSGetMailListRes> __Method_SSGetMailList = new grpc::Method<global::Battle.SSGetMailListReq, global::Battle.SSGetMailListRes>(
+    static readonly grpc::Method<global::Battle.Grpc.SSGetMailListReq, global::Battle.Grpc.SSGetMailListRes> __Method_SSGetMailList = new grpc::Method<global::Battle.Grpc.SSGetMailListReq, global::Battle.Grpc.SSGetMailListRes>(
         grpc::MethodType.Unary,
         __ServiceName,
         "SSGetMailList",
@@ -40,7 +40,7 @@ namespace Battle.Grpc {
         __Marshaller_pb_SSGetMailListRes);
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-    static readonly grpc::Method<global::Battle.SSAddMailReq, global::Battle.SSCommonRes> __Method_SSAddMail = new grpc::Method<global::Battle.SSAddMailReq, global::Battle.SSCommonRes>(
+    static readonly grpc::Method<global::Battle.Grpc.SSAddMailReq, global::Battle.Grpc.SSCommonRes> __Method_SSAddMail = new grpc::Method<global::Battle.Grpc.SSAddMailReq, global::Battle.Grpc.SSCommonRes>(
         grpc::MethodType.Unary,
         __ServiceName,
         "SSAddMail",
@@ -48,7 +48,7 @@ namespace Battle.Grpc {
         __Marshaller_pb_SSCommonRes);
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-    static readonly grpc::Method<global::Battle.SSDeleteMailReq, global::Battle.SSCommonRes> __Method_SSDeleteMail = new grpc::Method<global::Battle.SSDeleteMailReq, global::Battle.SSCommonRes>(
+    static readonly grpc::Method<global::Battle.Grpc.SSDeleteMailReq, global::Battle.Grpc.SSCommonRes> __Method_SSDeleteMail = new grpc::Method<global::Battle.Grpc.SSDeleteMailReq, global::Battle.Grpc.SSCommonRes>(
         grpc::MethodType.Unary,
         __ServiceName,
         "SSDeleteMail",
@@ -60,7 +60,7 @@ namespace Battle.Grpc {
     {
       // Index 8 is this service's position in the file descriptor's service list; it must stay in
       // step with the order of services in the proto file, or Descriptor returns another service.
-      get { return global::Battle.SsGameReflection.Descriptor.Services[8]; }
+      get { return global::Battle.Grpc.SsGameReflection.Descriptor.Services[8]; }
     }
 
     /// <summary>Base class for server-side implementations of MailApi</summary>
@@ -73,19 +73,19 @@ namespace Battle.Grpc {
       /// that method, but only with that error.
       /// </summary>
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual global::System.Threading.Tasks.Task<global::Battle.SSGetMailListRes> SSGetMailList(global::Battle.SSGetMailListReq request, grpc::ServerCallContext context)
+      public virtual global::System.Threading.Tasks.Task<global::Battle.Grpc.SSGetMailListRes> SSGetMailList(global::Battle.Grpc.SSGetMailListReq request, grpc::ServerCallContext context)
       {
         throw new grpc::RpcException(new grpc::Status(grpc::StatusCode.Unimplemented, ""));
       }
 
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual global::System.Threading.Tasks.Task<global::Battle.SSCommonRes> SSAddMail(global::Battle.SSAddMailReq request, grpc::ServerCallContext context)
+      public virtual global::System.Threading.Tasks.Task<global::Battle.Grpc.SSCommonRes> SSAddMail(global::Battle.Grpc.SSAddMailReq request, grpc::ServerCallContext context)
       {
         throw new grpc::RpcException(new grpc::Status(grpc::StatusCode.Unimplemented, ""));
       }
 
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual global::System.Threading.Tasks.Task<global::Battle.SSCommonRes> SSDeleteMail(global::Battle.SSDeleteMailReq request, grpc::ServerCallContext context)
+      public virtual global::System.Threading.Tasks.Task<global::Battle.Grpc.SSCommonRes> SSDeleteMail(global::Battle.Grpc.SSDeleteMailReq request, grpc::ServerCallContext context)
       {
         throw new grpc::RpcException(new grpc::Status(grpc::StatusCode.Unimplemented, ""));
       }
@@ -124,66 +124,66 @@ namespace Battle.Grpc {
       /// a null deadline means the call sets no deadline of its own.
       /// </summary>
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual global::Battle.SSGetMailListRes SSGetMailList(global::Battle.SSGetMailListReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual global::Battle.Grpc.SSGetMailListRes SSGetMailList(global::Battle.Grpc.SSGetMailListReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return SSGetMailList(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual global::Battle.SSGetMailListRes SSGetMailList(global::Battle.SSGetMailListReq request, grpc::CallOptions options)
+      public virtual global::Battle.Grpc.SSGetMailListRes SSGetMailList(global::Battle.Grpc.SSGetMailListReq request, grpc::CallOptions options)
       {
         // Blocks the calling thread until the response arrives or the call fails; a non-OK status
         // is raised as an RpcException. The null host argument leaves the host to the channel.
         return CallInvoker.BlockingUnaryCall(__Method_SSGetMailList, null, options, request);
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual grpc::AsyncUnaryCall<global::Battle.SSGetMailListRes> SSGetMailListAsync(global::Battle.SSGetMailListReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual grpc::AsyncUnaryCall<global::Battle.Grpc.SSGetMailListRes> SSGetMailListAsync(global::Battle.Grpc.SSGetMailListReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return SSGetMailListAsync(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual grpc::AsyncUnaryCall<global::Battle.SSGetMailListRes> SSGetMailListAsync(global::Battle.SSGetMailListReq request, grpc::CallOptions options)
+      public virtual grpc::AsyncUnaryCall<global::Battle.Grpc.SSGetMailListRes> SSGetMailListAsync(global::Battle.Grpc.SSGetMailListReq request, grpc::CallOptions options)
       {
         // Returns at once; the response and status are read from the returned call object, which
         // should be disposed when no longer needed so the call's resources are released.
         return CallInvoker.AsyncUnaryCall(__Method_SSGetMailList, null, options, request);
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual global::Battle.SSCommonRes SSAddMail(global::Battle.SSAddMailReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual global::Battle.Grpc.SSCommonRes SSAddMail(global::Battle.Grpc.SSAddMailReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return SSAddMail(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual global::Battle.SSCommonRes SSAddMail(global::Battle.SSAddMailReq request, grpc::CallOptions options)
+      public virtual global::Battle.Grpc.SSCommonRes SSAddMail(global::Battle.Grpc.SSAddMailReq request, grpc::CallOptions options)
       {
         return CallInvoker.BlockingUnaryCall(__Method_SSAddMail, null, options, request);
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual grpc::AsyncUnaryCall<global::Battle.SSCommonRes> SSAddMailAsync(global::Battle.SSAddMailReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual grpc::AsyncUnaryCall<global::Battle.Grpc.SSCommonRes> SSAddMailAsync(global::Battle.Grpc.SSAddMailReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return SSAddMailAsync(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual grpc::AsyncUnaryCall<global::Battle.SSCommonRes> SSAddMailAsync(global::Battle.SSAddMailReq request, grpc::CallOptions options)
+      public virtual grpc::AsyncUnaryCall<global::Battle.Grpc.SSCommonRes> SSAddMailAsync(global::Battle.Grpc.SSAddMailReq request, grpc::CallOptions options)
       {
         return CallInvoker.AsyncUnaryCall(__Method_SSAddMail, null, options, request);
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual global::Battle.SSCommonRes SSDeleteMail(global::Battle.SSDeleteMailReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual global::Battle.Grpc.SSCommonRes SSDeleteMail(global::Battle.Grpc.SSDeleteMailReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return SSDeleteMail(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual global::Battle.SSCommonRes SSDeleteMail(global::Battle.SSDeleteMailReq request, grpc::CallOptions options)
+      public virtual global::Battle.Grpc.SSCommonRes SSDeleteMail(global::Battle.Grpc.SSDeleteMailReq request, grpc::CallOptions options)
       {
         return CallInvoker.BlockingUnaryCall(__Method_SSDeleteMail, null, options, request);
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual grpc::AsyncUnaryCall<global::Battle.SSCommonRes> SSDeleteMailAsync(global::Battle.SSDeleteMailReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual grpc::AsyncUnaryCall<global::Battle.Grpc.SSCommonRes> SSDeleteMailAsync(global::Battle.Grpc.SSDeleteMailReq request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return SSDeleteMailAsync(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
       [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
-      public virtual grpc::AsyncUnaryCall<global::Battle.SSCommonRes> SSDeleteMailAsync(global::Battle.SSDeleteMailReq request, grpc::CallOptions options)
+      public virtual grpc::AsyncUnaryCall<global::Battle.Grpc.SSCommonRes> SSDeleteMailAsync(global::Battle.Grpc.SSDeleteMailReq request, grpc::CallOptions options)
       {
         return CallInvoker.AsyncUnaryCall(__Method_SSDeleteMail, null, options, request);
       }
@@ -256,9 +256,9 @@ namespace Battle.Grpc {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("grpc_csharp_plugin", null)]
     public static void BindService(grpc::ServiceBinderBase serviceBinder, MailApiBase serviceImpl)
     {
-      serviceBinder.AddMethod(__Method_SSGetMailList, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::Battle.SSGetMailListReq, global::Battle.SSGetMailListRes>(serviceImpl.SSGetMailList));
-      serviceBinder.AddMethod(__Method_SSAddMail, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::Battle.SSAddMailReq, global::Battle.SSCommonRes>(serviceImpl.SSAddMail));
-      serviceBinder.AddMethod(__Method_SSDeleteMail, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::Battle.SSDeleteMailReq, global::Battle.SSCommonRes>(serviceImpl.SSDeleteMail));
+      serviceBinder.AddMethod(__Method_SSGetMailList, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::Battle.Grpc.SSGetMailListReq, global::Battle.Grpc.SSGetMailListRes>(serviceImpl.SSGetMailList));
+      serviceBinder.AddMethod(__Method_SSAddMail, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::Battle.Grpc.SSAddMailReq, global::Battle.Grpc.SSCommonRes>(serviceImpl.SSAddMail));
+      serviceBinder.AddMethod(__Method_SSDeleteMail, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::Battle.Grpc.SSDeleteMailReq, global::Battle.Grpc.SSCommonRes>(serviceImpl.SSDeleteMail));
     }
 
   }
