@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Debug (the engine is not here): writes to the console.
+// Stands in for the Unity engine's Debug: writes log lines to the console.
 using System;
 
 namespace UnityEngine
@@ -8,5 +8,7 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogWarning(object message) => Console.WriteLine("[warning] " + message);
         public static void LogError(object message) => Console.Error.WriteLine("[error] " + message);
+        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
+        public static void LogException(Exception exception) => Console.Error.WriteLine("[exception] " + exception);
     }
 }

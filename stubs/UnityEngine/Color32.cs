@@ -1,0 +1,13 @@
+// Stands in for the Unity engine's Color32: an RGBA byte colour.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public partial struct Color32
+    {
+        public byte r, g, b, a;
+
+        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+    }
+}

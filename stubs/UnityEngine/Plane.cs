@@ -1,0 +1,17 @@
+// Stands in for the Unity engine's Plane: a normal and a distance from the origin.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public partial struct Plane
+    {
+        Vector3 m_Normal;
+        float m_Distance;
+
+        public Plane(Vector3 inNormal, Vector3 inPoint) { m_Normal = inNormal.normalized; m_Distance = -Vector3.Dot(m_Normal, inPoint); }
+
+        public Vector3 normal { get => m_Normal; set => m_Normal = value; }
+        public float distance { get => m_Distance; set => m_Distance = value; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stands in for the Unity engine's SerializeField: a non-public field saved with the object (Instantiate copies it).
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed partial class SerializeField : Attribute
+    {
+    }
+}

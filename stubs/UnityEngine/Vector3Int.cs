@@ -1,0 +1,22 @@
+// Stands in for the Unity engine's Vector3Int: a 3D int vector.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public partial struct Vector3Int : IEquatable<Vector3Int>
+    {
+        public int x, y, z;
+
+        public Vector3Int(int x, int y, int z) { this.x = x; this.y = y; this.z = z; }
+
+        public static implicit operator Vector3(Vector3Int v) => new Vector3(v.x, v.y, v.z);
+        public static bool operator ==(Vector3Int a, Vector3Int b) => a.x == b.x && a.y == b.y && a.z == b.z;
+        public static bool operator !=(Vector3Int a, Vector3Int b) => !(a == b);
+
+        public bool Equals(Vector3Int other) => this == other;
+        public override bool Equals(object other) => other is Vector3Int v && this == v;
+        public override int GetHashCode() => HashCode.Combine(x, y, z);
+        public override string ToString() => $"({x}, {y}, {z})";
+    }
+}
