@@ -1,0 +1,17 @@
+using Battle.Grpc;
+using JalveDex;
+
+namespace Battle.RpcService
+{
+    public partial class BattleMgrClient
+    {
+        /// <summary>
+        /// Charges the player's energy for the run at its start (BattleMgrApi.SSBattleStartCostEnergy).
+        /// </summary>
+        public void SSSyncBattleSettleCostEnergy(GamePlay gamePlay, long uid, int cost)
+        {
+            var req = new SSBattleStartCostEnergyReq { Uid = uid, RoomId = gamePlay?.m_room?.roomData?.roomId ?? "", CostEnergy = cost };
+            _ = Send(nameof(SSSyncBattleSettleCostEnergy), c => c.SSBattleStartCostEnergyAsync(req, deadline: Deadline()));
+        }
+    }
+}

@@ -1,0 +1,122 @@
+// Stands in for the battle manager: the pb.BattleMgrApi server a battle server registers with (each call it gets is
+// printed, the saves it receives are kept), and the typed commands that call the registered battle server's
+// pb.BattleApi: ping, create, info, remove.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using Battle.Grpc;
+using Google.Protobuf;
+using Grpc.Core;
+
+namespace BattleMgrStandIn
+{
+    public class BattleMgrService : BattleMgrApi.BattleMgrApiBase
+    {
+        readonly TextWriter m_out;
+        readonly TaskCompletionSource<SSRegisterBattleReq> m_registered = new TaskCompletionSource<SSRegisterBattleReq>(TaskCreationOptions.RunContinuationsAsynchronously);
+        Server m_server;
+        Channel m_battleChannel;
+        BattleApi.BattleApiClient m_battle;
+
+        /// <summary>Every call received, in order: "method {json}".</summary>
+        public readonly ConcurrentQueue<string> Calls = new ConcurrentQueue<string>();
+        /// <summary>The last save received per player uid.</summary>
+        public readonly ConcurrentDictionary<long, SSSyncBattleStoreReq> Saves = new ConcurrentDictionary<long, SSSyncBattleStoreReq>();
+
+        public BattleMgrService(TextWriter output) => m_out = output;
+
+        public Task<SSRegisterBattleReq> Registered => m_registered.Task;
+
+        /// <summary>Listens on host:port (port 0 picks a free one) and returns the bound port.</summary>
+        public int Start(string host, int port)
+        {
+            m_server = new Server { Services = { BattleMgrApi.BindService(this) } };
+            m_server.Ports.Add(new ServerPort(host, port, ServerCredentials.Insecure));
+            m_server.Start();
+            foreach (ServerPort bound in m_server.Ports) port = bound.BoundPort;
+            m_out.WriteLine($"[BattleMgr] listening on {host}:{port}");
+            return port;
+        }
+
+        public async Task StopAsync()
+        {
+            if (m_battleChannel != null) await m_battleChannel.ShutdownAsync();
+            if (m_server != null) await m_server.KillAsync();
+        }
+
+        Task<SSCommonRes> Got(string method, IMessage request)
+        {
+            string line = $"{method} {request}";
+            Calls.Enqueue(line);
+            m_out.WriteLine("[BattleMgr] <- " + line);
+            return Task.FromResult(new SSCommonRes { Code = 0, Message = "Success" });
+        }
+
+        public override Task<SSCommonRes> SSRegisterBattle(SSRegisterBattleReq request, ServerCallContext context)
+        {
+            m_battleChannel?.ShutdownAsync();
+            m_battleChannel = new Channel(request.GrpcAddr, ChannelCredentials.Insecure);
+            m_battle = new BattleApi.BattleApiClient(m_battleChannel);
+            m_registered.TrySetResult(request);
+            return Got(nameof(SSRegisterBattle), request);
+        }
+
+        public override Task<SSCommonRes> SSSyncBattleStore(SSSyncBattleStoreReq request, ServerCallContext context)
+        {
+            Saves[request.Uid] = request;
+            return Got(nameof(SSSyncBattleStore), request);
+        }
+
+        public override Task<SSCommonRes> SSSyncBattleCreateRoom(SSBattleCreateRoomRes request, ServerCallContext context) => Got(nameof(SSSyncBattleCreateRoom), request);
+        public override Task<SSCommonRes> SSSyncRoomInfo(SSSyncRoomInfoReq request, ServerCallContext context) => Got(nameof(SSSyncRoomInfo), request);
+        public override Task<SSCommonRes> SSSyncAllRoomInfo(SSSyncAllRoomInfoReq request, ServerCallContext context) => Got(nameof(SSSyncAllRoomInfo), request);
+        public override Task<SSCommonRes> SSSyncRoomResultInfo(SSSyncRoomResultInfoReq request, ServerCallContext context) => Got(nameof(SSSyncRoomResultInfo), request);
+        public override Task<SSCommonRes> SSSyncRoomGameOverInfo(SSSyncRoomGameOverInfoReq request, ServerCallContext context) => Got(nameof(SSSyncRoomGameOverInfo), request);
+        public override Task<SSCommonRes> SSBattleStartCostEnergy(SSBattleStartCostEnergyReq request, ServerCallContext context) => Got(nameof(SSBattleStartCostEnergy), request);
+        public override Task<SSCommonRes> SSBattleRemoveRoom(SSBattleRemoveRoomReq request, ServerCallContext context) => Got(nameof(SSBattleRemoveRoom), request);
+        public override Task<SSCommonRes> SSOnUserLogin(SSOnUserLoginReq request, ServerCallContext context) => Got(nameof(SSOnUserLogin), request);
+        public override Task<SSCommonRes> SSBattleUpdateItem(SSBattleUpdateItemReq request, ServerCallContext context) => Got(nameof(SSBattleUpdateItem), request);
+
+        /// <summary>
+        /// Runs one typed command against the registered battle server and returns its answer:
+        /// ping | create roomId [maxUser [uid ...]] | info roomId | remove roomId [opCode] | saves
+        /// </summary>
+        public async Task<IMessage> Command(string line)
+        {
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return null;
+            if (words[0] == "saves")
+            {
+                foreach (var save in Saves.Values) m_out.WriteLine("[BattleMgr] save " + save);
+                return null;
+            }
+            if (m_battle == null) throw new InvalidOperationException("no battle server has registered yet");
+            DateTime deadline = DateTime.UtcNow.AddSeconds(5);
+            IMessage res;
+            switch (words[0])
+            {
+                case "ping":
+                    res = await m_battle.SSPingAsync(new SSPingReq { ServerId = 1, Ts = DateTimeOffset.UtcNow.ToUnixTimeSeconds() }, deadline: deadline);
+                    break;
+                case "create":
+                    var create = new SSCreateRoomReq { RoomId = words[1], LevelId = 1, RoomName = words[1], MaxUser = words.Length > 2 ? int.Parse(words[2]) : 1 };
+                    for (int i = 3; i < words.Length; i++) create.Players.Add(new RoomPlayer { Uid = long.Parse(words[i]) });
+                    if (create.Players.Count > 0) create.Creator = create.Players[0].Uid;
+                    res = await m_battle.SSCreateRoomAsync(create, deadline: deadline);
+                    break;
+                case "info":
+                    res = await m_battle.SSGetRoomInfoAsync(new SSGetRoomInfoReq { RoomId = words[1] }, deadline: deadline);
+                    break;
+                case "remove":
+                    res = await m_battle.SSRemoveRoomAsync(new SSRemoveRoomReq { RoomId = words[1], OpCode = words.Length > 2 ? int.Parse(words[2]) : 0 }, deadline: deadline);
+                    break;
+                default:
+                    throw new ArgumentException("commands: ping | create roomId [maxUser [uid ...]] | info roomId | remove roomId [opCode] | saves");
+            }
+            m_out.WriteLine($"[BattleMgr] -> {words[0]}: {res}");
+            return res;
+        }
+    }
+}
