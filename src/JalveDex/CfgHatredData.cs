@@ -54,7 +54,7 @@ namespace JalveDex
             // with nHId 3 give 5, and with no -1 entry the answer is 0.
             for (int index = 0; index < m_szHatredDatazDic[type].Count; index++)
             {
-                if (m_szHatredDatazDic[type][index].m_nValId == nHId || m_szHatredDatazDic[type][index].m_nValId == nHType)
+                if (m_szHatredDatazDic[type][index].m_nValId != -1 && (m_szHatredDatazDic[type][index].m_nValId == nHId || m_szHatredDatazDic[type][index].m_nValId == nHType))
                 {
                     return m_szHatredDatazDic[type][index].m_nValue;
                 }

@@ -310,9 +310,9 @@ namespace Battle.ConfMgr
                 if (csType == null)
                 {
                     Debug.LogWarning($"Can not get data row type with class name {strType}");
-                    // break stops the whole loop, so every table after the first missing type is
-                    // left unloaded.
-                    break;
+                    // A name with no row class is skipped; the tables after it still load.
+                    handle.Release();
+                    continue;
                 }
                 var cfg = Activator.CreateInstance(csType);
                 BasicCfg g = cfg as BasicCfg;

@@ -1,0 +1,10 @@
+namespace JalveDex
+{
+    /// <summary>
+    /// DRCPNSkillAction.m_nPosType.
+    /// </summary>
+    public enum DRCPNActionParamType
+    {
+        GlobleFlyHeight = 1,
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using GHGameKit;
+
+namespace JalveDex
+{
+    /// <summary>
+    /// BUFF
+    /// </summary>
+    [Serializable]
+    public class DRCPNBuff : BasicCfg
+    {
+        public int m_nBuffID = 0;
+        public string m_sName = string.Empty;
+        public int m_nType = 0;
+        public int m_nTimeLong = 0;
+        public int[] m_szBuffParameters = Array.Empty<int>();
+
+        public static Dictionary<int, DRCPNBuff> m_szDict = new Dictionary<int, DRCPNBuff>();
+
+        public override int Id => m_nBuffID;
+
+        public override bool ParseDataRow(string json)
+        {
+            m_szDict = JsonU.LoadU<int, DRCPNBuff>(json);
+            return true;
+        }
+
+        /// <summary>
+        /// Unknown ids fall back to row 1000, then null.
+        /// </summary>
+        public static DRCPNBuff GetCfgData(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            if (m_szDict.TryGetValue(1000, out data))
+            {
+                return data;
+            }
+            return null;
+        }
+
+        public static DRCPNBuff GetConfig(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using GHGameKit;
+
+namespace JalveDex
+{
+    /// <summary>
+    /// 掉落列表
+    /// </summary>
+    [Serializable]
+    public class DRCPNDropListInfo : BasicCfg
+    {
+        public int m_nId = 0;
+        public int[][] m_szData = Array.Empty<int[]>();	// [itemId, count, weight, ...]
+        public int[] m_count = Array.Empty<int>();	// draw count [min, max]
+        public int m_drawType = 0;	// 1 in order, 0 by weight
+        public int[] m_szQualityWeight = Array.Empty<int>();
+
+        public static Dictionary<int, DRCPNDropListInfo> m_szDict = new Dictionary<int, DRCPNDropListInfo>();
+
+        public override int Id => m_nId;
+
+        public override bool ParseDataRow(string json)
+        {
+            m_szDict = JsonU.LoadU<int, DRCPNDropListInfo>(json);
+            return true;
+        }
+
+        /// <summary>
+        /// Unknown ids fall back to row 1000, then null.
+        /// </summary>
+        public static DRCPNDropListInfo GetCfgData(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            if (m_szDict.TryGetValue(1000, out data))
+            {
+                return data;
+            }
+            return null;
+        }
+
+        public static DRCPNDropListInfo GetConfig(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using GHGameKit;
+
+namespace JalveDex
+{
+    /// <summary>
+    /// 装备
+    /// </summary>
+    [Serializable]
+    public class DRCPNEquipData : BasicCfg
+    {
+        public int m_nEquipID = 0;
+        public int m_nPosType = 0;
+
+        public static Dictionary<int, DRCPNEquipData> m_szDict = new Dictionary<int, DRCPNEquipData>();
+
+        public override int Id => m_nEquipID;
+
+        public override bool ParseDataRow(string json)
+        {
+            m_szDict = JsonU.LoadU<int, DRCPNEquipData>(json);
+            return true;
+        }
+
+        /// <summary>
+        /// Unknown ids fall back to row 1000, then null.
+        /// </summary>
+        public static DRCPNEquipData GetCfgData(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            if (m_szDict.TryGetValue(1000, out data))
+            {
+                return data;
+            }
+            return null;
+        }
+
+        public static DRCPNEquipData GetConfig(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using GHGameKit;
+
+namespace JalveDex
+{
+    /// <summary>
+    /// 遭遇战斗元素
+    /// </summary>
+    [Serializable]
+    public class DRCPNFAEleEnFight : BasicCfg
+    {
+        public int m_nId = 0;
+        public int m_nNPCId = 0;
+        public bool m_bWinKeep = false;
+        public int[][] m_szMGroups = Array.Empty<int[]>();	// waves [monster group, delay sec]
+        public int m_nMaxSec = 0;
+        public int m_nWinDropId = 0;
+        public int m_nLoseDropId = 0;
+        public bool m_bCreateWhenClear = false;
+        public int m_nFCanReStart = 0;
+
+        public static Dictionary<int, DRCPNFAEleEnFight> m_szDict = new Dictionary<int, DRCPNFAEleEnFight>();
+
+        public override int Id => m_nId;
+
+        public override bool ParseDataRow(string json)
+        {
+            m_szDict = JsonU.LoadU<int, DRCPNFAEleEnFight>(json);
+            return true;
+        }
+
+        /// <summary>
+        /// Unknown ids fall back to row 1000, then null.
+        /// </summary>
+        public static DRCPNFAEleEnFight GetCfgData(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            if (m_szDict.TryGetValue(1000, out data))
+            {
+                return data;
+            }
+            return null;
+        }
+
+        public static DRCPNFAEleEnFight GetConfig(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            return null;
+        }
+
+        public int TotalMWaves()
+        {
+            return m_szMGroups.Length;
+        }
+
+        /// <summary>
+        /// The monster group of wave nIndex (from 0), null past the last.
+        /// </summary>
+        public DRCPNFAMGInfo GetMGInfo(int nIndex)
+        {
+            if (nIndex < 0 || nIndex >= m_szMGroups.Length) return null;
+            return DRCPNFAMGInfo.GetFAMGroup(m_szMGroups[nIndex][0]);
+        }
+
+        public int GetMGDealSec(int nIndex)
+        {
+            if (nIndex < 0 || nIndex >= m_szMGroups.Length || m_szMGroups[nIndex].Length < 2) return 0;
+            return m_szMGroups[nIndex][1];
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using GHGameKit;
+
+namespace JalveDex
+{
+    /// <summary>
+    /// 地图信息
+    /// </summary>
+    [Serializable]
+    public class DRCPNMapInfo : BasicCfg
+    {
+        public int m_nMapID = 0;
+        public string m_sName = string.Empty;
+        public int m_nMapType = 0;
+        public string AssetPath = string.Empty;	// map prefab under Assets/Scenes/GamePlay
+
+        public static Dictionary<int, DRCPNMapInfo> m_szDict = new Dictionary<int, DRCPNMapInfo>();
+
+        public override int Id => m_nMapID;
+
+        public override bool ParseDataRow(string json)
+        {
+            m_szDict = JsonU.LoadU<int, DRCPNMapInfo>(json);
+            return true;
+        }
+
+        /// <summary>
+        /// Unknown ids fall back to row 1000, then null.
+        /// </summary>
+        public static DRCPNMapInfo GetCfgData(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            if (m_szDict.TryGetValue(1000, out data))
+            {
+                return data;
+            }
+            return null;
+        }
+
+        public static DRCPNMapInfo GetConfig(int id)
+        {
+            if (m_szDict.TryGetValue(id, out var data))
+            {
+                return data;
+            }
+            return null;
+        }
+    }
+}
