@@ -11,7 +11,6 @@ namespace JalveDex
     public class DRCPNAttrInfo : BasicCfg
     {
         public int m_nAttrID = 0;
-        public string m_sName = string.Empty;
 
         public static Dictionary<int, DRCPNAttrInfo> m_szDict = new Dictionary<int, DRCPNAttrInfo>();
 
@@ -21,31 +20,6 @@ namespace JalveDex
         {
             m_szDict = JsonU.LoadU<int, DRCPNAttrInfo>(json);
             return true;
-        }
-
-        /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNAttrInfo GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        public static DRCPNAttrInfo GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
         }
 
         /// <summary>

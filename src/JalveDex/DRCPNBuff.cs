@@ -11,9 +11,7 @@ namespace JalveDex
     public class DRCPNBuff : BasicCfg
     {
         public int m_nBuffID = 0;
-        public string m_sName = string.Empty;
         public int m_nType = 0;
-        public int m_nTimeLong = 0;
         public int[] m_szBuffParameters = Array.Empty<int>();
 
         public static Dictionary<int, DRCPNBuff> m_szDict = new Dictionary<int, DRCPNBuff>();
@@ -36,15 +34,6 @@ namespace JalveDex
                 return data;
             }
             if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        public static DRCPNBuff GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
             {
                 return data;
             }

@@ -22,30 +22,5 @@ namespace JalveDex
             m_szDict = JsonU.LoadU<int, DRCPNDrawWordEntry>(json);
             return true;
         }
-
-        /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNDrawWordEntry GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        public static DRCPNDrawWordEntry GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
-        }
     }
 }

@@ -46,15 +46,6 @@ namespace JalveDex
             return null;
         }
 
-        public static DRCPNFAEleEnFight GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
-        }
-
         public int TotalMWaves()
         {
             return m_szMGroups.Length;

@@ -38,14 +38,5 @@ namespace JalveDex
             }
             return null;
         }
-
-        public static DRCPNFAEleIncMAttr GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
-        }
     }
 }

@@ -11,7 +11,6 @@ namespace JalveDex
     public class DRCPNFAEleTypeInfo : BasicCfg
     {
         public int m_nEType = 0;
-        public string m_sName = string.Empty;
 
         public static Dictionary<int, DRCPNFAEleTypeInfo> m_szDict = new Dictionary<int, DRCPNFAEleTypeInfo>();
 

@@ -41,15 +41,6 @@ namespace JalveDex
             return null;
         }
 
-        public static DRCPNFALvlCfg GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
-        }
-
         /// <summary>
         /// The chapter holding depth nDepth, 0 when none does.
         /// </summary>

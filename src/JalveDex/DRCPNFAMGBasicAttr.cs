@@ -26,31 +26,6 @@ namespace JalveDex
         }
 
         /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNFAMGBasicAttr GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        public static DRCPNFAMGBasicAttr GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        /// <summary>
         /// The attributes monster nMonsterId gets in group nGroupId; null when none are set.
         /// </summary>
         public static int[] GetAddAttr(int nGroupId, int nMonsterId)

@@ -24,31 +24,6 @@ namespace JalveDex
         }
 
         /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNFAMPool GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        public static DRCPNFAMPool GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        /// <summary>
         /// A group of pool nPoolId, drawn by weight; null when the pool or the group is missing.
         /// </summary>
         public static DRCPNFAMGInfo GetFAGByPId(int nPoolId)

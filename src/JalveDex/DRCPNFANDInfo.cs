@@ -28,31 +28,6 @@ namespace JalveDex
             return true;
         }
 
-        /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNFANDInfo GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        public static DRCPNFANDInfo GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
-        }
-
         public List<int> GetAddAttr()
         {
             return new List<int>(m_szAddAttr);

@@ -11,7 +11,6 @@ namespace JalveDex
     public class DRCPNItem : BasicCfg
     {
         public int m_nItemID = 0;
-        public string m_sName = string.Empty;
         public int m_nType = 0;
         public int m_nTypeC = 0;
         public int m_nQa = 0;

@@ -11,9 +11,7 @@ namespace JalveDex
     public class DRCPNMonster : BasicCfg
     {
         public int m_nMonsterID = 0;
-        public string m_sName = string.Empty;
         public int m_nType = 0;
-        public int m_nEntityId = 0;
         public int m_nAIID = 0;
         public int m_nAttrID = 0;	// DRCPNMonsterAttrInfo
         public int[] m_szPOrder = Array.Empty<int>();	// spawn point orders it may take
@@ -27,22 +25,6 @@ namespace JalveDex
         {
             m_szDict = JsonU.LoadU<int, DRCPNMonster>(json);
             return true;
-        }
-
-        /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNMonster GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
         }
 
         public static DRCPNMonster GetConfig(int id)

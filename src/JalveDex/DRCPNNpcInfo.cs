@@ -11,7 +11,6 @@ namespace JalveDex
     public class DRCPNNpcInfo : BasicCfg
     {
         public int m_nNpcId = 0;
-        public string m_sName = string.Empty;
         public int m_nEntityId = 0;
         public int[] m_szNpcSvr = Array.Empty<int>();	// services (DRCPNNpcService)
 

@@ -12,8 +12,6 @@ namespace JalveDex
     {
         public int m_nTargetId = 0;
         public int m_nOrderType = 0;
-        public int m_nCount = 0;
-        public int m_nRange = 0;
         public int m_nExtentHeight = 0;
 
         public static Dictionary<int, DRCPNSkillTarget> m_szDict = new Dictionary<int, DRCPNSkillTarget>();
@@ -24,22 +22,6 @@ namespace JalveDex
         {
             m_szDict = JsonU.LoadU<int, DRCPNSkillTarget>(json);
             return true;
-        }
-
-        /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNSkillTarget GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
         }
 
         public static DRCPNSkillTarget GetConfig(int id)

@@ -11,7 +11,6 @@ namespace JalveDex
     public class DRCPNSkillWarnArea : BasicCfg
     {
         public int m_nId = 0;
-        public int m_nWarnType = 0;
         public int[] m_szWarnTypeParam = Array.Empty<int>();
         public int[] m_szExtraParam = Array.Empty<int>();
 
@@ -23,31 +22,6 @@ namespace JalveDex
         {
             m_szDict = JsonU.LoadU<int, DRCPNSkillWarnArea>(json);
             return true;
-        }
-
-        /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNSkillWarnArea GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        public static DRCPNSkillWarnArea GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
         }
     }
 }

@@ -28,31 +28,6 @@ namespace JalveDex
         }
 
         /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNWeaponLexicon GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        public static DRCPNWeaponLexicon GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        /// <summary>
         /// The schemes giving nWordNum words; with nPityQua set, only those with at least nPityCount
         /// words of that quality (3 blue, 4 purple, 6 orange).
         /// </summary>

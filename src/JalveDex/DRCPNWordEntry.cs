@@ -11,7 +11,6 @@ namespace JalveDex
     public class DRCPNWordEntry : BasicCfg
     {
         public int m_nWordEntryId = 0;
-        public string m_sName = string.Empty;
         public int m_nQuality = 0;
         public int m_nType = 0;
 
@@ -23,22 +22,6 @@ namespace JalveDex
         {
             m_szDict = JsonU.LoadU<int, DRCPNWordEntry>(json);
             return true;
-        }
-
-        /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNWordEntry GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
         }
 
         public static DRCPNWordEntry GetConfig(int id)

@@ -24,31 +24,6 @@ namespace JalveDex
         }
 
         /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNWordGroup GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        public static DRCPNWordGroup GetConfig(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            return null;
-        }
-
-        /// <summary>
         /// Word nWordEntryId's star level (from 1) in its group, and the word one star below (0 for
         /// the first).
         /// </summary>

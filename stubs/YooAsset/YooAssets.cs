@@ -11,7 +11,7 @@ namespace YooAsset
         /// The folder the assets are read from; a location is a path under it, with or without its
         /// extension ("Scene" finds Scene.json).
         /// </summary>
-        public static string AssetRoot { get; set; } = Path.Combine(AppContext.BaseDirectory, "Data");
+        public static string AssetRoot { get; } = Path.Combine(AppContext.BaseDirectory, "Data");
 
         public static AssetHandle LoadAssetSync<T>(string location) where T : UnityEngine.Object
         {

@@ -68,7 +68,7 @@ namespace Game.Tests
                 int rows = JArray.Parse(handle.GetAssetObject<TextAsset>().text).Count;
                 Assert.True(rows == ((ICollection)dict.GetValue(null)).Count, name);
             }
-            Assert.Equal(1, DRCPNFixTimeSpace.GetConfig(1).m_nNLvlId);
+            Assert.Equal(1, DRCPNFixTimeSpace.m_szDict[1].m_nNLvlId);
             Assert.Equal(3, DRCPNFANCfg.GetLNData(1).Count);
         }
 
