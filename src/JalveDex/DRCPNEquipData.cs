@@ -11,7 +11,7 @@ namespace JalveDex
     public class DRCPNEquipData : BasicCfg
     {
         public int m_nEquipID = 0;
-        public int m_nPosType = 0;
+        public Equip_Pos_Type m_nPosType;
 
         public static Dictionary<int, DRCPNEquipData> m_szDict = new Dictionary<int, DRCPNEquipData>();
 

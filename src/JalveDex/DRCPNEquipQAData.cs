@@ -10,13 +10,14 @@ namespace JalveDex
     [Serializable]
     public class DRCPNEquipQAData : BasicCfg
     {
+        public int m_nQA = 0;
         public int m_nQaLevel = 0;
         public int[][] m_szCmbEquipList = Array.Empty<int[]>();
         public int[][] m_szCmbPosList = Array.Empty<int[]>();
 
         public static Dictionary<int, DRCPNEquipQAData> m_szDict = new Dictionary<int, DRCPNEquipQAData>();
 
-        public override int Id => m_nQaLevel;
+        public override int Id => m_nQA;
 
         public override bool ParseDataRow(string json)
         {

@@ -16,8 +16,8 @@ namespace JalveDex
         public float[] m_szPos = Array.Empty<float>();	// born points [x, y, z, rot, weight, ...]
         public int[] m_szBornTask = null;
         public int[] m_szDestoryTask = null;
-        public int m_nUsePartnerID = 0;
-        public int m_nUnusePartnerID = 0;
+        public int[] m_nUsePartnerID = null;
+        public int[] m_nUnusePartnerID = null;
 
         public static Dictionary<int, DRCPNNpcBorn> m_szDict = new Dictionary<int, DRCPNNpcBorn>();
 

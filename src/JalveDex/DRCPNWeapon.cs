@@ -38,6 +38,8 @@ namespace JalveDex
         public int Shoot_Accuracy_Floor = 0;
         public int Shoot_Accuracy_Floor_Time = 0;
         public int Shoot_Accuracy_Cease = 0;
+        public AimParam m_pLabianAimParam = new AimParam();
+        public AimParam m_pSightAimParam = new AimParam();
 
         public static Dictionary<int, DRCPNWeapon> m_szDict = new Dictionary<int, DRCPNWeapon>();
 
