@@ -86,7 +86,8 @@ namespace JalveDex
         }
 
         /// <summary>
-        /// The exit effect to the next room: the same map, the same map theme, or another map.
+        /// The exit NPC towards the next room: the one for the same (or a linked) map, for the same
+        /// map theme, or the main exit.
         /// </summary>
         public int GetACAsset(bool bSameMap, bool bSameMapType, bool bLinkMap)
         {
