@@ -11,7 +11,7 @@ namespace JalveDex
     public class DRCPNEquipData : BasicCfg
     {
         public int m_nEquipID = 0;
-        public int m_nPosType = 0;
+        public Equip_Pos_Type m_nPosType;
 
         public static Dictionary<int, DRCPNEquipData> m_szDict = new Dictionary<int, DRCPNEquipData>();
 
@@ -21,22 +21,6 @@ namespace JalveDex
         {
             m_szDict = JsonU.LoadU<int, DRCPNEquipData>(json);
             return true;
-        }
-
-        /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNEquipData GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
         }
 
         public static DRCPNEquipData GetConfig(int id)

@@ -38,6 +38,8 @@ namespace JalveDex
         public int Shoot_Accuracy_Floor = 0;
         public int Shoot_Accuracy_Floor_Time = 0;
         public int Shoot_Accuracy_Cease = 0;
+        public AimParam m_pLabianAimParam = new AimParam();
+        public AimParam m_pSightAimParam = new AimParam();
 
         public static Dictionary<int, DRCPNWeapon> m_szDict = new Dictionary<int, DRCPNWeapon>();
 
@@ -47,22 +49,6 @@ namespace JalveDex
         {
             m_szDict = JsonU.LoadU<int, DRCPNWeapon>(json);
             return true;
-        }
-
-        /// <summary>
-        /// Unknown ids fall back to row 1000, then null.
-        /// </summary>
-        public static DRCPNWeapon GetCfgData(int id)
-        {
-            if (m_szDict.TryGetValue(id, out var data))
-            {
-                return data;
-            }
-            if (m_szDict.TryGetValue(1000, out data))
-            {
-                return data;
-            }
-            return null;
         }
 
         public static DRCPNWeapon GetConfig(int id)
