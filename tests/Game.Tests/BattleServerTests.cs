@@ -10,6 +10,10 @@ using Xunit;
 
 namespace Game.Tests
 {
+    /// <summary>The tests that use the battle manager's address and the player loop run alone.</summary>
+    [CollectionDefinition("BattleMgr", DisableParallelization = true)]
+    public class BattleMgrCollection { }
+
     /// <summary>
     /// The battle server against the battle-manager stand-in, over real gRPC channels on 127.0.0.1
     /// (the battle manager's address is the one in server_config.json).
