@@ -1,0 +1,13 @@
+// Stand-in for Mirror's built-in RpcMessage (fields as GeneratedNetworkCode reads and writes them).
+using System;
+
+namespace Mirror
+{
+    public partial struct RpcMessage : NetworkMessage
+    {
+        public uint netId;
+        public byte componentIndex;
+        public ushort functionHash;
+        public ArraySegment<byte> payload;
+    }
+}
