@@ -17,6 +17,9 @@ namespace Battle
     /// </summary>
     public class BattleRoomManager : MonoSingleton<BattleRoomManager>
     {
+        /// <summary>The room prefab's asset id in spawn messages.</summary>
+        public const uint RoomAssetId = 1;
+
         /// <summary>Unix time (s) of the battle manager's last SSPing.</summary>
         public int battlemgr_ping_ts;
 
@@ -165,7 +168,7 @@ namespace Battle
                 roomData.sceneIndex = sceneIndex;
                 var go = new GameObject($"BattleRoom_{roomData.roomId}");
                 SceneManager.MoveGameObjectToScene(go, scene);
-                go.AddComponent<NetworkIdentity>();
+                go.AddComponent<NetworkIdentity>().assetId = RoomAssetId;
                 go.AddComponent<BattleRoomNetworkEntity>();
                 var room = go.AddComponent<BattleRoom>();
                 m_rooms[roomData.roomId] = room;
