@@ -1,4 +1,7 @@
 using System;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -107,5 +110,69 @@ namespace Game.Tests
             for (int i = 0; i < 100 && !m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"e1\"")); i++) await Task.Delay(50);
             Assert.Contains(m_battleMgr.Calls, c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"e1\"") && c.Contains($"\"delCode\": {(int)JalveDex.FAUnitMode.GFReason.ROOM_TIMEOUT}"));
         }
+
+        /// <summary>
+        /// Runs the example's start command with a battle-manager stand-in of its own, and calls body
+        /// once the server has registered.
+        /// </summary>
+        static async Task WithExample(string args, Func<BattleMgrService, SSRegisterBattleReq, Task> body)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var battleMgr = new BattleMgrService(TextWriter.Null);
+            battleMgr.Start("127.0.0.1", port);
+
+            string dll = typeof(BattleServerExample.Program).Assembly.Location;
+            var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet",
+                $"\"{dll}\" --battlemgraddr=127.0.0.1:{port} {args}")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Path.GetDirectoryName(dll),
+            };
+            using Process process = Process.Start(info);
+            process.OutputDataReceived += (_, _) => { };
+            process.BeginOutputReadLine();
+            try
+            {
+                await body(battleMgr, await battleMgr.Registered.WaitAsync(TimeSpan.FromSeconds(30)));
+            }
+            finally
+            {
+                process.StandardInput.WriteLine("quit");
+                if (!process.WaitForExit(10000)) process.Kill();
+                await battleMgr.StopAsync();
+            }
+        }
+
+        [Fact]
+        public Task CommandLineReachesTheServer() => WithExample("--battlename=CmdLine01 -port 7790", async (battleMgr, registered) =>
+        {
+            Assert.Equal(("CmdLine01", 7790), (registered.BattleName, registered.Port));
+            Assert.Equal(0, ((SSCreateRoomRes)await battleMgr.Command("create p1 1 1")).Code);
+        });
+
+        [Fact]
+        public Task JoinWithAnUnlistedUidIsRefused() => WithExample("-port 7791", async (battleMgr, registered) =>
+        {
+            await battleMgr.Command("create j1 2 41 42");
+            for (int i = 0; i < 100 && ((SSGetRoomInfoRes)await battleMgr.Command("info j1")).Status != (int)RoomStatus.Waiting; i++) await Task.Delay(50);
+            var client = new GameClientStandIn.GameClient(TextWriter.Null);
+            client.Command("connect 127.0.0.1:7791");
+            try
+            {
+                for (int i = 0; i < 200 && !Mirror.NetworkClient.isConnected; i++) { Frames(1); await Task.Delay(10); }
+                client.Command("join j1 99");
+                for (int i = 0; i < 200 && client.MatchAnswers.Count == 0; i++) { Frames(1); await Task.Delay(10); }
+                var answer = Assert.Single(client.MatchAnswers);
+                Assert.Equal((ClientMatchOperation.Error, "j1"), (answer.clientMatchOperation, answer.matchId));
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        });
     }
 }
