@@ -1,6 +1,5 @@
 using UnityEngine;
 using Newtonsoft.Json;
-using Sirenix.OdinInspector;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;

@@ -1,5 +1,4 @@
 using Cysharp.Threading.Tasks;
-using Sirenix.Utilities;
 using UnityEngine;
 using JalveDex;
 

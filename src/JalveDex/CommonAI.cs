@@ -1,5 +1,4 @@
 using JalveDex;
-using REGame;
 
 namespace JalveDex
 {
