@@ -23,6 +23,12 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
 
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = m_GameObject.GetComponent<T>();
+            return component != null;
+        }
+
         internal virtual void OnHierarchyActive(bool active) { }
 
         internal virtual void OnDestroying() { }

@@ -13,6 +13,15 @@ namespace UnityEngine
 
         public static Vector4 zero => new Vector4(0f, 0f, 0f, 0f);
 
+        public Vector4 normalized
+        {
+            get
+            {
+                float mag = MathF.Sqrt(x * x + y * y + z * z + w * w);
+                return mag > 1E-05f ? new Vector4(x / mag, y / mag, z / mag, w / mag) : zero;
+            }
+        }
+
         public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0f);
         public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
         public static implicit operator Vector4(Vector2 v) => new Vector4(v.x, v.y, 0f, 0f);
