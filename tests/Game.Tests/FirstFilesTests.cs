@@ -137,4 +137,25 @@ public class FirstFilesTests
         Assert.True(keep.activeSelf);
         Assert.True(body.activeSelf);
     }
+
+    [Fact]
+    public void QuaternionExtensions_SlerpAroundUpTakesTheShortWayThroughZero()
+    {
+        Quaternion half = UnityQuaternionExtensions.SlerpWithReferenceUp(
+            Quaternion.Euler(0, 350, 0), Quaternion.Euler(0, 10, 0), 0.5f, Vector3.up);
+
+        Assert.True(Vector3.Distance(Vector3.forward, half * Vector3.forward) < 1e-4f);
+    }
+
+    [Fact]
+    public void QuaternionExtensions_CameraRotationToTargetGivesPitchAndYaw()
+    {
+        Vector2 right = Quaternion.identity.GetCameraRotationToTarget(Vector3.right, Vector3.up);
+        Vector2 upAhead = Quaternion.identity.GetCameraRotationToTarget(new Vector3(0, 1, 1), Vector3.up);
+
+        Assert.Equal(0f, right.x, 3);
+        Assert.Equal(90f, right.y, 3);
+        Assert.Equal(-45f, upAhead.x, 3);
+        Assert.Equal(0f, upAhead.y, 3);
+    }
 }
