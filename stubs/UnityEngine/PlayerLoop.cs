@@ -64,8 +64,16 @@ namespace UnityEngine
                 if (c.m_Owner == (object)owner) c.m_Done = true;
         }
 
-        static MonoBehaviour[] Live() =>
-            s_Behaviours.OrderBy(b => b.GetType().GetCustomAttribute<DefaultExecutionOrder>(true)?.order ?? 0).ToArray();
+        static readonly Dictionary<Type, int> s_Order = new Dictionary<Type, int>();
+
+        static int Order(Type type)
+        {
+            if (!s_Order.TryGetValue(type, out int order))
+                s_Order[type] = order = type.GetCustomAttribute<DefaultExecutionOrder>(true)?.order ?? 0;
+            return order;
+        }
+
+        static MonoBehaviour[] Live() => s_Behaviours.OrderBy(b => Order(b.GetType())).ToArray();
 
         static void Send(string message)
         {

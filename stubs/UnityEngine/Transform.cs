@@ -1,9 +1,10 @@
 // Stands in for the Unity engine's Transform: the hierarchy and the local/world position, rotation and scale.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public partial class Transform : Component
+    public partial class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> m_Children = new List<Transform>();
         Transform m_Parent;
@@ -28,6 +29,7 @@ namespace UnityEngine
         public Transform root => m_Parent == null ? this : m_Parent.root;
         public int childCount => m_Children.Count;
         public Transform GetChild(int index) => m_Children[index];
+        public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
         public void SetParent(Transform p) => SetParent(p, true);
 
