@@ -1,10 +1,9 @@
 // Stands in for the Unity engine's Transform: the hierarchy and the local/world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public partial class Transform : Component, IEnumerable
+    public partial class Transform : Component, System.Collections.IEnumerable
     {
         internal readonly List<Transform> m_Children = new List<Transform>();
         Transform m_Parent;
@@ -29,7 +28,9 @@ namespace UnityEngine
         public Transform root => m_Parent == null ? this : m_Parent.root;
         public int childCount => m_Children.Count;
         public Transform GetChild(int index) => m_Children[index];
-        public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
+
+        // foreach over a transform walks its children as they were when it began.
+        public System.Collections.IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
         public void SetParent(Transform p) => SetParent(p, true);
 
