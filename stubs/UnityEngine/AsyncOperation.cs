@@ -1,4 +1,5 @@
-// Stands in for the Unity engine's AsyncOperation: a background job's progress, which the job that makes it sets.
+// Stand-in for UnityEngine.AsyncOperation (Unity engine): the handle of an asynchronous engine operation, whose
+// progress the operation that makes it sets.
 namespace UnityEngine
 {
     public partial class AsyncOperation : YieldInstruction
