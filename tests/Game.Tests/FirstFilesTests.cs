@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using JalveDex;
 using TrueSync;
@@ -157,5 +158,34 @@ public class FirstFilesTests
         Assert.Equal(90f, right.y, 3);
         Assert.Equal(-45f, upAhead.x, 3);
         Assert.Equal(0f, upAhead.y, 3);
+    }
+
+    [Fact]
+    public void GridMgr_BordersTakeTheCellUntilTheLastOneIsCleared()
+    {
+        var grid = new GridMgr();
+        grid.InitGrid(5, 4);
+        var cell = new Vector2Int(1, 1);
+
+        grid.UseGrid(new List<Vector2Int> { cell }, GridFlag.LeftBorder);
+        grid.UseSingleGrid(cell, GridFlag.UpBorder, false);
+        Assert.False(grid.GridValid(cell, 0f, GridFlag.Main));
+
+        grid.ClearSingleGrid(cell, GridFlag.LeftBorder);
+        Assert.False(grid.GridValid(cell, 0f, GridFlag.Main));
+        grid.ClearSingleGrid(cell, GridFlag.UpBorder);
+        Assert.True(grid.GridValid(cell, 0f, GridFlag.Main));
+    }
+
+    [Fact]
+    public void GridMgr_CoordinatesAreCentredAndOutsideCellsInvalid()
+    {
+        var grid = new GridMgr();
+        grid.InitGrid(5, 4);
+
+        Assert.True(grid.GridValid(new Vector2Int(-2, -1), 0f, GridFlag.Main));
+        Assert.True(grid.GridValid(new Vector2Int(2, 2), 0f, GridFlag.Main));
+        Assert.False(grid.GridValid(new Vector2Int(3, 0), 0f, GridFlag.Main));
+        Assert.False(grid.GridValid(new Vector2Int(0, -2), 0f, GridFlag.Main));
     }
 }
