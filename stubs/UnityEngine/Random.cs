@@ -1,11 +1,9 @@
-// Stands in for the Unity engine's Random: one seeded System.Random for the whole game.
+// Stands in for the Unity engine's Random: one System.Random for the whole game.
 namespace UnityEngine
 {
     public static partial class Random
     {
         static System.Random s_Random = new System.Random();
-
-        public static void InitState(int seed) => s_Random = new System.Random(seed);
 
         public static float value => (float)s_Random.NextDouble();
 
