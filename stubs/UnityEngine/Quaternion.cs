@@ -36,7 +36,7 @@ namespace UnityEngine
             // Inverse of Euler(): R = Ry * Rx * Rz
             float sinX = 2f * (q.w * q.x - q.y * q.z);
             float ex, ey, ez;
-            if (MathF.Abs(sinX) >= 0.99999f)
+            if (MathF.Abs(sinX) >= 0.9999999f)
             {
                 ex = MathF.CopySign(MathF.PI / 2f, sinX);
                 ey = MathF.Atan2(-2f * (q.x * q.z - q.w * q.y), 1f - 2f * (q.y * q.y + q.z * q.z));
@@ -54,7 +54,7 @@ namespace UnityEngine
         static float Wrap(float angle)
         {
             angle %= 360f;
-            return angle < 0f ? angle + 360f : angle;
+            return (angle < 0f ? angle + 360f : angle) + 0f;
         }
 
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
@@ -64,7 +64,7 @@ namespace UnityEngine
             Vector3 f = forward.normalized;
             if (f.sqrMagnitude < 1E-10f) return identity;
             Vector3 r = Vector3.Cross(upwards, f);
-            if (r.sqrMagnitude < 1E-10f) r = Vector3.Cross(MathF.Abs(f.y) < 0.9f ? Vector3.up : Vector3.forward, f);
+            if (r.sqrMagnitude < 1E-10f) r = Vector3.Cross(f.y > 0f ? Vector3.back : f.y < 0f ? Vector3.forward : Vector3.up, f);
             r = r.normalized;
             Vector3 u = Vector3.Cross(f, r);
             // rotation matrix with columns r, u, f
