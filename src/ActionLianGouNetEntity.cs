@@ -13,6 +13,7 @@ public class ActionLianGouNetEntity : NetworkBehaviour
     /// </summary>
     [SyncVar]
     public Vector3 gouPos;
+    public Vector3 NetworkgouPos { get => gouPos; set => GeneratedSyncVarSetter(value, ref gouPos, nameof(gouPos), null); }
 
     /// <summary>
     /// ClientRpc bodies run on every client; the server calls these.

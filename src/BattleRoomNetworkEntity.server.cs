@@ -18,13 +18,16 @@ public class BattleRoomNetworkEntity : NetworkBehaviour
     #region 玩法同步数据
 
     [SyncVar] public float time;
+    public float Networktime { get => time; set => GeneratedSyncVarSetter(value, ref time, nameof(time), null); }
 
     [SyncVar] public int m_deltaY = 0;
+    public int Networkm_deltaY { get => m_deltaY; set => GeneratedSyncVarSetter(value, ref m_deltaY, nameof(m_deltaY), null); }
 
     [SyncVar] public GameMode m_nGameMode;
 
     [SyncVar(hook = nameof(OnFixSpaceChanged))]
     public int m_nFixSpaceID = 0;
+    public int Networkm_nFixSpaceID { get => m_nFixSpaceID; set => GeneratedSyncVarSetter(value, ref m_nFixSpaceID, nameof(m_nFixSpaceID), OnFixSpaceChanged); }
 
     [SyncVar(hook = nameof(OnOrchardWarChanged))]
     public int m_nOrchardWarID = 0;
@@ -34,18 +37,25 @@ public class BattleRoomNetworkEntity : NetworkBehaviour
 
     [SyncVar(hook = nameof(OnCurURSceneChanged))]
     public int m_nCurURSceneID = 0;
+    public int Networkm_nCurURSceneID { get => m_nCurURSceneID; set => GeneratedSyncVarSetter(value, ref m_nCurURSceneID, nameof(m_nCurURSceneID), OnCurURSceneChanged); }
 
     [SyncVar] public int m_nCurUnitMapID = 0;
+    public int Networkm_nCurUnitMapID { get => m_nCurUnitMapID; set => GeneratedSyncVarSetter(value, ref m_nCurUnitMapID, nameof(m_nCurUnitMapID), null); }
 
     [SyncVar] public int m_nNextSceneID = 0;
+    public int Networkm_nNextSceneID { get => m_nNextSceneID; set => GeneratedSyncVarSetter(value, ref m_nNextSceneID, nameof(m_nNextSceneID), null); }
 
     [SyncVar] public int m_nNextFANConfig = 0;
+    public int Networkm_nNextFANConfig { get => m_nNextFANConfig; set => GeneratedSyncVarSetter(value, ref m_nNextFANConfig, nameof(m_nNextFANConfig), null); }
 
     [SyncVar(hook = nameof(OnCurFNodeChanged))]
     public int m_nCurFNodeID = 0;
+    public int Networkm_nCurFNodeID { get => m_nCurFNodeID; set => GeneratedSyncVarSetter(value, ref m_nCurFNodeID, nameof(m_nCurFNodeID), OnCurFNodeChanged); }
 
     [SyncVar] public int m_nMainRouteIndex = 0;
+    public int Networkm_nMainRouteIndex { get => m_nMainRouteIndex; set => GeneratedSyncVarSetter(value, ref m_nMainRouteIndex, nameof(m_nMainRouteIndex), null); }
     [SyncVar] public int m_nMainGMStartNodeID = 0;
+    public int Networkm_nMainGMStartNodeID { get => m_nMainGMStartNodeID; set => GeneratedSyncVarSetter(value, ref m_nMainGMStartNodeID, nameof(m_nMainGMStartNodeID), null); }
 
     [SyncVar(hook = nameof(OnTransferOpenChanged))]
     public bool m_bTransferOpen = false;
@@ -57,6 +67,7 @@ public class BattleRoomNetworkEntity : NetworkBehaviour
     public int m_nEnrageLevel = 0;
     
     [SyncVar] public List<BossRoomInfo> m_szBossRoomInfos = new List<BossRoomInfo>();
+    public List<BossRoomInfo> Networkm_szBossRoomInfos { get => m_szBossRoomInfos; set => GeneratedSyncVarSetter(value, ref m_szBossRoomInfos, nameof(m_szBossRoomInfos), null); }
 
     public readonly SyncList<string> m_pShowObjList = new SyncList<string>();
     public readonly SyncList<string> m_pHideObjList = new SyncList<string>();

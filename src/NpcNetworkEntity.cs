@@ -18,6 +18,7 @@ public class NpcNetworkEntity : NetworkBehaviour
 
     [SyncVar(hook = nameof(OnSmithEnhanceUsedTimesChanged))]
     public int smithEnhanceUsedTimes;
+    public int NetworksmithEnhanceUsedTimes { get => smithEnhanceUsedTimes; set => GeneratedSyncVarSetter(value, ref smithEnhanceUsedTimes, nameof(smithEnhanceUsedTimes), OnSmithEnhanceUsedTimesChanged); }
     private List<WeaponItemData> m_readySelectWeaponItemDatas;  //准备选择的武器数据
     private JalveDex.NpcSvrType m_srvType;
     private int m_nValue;

@@ -5,8 +5,7 @@ using JalveDex;
 public static class SkillAimContextSerializer
 {
     /// <summary>
-    /// Writes two flags then four vectors. The reader also expects a trailing varint Y offset that
-    /// this writer does not emit.
+    /// Writes two flags, four vectors, then the varint Y offset the reader adds to both origins (0 here).
     /// </summary>
     public static void WriteSkillAimContext(this NetworkWriter writer, SkillAimContext data)
     {
@@ -16,6 +15,7 @@ public static class SkillAimContextSerializer
         writer.WriteVector3(data.AimDirection);
         writer.WriteVector3(data.ViewOrigin);
         writer.WriteVector3(data.ViewDirection);
+        writer.WriteVarInt(0);
     }
 
     public static SkillAimContext ReadSkillAimContext(this NetworkReader reader)

@@ -17,12 +17,16 @@ public static class TreasureDataSerializer
 
 
     /// <summary>
-    /// Reads only Id and TypeId; the remaining written fields are not consumed here.
+    /// Reads the fields in the writer's order; the config id is looked up again (-1 leaves it null).
     /// </summary>
     public static TreasureData ReadTreasureData(this NetworkReader reader)
     {
         TreasureData item = new TreasureData(reader.ReadVarInt(), reader.ReadVarInt());
-        
+        item.m_pPos = reader.ReadVector3();
+        item.m_pRot = reader.ReadVector3();
+        item.m_nDiaoLuo = reader.ReadVarInt();
+        DRCPNTreasure.m_szDict.TryGetValue(reader.ReadVarInt(), out item.m_pDRCPNTreasure);
+        item.IsOpen = reader.ReadVarInt();
         return item;
     }
 }
