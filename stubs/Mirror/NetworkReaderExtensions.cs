@@ -161,6 +161,25 @@ namespace Mirror
         public static LayerMask? ReadLayerMaskNullable(this NetworkReader reader) => ReadNullable(reader, ReadLayerMask);
         public static Matrix4x4? ReadMatrix4x4Nullable(this NetworkReader reader) => ReadNullable(reader, ReadMatrix4x4);
 
+        public static Texture2D ReadTexture2D(this NetworkReader reader)
+        {
+            int width = reader.ReadVarInt();
+            if (width < 0) return null;
+            int height = reader.ReadVarInt();
+            if ((long)width * height * 4 > reader.Remaining) throw new EndOfStreamException($"NetworkReader: {width}x{height} texture is past the end");
+            Color32[] pixels = new Color32[width * height];
+            for (int i = 0; i < pixels.Length; i++) pixels[i] = reader.ReadColor32();
+            Texture2D texture = new Texture2D(width, height);
+            texture.SetPixels32(pixels);
+            return texture;
+        }
+
+        public static Sprite ReadSprite(this NetworkReader reader)
+        {
+            Texture2D texture = reader.ReadTexture2D();
+            return texture == null ? null : Sprite.Create(texture, reader.ReadRect(), reader.ReadVector2());
+        }
+
         /// <summary>Looks the netId up among the spawned objects of whichever side is running.</summary>
         public static NetworkIdentity ReadNetworkIdentity(this NetworkReader reader)
         {

@@ -230,6 +230,27 @@ namespace Mirror
         public static void WriteLayerMaskNullable(this NetworkWriter writer, LayerMask? value) => WriteNullable(writer, value, WriteLayerMask);
         public static void WriteMatrix4x4Nullable(this NetworkWriter writer, Matrix4x4? value) => WriteNullable(writer, value, WriteMatrix4x4);
 
+        /// <summary>Width and height (-1 for null), then the pixels as RGBA bytes.</summary>
+        public static void WriteTexture2D(this NetworkWriter writer, Texture2D texture)
+        {
+            if (texture == null)
+            {
+                writer.WriteVarInt(-1);
+                return;
+            }
+            writer.WriteVarInt(texture.width);
+            writer.WriteVarInt(texture.height);
+            foreach (Color32 pixel in texture.GetPixels32()) writer.WriteColor32(pixel);
+        }
+
+        public static void WriteSprite(this NetworkWriter writer, Sprite sprite)
+        {
+            writer.WriteTexture2D(sprite == null ? null : sprite.texture);
+            if (sprite == null || sprite.texture == null) return;
+            writer.WriteRect(sprite.rect);
+            writer.WriteVector2(sprite.pivot);
+        }
+
         /// <summary>An object reference travels as its netId (0 = none).</summary>
         public static void WriteNetworkIdentity(this NetworkWriter writer, NetworkIdentity value) => writer.WriteVarUInt(value == null ? 0 : value.netId);
 
