@@ -1,8 +1,9 @@
 // Stand-in for Mirror's NetworkBehaviour, in place of the code its weaver writes: [SyncVar] fields and SyncObject
 // fields are found by reflection and written through Writer<T>/Reader<T> (all of them, or the dirty ones under a
 // dirty mask); a SyncVar is dirty when its Network<field> setter marked it or its value differs from the one last
-// sent. [Command]/[ClientRpc]/[TargetRpc] methods are called on the other side by name (SendCommand, SendRpc,
-// SendTargetRpc), their parameters written through Writer<T> and read back through Reader<T>.
+// sent. A call of a [Command]/[ClientRpc]/[TargetRpc] method is sent (RemoteProcedureCalls) as the method's name hash
+// with its parameters written through Writer<T>; the other side finds the method by that hash and reads them back
+// through Reader<T>.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -162,42 +163,37 @@ namespace Mirror
 
         // ---- Commands and RPCs ----
 
-        /// <summary>Client: calls the [Command] method of this name on the server's copy.</summary>
-        public void SendCommand(string methodName, params object[] args)
+        internal void SendCommand(MethodBase method, object[] args)
         {
             NetworkClient.Send(new CommandMessage
             {
                 netId = netId,
                 componentIndex = ComponentIndex,
-                functionHash = NetworkMessages.GetId(methodName),
-                payload = WriteArguments(Meta.Method(methodName, typeof(CommandAttribute)), args)
+                functionHash = NetworkMessages.GetId(method.Name),
+                payload = WriteArguments(method, args)
             });
         }
 
-        /// <summary>Server: calls the [ClientRpc] method of this name on every observer.</summary>
-        public void SendRpc(string methodName, params object[] args)
+        internal void SendRpc(MethodBase method, object[] args)
         {
-            MethodInfo method = Meta.Method(methodName, typeof(ClientRpcAttribute));
-            RpcMessage message = new RpcMessage { netId = netId, componentIndex = ComponentIndex, functionHash = NetworkMessages.GetId(methodName), payload = WriteArguments(method, args) };
+            RpcMessage message = new RpcMessage { netId = netId, componentIndex = ComponentIndex, functionHash = NetworkMessages.GetId(method.Name), payload = WriteArguments(method, args) };
             bool includeOwner = method.GetCustomAttribute<ClientRpcAttribute>().includeOwner;
             foreach (NetworkConnectionToClient conn in netIdentity.observers.Values)
                 if (includeOwner || conn != connectionToClient) conn.Send(message);
         }
 
-        /// <summary>Server: calls the [TargetRpc] method of this name on one client (the owner when target is null).</summary>
-        public void SendTargetRpc(NetworkConnection target, string methodName, params object[] args)
+        internal void SendTargetRpc(NetworkConnection target, MethodBase method, object[] args)
         {
-            MethodInfo method = Meta.Method(methodName, typeof(TargetRpcAttribute));
             (target ?? connectionToClient)?.Send(new RpcMessage
             {
                 netId = netId,
                 componentIndex = ComponentIndex,
-                functionHash = NetworkMessages.GetId(methodName),
+                functionHash = NetworkMessages.GetId(method.Name),
                 payload = WriteArguments(method, args)
             });
         }
 
-        static ArraySegment<byte> WriteArguments(MethodInfo method, object[] args)
+        static ArraySegment<byte> WriteArguments(MethodBase method, object[] args)
         {
             NetworkWriter writer = new NetworkWriter();
             int next = 0;
@@ -308,10 +304,6 @@ namespace Mirror
                 if (index < 0) throw new ArgumentException($"{fieldName} is not a [SyncVar]");
                 return index;
             }
-
-            public MethodInfo Method(string name, Type attributeType) =>
-                methods.LastOrDefault(m => m.Name == name && m.IsDefined(attributeType, true))
-                ?? throw new ArgumentException($"no [{attributeType.Name.Replace("Attribute", "")}] method {name}");
 
             public MethodInfo Method(ushort hash, Type attributeType) =>
                 methods.LastOrDefault(m => m.IsDefined(attributeType, true) && NetworkMessages.GetId(m.Name) == hash);

@@ -32,6 +32,7 @@ namespace Mirror
             if (active) return;
             serverAddress = address;
             RegisterBuiltInHandlers();
+            RemoteProcedureCalls.PatchAll();
             transport = new TcpTransport
             {
                 OnClientConnected = () =>

@@ -35,6 +35,7 @@ namespace Mirror
             if (active) return;
             maxConnections = maxConns;
             RegisterBuiltInHandlers();
+            RemoteProcedureCalls.PatchAll();
             transport = new TcpTransport
             {
                 OnServerConnected = OnTransportConnected,
