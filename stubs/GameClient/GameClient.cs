@@ -107,9 +107,11 @@ namespace GameClientStandIn
             {
                 MethodInfo method = component.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (method == null || !method.IsDefined(typeof(CommandAttribute))) continue;
-                ParameterInfo[] parameters = method.GetParameters().Where(p => !typeof(NetworkConnection).IsAssignableFrom(p.ParameterType)).ToArray();
-                object[] values = parameters.Select((p, i) => i < args.Length ? Parse(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-                component.SendCommand(name, values);
+                // the sender parameter stays null; on a client, calling a [Command] sends it to the server
+                int next = 0;
+                object[] values = method.GetParameters().Select(p => typeof(NetworkConnection).IsAssignableFrom(p.ParameterType) ? null
+                    : next < args.Length ? Parse(args[next++], p.ParameterType) : p.DefaultValue).ToArray();
+                method.Invoke(component, values);
                 m_out.WriteLine($"[GameClient] cmd {component.GetType().Name}.{name}({string.Join(", ", values)}) netId={component.netId}");
                 return;
             }
