@@ -58,5 +58,26 @@ namespace Game.Tests
             }
             Assert.False(BattleMgrClient.Instance.IsConnected);
         }
+
+        [Fact]
+        public void SceneSlotsAreReusedAndFreedWithTheirObjects()
+        {
+            var scenes = BattleSceneManager.Instance;
+            var a = scenes.AllocScene(out int first);
+            var b = scenes.AllocScene(out int second);
+            var obj = new UnityEngine.GameObject("in first slot");
+            UnityEngine.SceneManagement.SceneManager.MoveGameObjectToScene(obj, a);
+            Assert.Equal(a, obj.scene);
+
+            scenes.ReleaseScene(first);
+            Assert.False(a.IsValid());
+            Assert.True(obj == null);
+            scenes.AllocScene(out int again);
+            Assert.Equal(first, again);
+            Assert.NotEqual(b, UnityEngine.SceneManagement.SceneManager.GetSceneByName($"BattleScene_{again}"));
+
+            scenes.ReleaseScene(again);
+            scenes.ReleaseScene(second);
+        }
     }
 }
