@@ -1,6 +1,4 @@
-using UnityEngine.SceneManagement;
 using UnityEngine;
-using fui;
 using proto;
 using conf;
 

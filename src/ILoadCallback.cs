@@ -1,7 +1,5 @@
-using UnityEngine.SceneManagement;
 using UnityEngine;
 using System;
-using fui;
 using proto;
 using conf;
 /// <summary>

@@ -69,7 +69,7 @@ public class SocketMgr
         { //不存在连接就不接受数据
             return;
         }
-        if (id == (uint)proto.ProtoId.PID_GS_HEART)
+        if (id == (uint)proto.ProtoId.PSGameHeart)
         {            
             CalaHeart();
             return;

@@ -1,7 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using GameCore;
-using conf.tab;
 
 namespace conf
 {

@@ -10,7 +10,7 @@ namespace conf
     /// </summary>
     public class mTSound
     {
-        private mystream.VarData mar;
+        private dllstream.VarData mar;
         private ConfigTool.CTIndex<int> indexs;
         /// <summary>
         /// 0 means not loaded, 1 means loaded with rows decoded on demand, and 2 means every row
@@ -24,7 +24,7 @@ namespace conf
             // a lower-case name.
             yield return WebTool.HttpGetDataSync(PathUtil.GameStreamPath(path + "/TSound.byte".ToLower(), false, true),delegate(byte[] b)
             {
-                mar = mystream.VarData.Create(b);
+                mar = dllstream.VarData.Create(b);
                 indexs = ConfigTool.ReadintIndex("TSound", mar);
                 loadState = 1;
             }, null);
@@ -110,10 +110,10 @@ namespace conf
            return _proto_id;
         }
         
-        public void Unmarshal(mystream.VarData stream)
+        public void Unmarshal(dllstream.VarData stream)
         {
             uint _ktag;
-			mystream.VarData.TAG _vtag;
+			dllstream.VarData.TAG _vtag;
             // Fields are tagged, so their order in the file does not matter, and a field that is
             // absent keeps its default value.
             while (stream.Avaliable() > 0)

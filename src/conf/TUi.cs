@@ -9,7 +9,7 @@ namespace conf
     /// </summary>
     public class mTUi
     {
-        private mystream.VarData mar;
+        private dllstream.VarData mar;
         private ConfigTool.CTIndex<int> indexs;
         /// <summary>
         /// 0 means not loaded, 1 means rows are decoded on demand, and 2 means ReadAll has decoded
@@ -22,7 +22,7 @@ namespace conf
             // The file name is lower-cased, so the streaming file must be named in lower case.
             yield return WebTool.HttpGetDataSync(PathUtil.GameStreamPath(path + "/TUi.byte".ToLower(), false, true),delegate(byte[] b)
             {
-                mar = mystream.VarData.Create(b);
+                mar = dllstream.VarData.Create(b);
                 indexs = ConfigTool.ReadintIndex("TUi", mar);
                 loadState = 1;
             }, null);
@@ -130,10 +130,10 @@ namespace conf
         /// Reads tagged fields until tag 0 or the end of the stream. Fields that are absent keep
         /// their defaults, such as an empty string or 0/false.
         /// </summary>
-        public void Unmarshal(mystream.VarData stream)
+        public void Unmarshal(dllstream.VarData stream)
         {
             uint _ktag;
-			mystream.VarData.TAG _vtag;
+			dllstream.VarData.TAG _vtag;
             while (stream.Avaliable() > 0)
             {
                 stream.ReadTag(out _ktag, out _vtag);

@@ -1,7 +1,4 @@
-using UnityEngine.SceneManagement;
-using fui;
 using UnityEngine;
-using GameLogic;
 using dllstream;
 using proto;
 using conf;

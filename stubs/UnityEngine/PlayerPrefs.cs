@@ -33,6 +33,13 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) => Values[key] = value;
 
+        public static float GetFloat(string key, float defaultValue = 0f) =>
+            Values.TryGetValue(key, out string s) && float.TryParse(s, System.Globalization.NumberStyles.Float,
+                System.Globalization.CultureInfo.InvariantCulture, out float value) ? value : defaultValue;
+
+        public static void SetFloat(string key, float value) =>
+            Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
     }
 }

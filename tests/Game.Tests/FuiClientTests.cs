@@ -1,0 +1,65 @@
+using conf;
+using dllstream;
+using FairyGUI;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The FairyGUI client from its launch step: loads, the start screen, its Start button, the config tables.
+/// </summary>
+[Collection("PlayerLoop")]
+public class FuiClientTests
+{
+    static bool started;
+
+    /// <summary>
+    /// Launches the client once (as the app's launch step does) and runs frames until the loads are done.
+    /// </summary>
+    public static void Launch()
+    {
+        if (started) return;
+        started = true;
+        new GameObject("AppUpdate").AddComponent<AppUpdate>();
+        PlayerLoop.Run(5);
+    }
+
+    [Fact]
+    public void StartShowsStartUIAndItsButtonOpensTetris()
+    {
+        Launch();
+        UIMgr.CloseUI(TUi.EID.TETRIS);
+        Assert.Equal(TUi.EID.START, UIMgr.GetTopId());
+        Assert.True(UIMgr.GetUI(TUi.EID.START).IsShown());
+
+        UIMgr.GetUI(TUi.EID.START).GetChild("StartBtn").onClick.Call();
+
+        Assert.Equal(TUi.EID.TETRIS, UIMgr.GetTopId());
+        Assert.NotNull(UIMgr.GetUI(TUi.EID.TETRIS).GetChild("blockBox"));
+    }
+
+    [Fact]
+    public void ConfigRowsAreReadThroughTheIndex()
+    {
+        Launch();
+        TUi row = Config.TUi.GetData((int)TUi.EID.TETRIS_LOST);
+        Assert.Equal("Tetris", row.Package);
+        Assert.Equal("TetrisLostUI", row.Clazz);
+        Assert.Equal(TUi.EID.TETRIS_LOST, row.Eid);
+        Assert.Null(Config.TUi.GetData(999));
+        Assert.Equal(6, Config.TSound.GetKeys().Count);
+    }
+
+    [Fact]
+    public void VarDataRoundTripsAMessage()
+    {
+        var msg = new proto.PSGetServer { Page = 2, PageAll = -7 };
+        msg.Servers.Add(new proto.TServer { Id = 1L << 40, Path = "路径" });
+        byte[] buf = msg.Marshal(VarData.Create()).GetBuf();
+
+        var back = (proto.PSGetServer)proto.ProtoInit.Unmarshal(msg.GetId(), buf);
+
+        Assert.Equal(-7, back.PageAll);
+        Assert.Equal(1L << 40, back.Servers[0].Id);
+        Assert.Equal("路径", back.Servers[0].Path);
+    }
+}
