@@ -27,6 +27,7 @@ public class FuiClientTests
     public void StartShowsStartUIAndItsButtonOpensTetris()
     {
         Launch();
+        UIMgr.CloseUI(TUi.EID.TETRIS_LOST);
         UIMgr.CloseUI(TUi.EID.TETRIS);
         Assert.Equal(TUi.EID.START, UIMgr.GetTopId());
         Assert.True(UIMgr.GetUI(TUi.EID.START).IsShown());
