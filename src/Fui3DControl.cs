@@ -80,20 +80,23 @@ public class Fui3DControl
 
     public void ShowModel(Transform model, ILoadCallback callback = null, object value = null)
     {
-        Clear();
+        // Drops the old model only; the graph and wrapper stay, since the new model goes into them.
+        next = null;
+        RemoveModel();
         
         callData = value;
         loading = false;
         cleard = false;
         SetModel(model);//设置了加载完成或者加载不成功
         
-        // If the load has already finished, the callback fires at once; it is also registered for
-        // a later completion.
+        // If the load has already finished, the callback fires at once; otherwise it is registered
+        // for the later completion.
         if (callback != null)
         {
             if (callback.IsLoadCompleted())
                 OnLoadComplete();
-            callback.SetLoadCompleteCallBack(OnLoadComplete);
+            else
+                callback.SetLoadCompleteCallBack(OnLoadComplete);
         }
         else
         {

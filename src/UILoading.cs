@@ -38,6 +38,18 @@ public class UILoading : MonoBehaviour
         transform.gameObject.SetActive(false);
     }
 
+    /// <summary>
+    /// Opens the overlay; it shows after n_ShowMsgTime seconds and force-closes after MaxTime.
+    /// </summary>
+    public void OpenUI()
+    {
+        nOpenNum++;
+        UIState = true;
+        UIShowState = false;
+        m_nStartTime = Time.time;
+        transform.gameObject.SetActive(true);
+    }
+
     void ShowUIData()
     {
         if (!UIShowState)
@@ -70,8 +82,8 @@ public class UILoading : MonoBehaviour
         if (Time.time - m_nStartTime < nTime)
             return;
 
-        // num is never incremented here, so the text stays at one dot.
-        Msg.text = StrMsg + string_Dian[num];
+        // One more dot each update, back to one after three.
+        Msg.text = StrMsg + string_Dian[num++];
         if (num >= string_Dian.Length) num = 0;
 
         // Safety timeout: after 10 s the overlay force-closes whatever the load state.

@@ -31,9 +31,7 @@ static class Program
             else if (Enum.TryParse(line, true, out KeyCode key) && line.Length > 0 && !char.IsUpper(line[0]))
             {
                 Input.PressKey(key);
-                Run(Frame);
-                Input.ReleaseKey(key);
-                Run(Frame);
+                Run(2 * Frame);
             }
             else Click(line);
             Print();

@@ -10,6 +10,7 @@ namespace FairyGUI
         internal readonly List<Transition> transitions = new List<Transition>();
 
         public int numChildren => children.Count;
+        public ScrollPane scrollPane { get; protected set; }
 
         public GObject AddChild(GObject child)
         {

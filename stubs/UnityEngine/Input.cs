@@ -1,31 +1,28 @@
-// Stands in for the Unity engine's Input: keys are fed by the host (PressKey/ReleaseKey, as a keyboard would) and
-// read by the game; a key pressed before a frame reads as "down" during that frame.
+// Stand-in for UnityEngine.Input: keys and the pointer fed by the program (an example's typed input or
+// a test) instead of a device. A key fed with PressKey is down in the coming frame and up in the next.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static partial class Input
     {
-        static readonly Dictionary<KeyCode, int> s_DownFrame = new Dictionary<KeyCode, int>();
-        static readonly Dictionary<KeyCode, int> s_UpFrame = new Dictionary<KeyCode, int>();
-        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
+        private static readonly Dictionary<KeyCode, int> PressFrame = new Dictionary<KeyCode, int>();
+
+        public static Vector3 mousePosition;
 
         public static void PressKey(KeyCode key)
         {
-            s_Held.Add(key);
-            s_DownFrame[key] = Time.frameCount + 1;
+            PressFrame[key] = Time.frameCount + 1;
         }
 
-        public static void ReleaseKey(KeyCode key)
+        public static bool GetKeyDown(KeyCode key)
         {
-            s_Held.Remove(key);
-            s_UpFrame[key] = Time.frameCount + 1;
+            return PressFrame.TryGetValue(key, out int frame) && frame == Time.frameCount;
         }
 
-        public static bool GetKey(KeyCode key) => s_Held.Contains(key);
-
-        public static bool GetKeyDown(KeyCode key) => s_DownFrame.TryGetValue(key, out int f) && f == Time.frameCount;
-
-        public static bool GetKeyUp(KeyCode key) => s_UpFrame.TryGetValue(key, out int f) && f == Time.frameCount;
+        public static bool GetKeyUp(KeyCode key)
+        {
+            return PressFrame.TryGetValue(key, out int frame) && frame + 1 == Time.frameCount;
+        }
     }
 }
