@@ -98,9 +98,11 @@ public class TreeControl : ViewBase
                     item.childrenview.visible = false;
                 }
                 item = item.parent;
-                // When the walk passes the root, item becomes null here and AlignList is called on
-                // it.
-                item.AlignList();
+                // Past the root there is nothing left to realign.
+                if (item != null)
+                {
+                    item.AlignList();
+                }
             }
         }
 
@@ -230,8 +232,8 @@ public class TreeControl : ViewBase
         {
             RemoveData(itdata.id);
         }
-        // The result is always false, even when a match was removed.
-        return false;
+        // True when a match was removed.
+        return itdata != null;
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GHGame;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -64,8 +63,9 @@ public class TypewriterEffect : MonoBehaviour
 			delay = 1f / nWordsPerSec;
 		}
 
-		// pageNum is empty after Clear, so reading pageNum[0] throws ArgumentOutOfRangeException.
+		// Page starts: the first page starts at character 0.
 		pageNum.Clear();
+		pageNum.Add(0);
 		timer = 0f;
 		page = pageNum[0];
 		enabled = true;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GHGame;
 /// <summary>
 /// 文本下滑线属性
 /// </summary>

@@ -38,6 +38,14 @@ public class GTool
         return UnityEngine.Random.Range(min, max);
     }
 
+    /// <summary>
+    /// Removes and disposes every child of the component.
+    /// </summary>
+    public static void FuiClearChild(FairyGUI.GComponent com)
+    {
+        com.RemoveChildren(0, -1, true);
+    }
+
     public static void LoadFont(string name, string file, Action callback)
     {
         fonts[name] = file;

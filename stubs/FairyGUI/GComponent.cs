@@ -44,11 +44,12 @@ namespace FairyGUI
             return child;
         }
 
-        public void RemoveChildren()
+        public void RemoveChildren(int beginIndex = 0, int endIndex = -1, bool dispose = false)
         {
-            while (children.Count > 0)
+            if (endIndex < 0 || endIndex >= children.Count) endIndex = children.Count - 1;
+            for (int i = endIndex; i >= beginIndex; i--)
             {
-                RemoveChild(children[children.Count - 1], true);
+                RemoveChild(children[i], dispose);
             }
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for FairyGUI's GObject (the FairyGUI UI library is not here): a node of the UI tree with its place, size and events.
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace FairyGUI
 {
@@ -74,6 +75,24 @@ namespace FairyGUI
             {
                 target.sizeFollowers.Add(this);
             }
+        }
+
+        /// <summary>
+        /// A point in this object's space given in targetSpace's space (the root when null).
+        /// </summary>
+        public Vector2 TransformPoint(Vector2 pt, GObject targetSpace)
+        {
+            for (GObject o = this; o != null; o = o.parent)
+            {
+                pt.x += o.x;
+                pt.y += o.y;
+            }
+            for (GObject o = targetSpace; o != null; o = o.parent)
+            {
+                pt.x -= o.x;
+                pt.y -= o.y;
+            }
+            return pt;
         }
 
         public GComponent asCom => this as GComponent;
