@@ -83,13 +83,42 @@ public class TetrisTests
         Assert.Empty(TetrisData.ins.GetSucessLine());
     }
 
-    [Fact]
-    public void PieceThatCannotEnterEndsTheGameAndTheLostScreenRestartsIt()
+    static GComponent OpenTetris()
     {
         FuiClientTests.Launch();
         UIMgr.CloseUI(TUi.EID.TETRIS_LOST);
         UIMgr.CloseUI(TUi.EID.TETRIS);
         UIMgr.GetUI(TUi.EID.START).GetChild("StartBtn").onClick.Call();
+        return UIMgr.GetUI(TUi.EID.TETRIS);
+    }
+
+    [Fact]
+    public void FallingPieceLandsClearsTheFullLineAndTheScreenShowsTheScore()
+    {
+        var view = OpenTetris();
+        var box = (GComponent)view.GetChild("blockBox");
+        int bottom = TetrisData.height - 1;
+        for (int x = 0; x < TetrisData.width; x++)
+        {
+            var cell = UIPackage.CreateObject("Tetris", "block1");
+            box.AddChild(cell);
+            TetrisData.ins.blocks[x][bottom] = new TetrisBlock(x, bottom, TetrisData.size, 0, cell);
+        }
+
+        for (int i = 0; i < 60 * 30 && TetrisData.score == 0; i++) PlayerLoop.RunFrame(1 / 60f);
+        PlayerLoop.Run(60);
+
+        Assert.Equal("100", view.GetChild("Score").text);
+        Assert.Empty(TetrisData.ins.GetSucessLine());
+        int onBottom = 0;
+        for (int x = 0; x < TetrisData.width; x++) if (TetrisData.ins.blocks[x][bottom] != null) onBottom++;
+        Assert.InRange(onBottom, 1, 4);
+    }
+
+    [Fact]
+    public void PieceThatCannotEnterEndsTheGameAndTheLostScreenRestartsIt()
+    {
+        OpenTetris();
         TetrisData.score = 500;
         for (int x = 0; x < TetrisData.width - 1; x++)
         {
