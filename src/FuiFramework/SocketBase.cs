@@ -55,7 +55,7 @@ public class SocketBase
         closed = false;
         new Thread(ReadLoop) { IsBackground = true }.Start(stream);
         EventMgr.ins.AddListener(GEvent.UPDATE, Update);
-        lastHeart = Time.realtimeSinceStartup;
+        lastHeart = Time.time;
         onConnected?.Invoke(true);
         return true;
     }
@@ -91,9 +91,9 @@ public class SocketBase
             Close(true);
             return;
         }
-        if (heartFunc != null && (Time.realtimeSinceStartup - lastHeart) * 1000 >= heartMs)
+        if (heartFunc != null && (Time.time - lastHeart) * 1000 >= heartMs)
         {
-            lastHeart = Time.realtimeSinceStartup;
+            lastHeart = Time.time;
             heartFunc();
         }
     }

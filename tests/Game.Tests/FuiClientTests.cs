@@ -1,3 +1,8 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
 using conf;
 using dllstream;
 using FairyGUI;
@@ -62,5 +67,43 @@ public class FuiClientTests
         Assert.Equal(-7, back.PageAll);
         Assert.Equal(1L << 40, back.Servers[0].Id);
         Assert.Equal("路径", back.Servers[0].Path);
+    }
+
+    [Fact]
+    public void SocketSendsTheHeartbeatAndHandsDecodedMessagesToHandlers()
+    {
+        Launch();
+        var server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        var serve = Task.Run(() =>
+        {
+            using var client = server.AcceptTcpClient();
+            var reader = new BinaryReader(client.GetStream());
+            var writer = new BinaryWriter(client.GetStream());
+            int len = reader.ReadInt32();
+            uint id = reader.ReadUInt32();
+            reader.ReadBytes(len - 4);
+            byte[] msg = new proto.PSLinkMessage { LinkId = 7, MsgData = new byte[] { 1, 2 } }.Marshal(VarData.Create()).GetBuf();
+            writer.Write(4 + msg.Length);
+            writer.Write((uint)proto.ProtoId.PSLinkMessage);
+            writer.Write(msg);
+            Thread.Sleep(200);
+            return id;
+        });
+        object got = null;
+        SocketMgr.AddHandler((uint)proto.ProtoId.PSLinkMessage, (id, data) => got = data);
+
+        Assert.True(SocketMgr.Connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, null));
+        for (int i = 0; i < 1000 && got == null; i++)
+        {
+            PlayerLoop.RunFrame(1 / 60f);
+            Thread.Sleep(1);
+        }
+        SocketMgr.Close(false);
+        server.Stop();
+
+        Assert.Equal((uint)proto.ProtoId.PCGameHeart, serve.Result);
+        Assert.Equal(7, ((proto.PSLinkMessage)got).LinkId);
+        Assert.Equal(new byte[] { 1, 2 }, ((proto.PSLinkMessage)got).MsgData);
     }
 }
