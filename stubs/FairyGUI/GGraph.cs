@@ -5,18 +5,13 @@ namespace FairyGUI
 {
     public partial class GGraph : GObject
     {
-        public Color fillColor;
-        public GoWrapper nativeObject { get; private set; }
-
         public void DrawRect(float aWidth, float aHeight, int lineSize, Color lineColor, Color fillColor)
         {
             SetSize(aWidth, aHeight);
-            this.fillColor = fillColor;
         }
 
         public void SetNativeObject(GoWrapper obj)
         {
-            nativeObject = obj;
             obj.gOwner = this;
             obj.displayParent = displayObject.gameObject.transform;
         }

@@ -3,6 +3,5 @@ namespace FairyGUI
 {
     public partial class GLoader : GObject
     {
-        public string url;
     }
 }

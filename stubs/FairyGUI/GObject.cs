@@ -116,19 +116,6 @@ namespace FairyGUI
             else onRemovedFromStage.Call();
         }
 
-        /// <summary>
-        /// Visible on the screen: on stage and visible up to the root.
-        /// </summary>
-        public bool IsShown()
-        {
-            for (GObject o = this; o != null; o = o.parent)
-            {
-                if (!o.visible) return false;
-                if (o is GRoot) return true;
-            }
-            return false;
-        }
-
         public virtual void Dispose()
         {
             if (isDisposed) return;

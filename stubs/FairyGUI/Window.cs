@@ -4,7 +4,6 @@ namespace FairyGUI
     public partial class Window : GComponent
     {
         GComponent _contentPane;
-        public bool modal;
 
         public GComponent contentPane
         {

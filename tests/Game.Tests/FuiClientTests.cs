@@ -35,7 +35,7 @@ public class FuiClientTests
         UIMgr.CloseUI(TUi.EID.TETRIS_LOST);
         UIMgr.CloseUI(TUi.EID.TETRIS);
         Assert.Equal(TUi.EID.START, UIMgr.GetTopId());
-        Assert.True(UIMgr.GetUI(TUi.EID.START).IsShown());
+        Assert.True(UIMgr.GetUI(TUi.EID.START).onStage);
 
         UIMgr.GetUI(TUi.EID.START).GetChild("StartBtn").onClick.Call();
 
