@@ -56,7 +56,7 @@ public class FuiClientTests
     }
 
     [Fact]
-    public void VarDataRoundTripsAMessage()
+    public void ServerListMessageDecodesAsItWasSent()
     {
         var msg = new proto.PSGetServer { Page = 2, PageAll = -7 };
         msg.Servers.Add(new proto.TServer { Id = 1L << 40, Path = "路径" });

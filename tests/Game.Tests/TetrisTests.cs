@@ -54,10 +54,10 @@ public class TetrisTests
     }
 
     [Fact]
-    public void FullLineIsClearedScoredAndWhatIsAboveDrops()
+    public void FullLineIsClearedScoredRaisesTheLevelAndWhatIsAboveDrops()
     {
         TetrisData.ins.ClearBlocks();
-        TetrisData.score = 0;
+        TetrisData.score = TetrisData.levelScore - 50;
         TetrisData.level = 1;
         int scoreEvents = 0;
         System.Action onScore = () => scoreEvents++;
@@ -75,7 +75,8 @@ public class TetrisTests
         EventMgr.ins.RemoveListener("CHANGE_SCORE", onScore);
 
         Assert.Equal(lines, shown);
-        Assert.Equal(100, TetrisData.score);
+        Assert.Equal(TetrisData.levelScore + 50, TetrisData.score);
+        Assert.Equal(2, TetrisData.level);
         Assert.Equal(1, scoreEvents);
         Assert.Null(TetrisData.ins.blocks[0][bottom]);
         Assert.NotNull(TetrisData.ins.blocks[8][bottom]);
