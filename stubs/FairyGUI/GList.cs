@@ -57,7 +57,7 @@ namespace FairyGUI
             }
         }
 
-        void OnClickItem(GObject item)
+        internal void OnClickItem(GObject item)
         {
             if (selectionMode != ListSelectionMode.None)
             {

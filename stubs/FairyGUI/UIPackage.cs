@@ -96,6 +96,7 @@ namespace FairyGUI
         /// <summary>url: "ui://package/component".</summary>
         public static GObject CreateObjectFromURL(string url)
         {
+            if (string.IsNullOrEmpty(url)) return null;
             string[] p = url.Replace("ui://", "").Split('/');
             return CreateObject(p[0], p[1]);
         }
