@@ -99,7 +99,7 @@ namespace Mirror
             }
         }
 
-        /// <summary>Mask of the components written, then each component's bytes with their length.</summary>
+        /// <summary>Mask of the components written, then each component's bytes with their length. A delta clears the dirty state.</summary>
         internal void Serialize(NetworkWriter writer, bool initialState, Func<NetworkBehaviour, bool> include)
         {
             NetworkBehaviour[] components = NetworkBehaviours;
@@ -113,7 +113,7 @@ namespace Mirror
                 if ((mask & (1UL << i)) == 0) continue;
                 NetworkWriter part = new NetworkWriter();
                 components[i].OnSerialize(part, initialState);
-                components[i].ClearAllDirtyBits();
+                if (!initialState) components[i].ClearAllDirtyBits();
                 writer.WriteArraySegmentAndSize(part.ToArraySegment());
             }
         }

@@ -331,6 +331,10 @@ namespace Mirror
         static void AddObserver(NetworkIdentity identity, NetworkConnectionToClient conn)
         {
             if (identity.observers.ContainsKey(conn.connectionId)) return;
+            // the new observer gets the full state: the others get the changes so far first, so none is sent twice
+            if (identity.observers.Count > 0) SendChanges(identity);
+            else
+                foreach (NetworkBehaviour component in identity.NetworkBehaviours) component.ClearAllDirtyBits();
             identity.observers[conn.connectionId] = conn;
             conn.AddToObserving(identity);
         }
@@ -363,6 +367,16 @@ namespace Mirror
             (identity.connectionToClient == conn ? SpawnFlags.isOwner : SpawnFlags.None) |
             (conn.identity == identity ? SpawnFlags.isLocalPlayer : SpawnFlags.None);
 
+        static void SendChanges(NetworkIdentity identity)
+        {
+            if (!identity.HasDirtyComponents(_ => true)) return;
+            NetworkWriter payload = new NetworkWriter();
+            identity.Serialize(payload, false, _ => true);
+            EntityStateMessage message = new EntityStateMessage { netId = identity.netId, payload = payload.ToArraySegment() };
+            foreach (NetworkConnectionToClient conn in identity.observers.Values)
+                if (conn.isReady) conn.Send(message);
+        }
+
         // ---- per frame ----
 
         public static void NetworkEarlyUpdate()
@@ -375,14 +389,7 @@ namespace Mirror
         {
             if (!active) return;
             foreach (NetworkIdentity identity in spawned.Values.ToArray())
-            {
-                if (identity == null || identity.observers.Count == 0 || !identity.HasDirtyComponents(_ => true)) continue;
-                NetworkWriter payload = new NetworkWriter();
-                identity.Serialize(payload, false, _ => true);
-                EntityStateMessage message = new EntityStateMessage { netId = identity.netId, payload = payload.ToArraySegment() };
-                foreach (NetworkConnectionToClient conn in identity.observers.Values)
-                    if (conn.isReady) conn.Send(message);
-            }
+                if (identity != null && identity.observers.Count > 0) SendChanges(identity);
             double now = Time.realtimeSinceStartup;
             if (now - lastPingTime >= 2)
             {
