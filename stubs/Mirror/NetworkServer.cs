@@ -61,6 +61,8 @@ namespace Mirror
             spawned.Clear();
             connections.Clear();
             handlers.Clear();
+            OnConnectedEvent = null;
+            OnDisconnectedEvent = null;
             active = false;
             transport = null;
         }
