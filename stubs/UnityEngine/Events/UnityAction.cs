@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.Events.UnityAction (the engine is not here).
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+}

@@ -1,0 +1,7 @@
+// Stand-in for uGUI's UnityEngine.UI.MaskableGraphic.
+namespace UnityEngine.UI
+{
+    public abstract partial class MaskableGraphic : Graphic
+    {
+    }
+}
