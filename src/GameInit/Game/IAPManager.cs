@@ -27,7 +27,7 @@ namespace GameInit.Game
         {
             if (productId == null || !_goods.TryGetValue(productId, out var good))
             {
-                Logger.LogError("IAPManager.Purchase: unknown product " + productId);
+                Framework.Logger.LogError("IAPManager.Purchase: unknown product " + productId);
                 return false;
             }
             var product = Store.Buy(productId);

@@ -10,7 +10,6 @@ namespace UnityEngine.UI
 
         public Color color = Color.white;
         public bool raycastTarget = true;
-        public Material material;
 
         protected Graphic()
         {
@@ -25,8 +24,16 @@ namespace UnityEngine.UI
         {
             var key = "";
             for (var t = g.transform; t != null; t = t.parent)
-                key = (t.parent != null ? t.GetSiblingIndex() : 0).ToString("D4") + "/" + key;
+                key = SiblingIndex(t).ToString("D4") + "/" + key;
             return key;
+        }
+
+        private static int SiblingIndex(Transform t)
+        {
+            if (t.parent == null) return 0;
+            for (int i = 0; i < t.parent.childCount; i++)
+                if (t.parent.GetChild(i) == t) return i;
+            return 0;
         }
     }
 }
