@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameHotfix.BinaryData;
 using GameHotfix.Framework;
 using UnityEngine;
 

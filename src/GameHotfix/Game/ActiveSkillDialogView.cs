@@ -180,12 +180,12 @@ namespace GameHotfix.Game
                 _upgredeCost.Find("coinCost").gameObject.SetActive(needs[1] > 0);
                 _upgredeCost.Find("srollCost").GetComponentInChildren<Text>().text = needs[0].ToString()??"";
                 _upgredeCost.Find("coinCost").GetComponentInChildren<Text>().text = needs[1].ToString()??"";
-                var color = needs[0] > ItemModel.GetItemNum((int)ItemType.殞石)
+                var color = needs[0] > ItemModel.GetItemNum((int)ItemID.TalentSkill)
                     ? UnityEngine.Color.red
                     : UnityEngine.Color.white;
                 _upgredeCost.Find("srollCost").GetComponentInChildren<Text>().color = color;
 
-                color = needs[1] > ItemModel.GetItemNum((int)ItemType.金币)
+                color = needs[1] > ItemModel.GetItemNum((int)ItemID.Gold)
                     ? UnityEngine.Color.red
                     : UnityEngine.Color.white;
                 _upgredeCost.Find("coinCost").GetComponentInChildren<Text>().color = color;
@@ -211,12 +211,12 @@ namespace GameHotfix.Game
                 _learnCost.Find("coinCost").gameObject.SetActive(needs[1] > 0);
                 _learnCost.Find("srollCost").GetComponentInChildren<Text>().text = needs[0].ToString() ?? "";
                 _learnCost.Find("coinCost").GetComponentInChildren<Text>().text = needs[1].ToString() ?? "";
-                var color = needs[0] > ItemModel.GetItemNum((int)ItemType.殞石)
+                var color = needs[0] > ItemModel.GetItemNum((int)ItemID.TalentSkill)
                     ? UnityEngine.Color.red
                     : UnityEngine.Color.white;
                 _learnCost.Find("srollCost").GetComponentInChildren<Text>().color = color;
 
-                color = needs[1] > ItemModel.GetItemNum((int)ItemType.金币)
+                color = needs[1] > ItemModel.GetItemNum((int)ItemID.Gold)
                     ? UnityEngine.Color.red
                     : UnityEngine.Color.white;
                 _learnCost.Find("coinCost").GetComponentInChildren<Text>().color = color;

@@ -65,7 +65,7 @@ namespace GameHotfix.Game
             List<int> res = new List<int>();
             foreach (var item in SkillConfig.GetDefDic())
             {
-                if (item.Value.Type == (int)SkillType.ActiveSkill && item.Value.ID >= 80010 && item.Value.ID <= 80200)
+                if (item.Value.Type == (int)RogueType.Active && item.Value.ID >= 80010 && item.Value.ID <= 80200)
                 {
                     res.Add(item.Key) ;
                 }
@@ -185,13 +185,13 @@ namespace GameHotfix.Game
             int[] needs = GetCost(skillUnit);
             if (needs[0] > 0)
             {
-                if (needs[0] > ItemModel.GetItemNum((int)ItemType.殞石))
+                if (needs[0] > ItemModel.GetItemNum((int)ItemID.TalentSkill))
                     return false;
             }
 
             if (needs[1] > 0)
             {
-                if (needs[1] > ItemModel.GetItemNum((int)ItemType.金币))
+                if (needs[1] > ItemModel.GetItemNum((int)ItemID.Gold))
                     return false;
             }
             return true;
@@ -242,14 +242,14 @@ namespace GameHotfix.Game
             int[] needs = GetCost(skillUnit);
                 if (needs[0] > 0)
                 {
-                    ItemModel.Instance.Cost((int)ItemType.殞石, needs[0],
+                    ItemModel.Instance.Cost((int)ItemID.TalentSkill, needs[0],
                         "ActiveSkillLevelUp", true);
                     AnalyticsModel.Instance.TrackActiveSkillUp(needs[0], ((int)skillUnit.Type).ToString()+"_"+skillUnit.ID.ToString(), "TalentSkill");
                 }
 
                 if (needs[1] > 0)
                 {
-                    ItemModel.Instance.Cost((int)ItemType.金币, needs[1],
+                    ItemModel.Instance.Cost((int)ItemID.Gold, needs[1],
                          "ActiveSkillLevelUp", true);
                     AnalyticsModel.Instance.TrackActiveSkillUp(needs[1], ((int)skillUnit.Type).ToString() + "_" + skillUnit.ID.ToString(), "Coin");
                 }
@@ -282,14 +282,14 @@ namespace GameHotfix.Game
             bool isUnLock = IsUnLock(skillUnit.ID);
             if (needs[0] > 0)
             {
-                ItemModel.Instance.Cost((int)ItemType.殞石, needs[0],
+                ItemModel.Instance.Cost((int)ItemID.TalentSkill, needs[0],
                     "ActiveSkillLevelUp", true);
                 AnalyticsModel.Instance.TrackActiveSkillUp(needs[0], ((int)skillUnit.Type).ToString() + "_" + skillUnit.ID.ToString(), "TalentSkill");
             }
 
             if (needs[1] > 0)
             {
-                ItemModel.Instance.Cost((int)ItemType.金币, needs[1],
+                ItemModel.Instance.Cost((int)ItemID.Gold, needs[1],
                      "ActiveSkillLevelUp", true);
                 AnalyticsModel.Instance.TrackActiveSkillUp(needs[1], ((int)skillUnit.Type).ToString() + "_" + skillUnit.ID.ToString(), "Coin");
             }

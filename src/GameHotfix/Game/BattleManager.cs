@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using Cysharp.Threading.Tasks;
 using GameHotfix.Framework;
-using GameHotfix.Game.Skill;
 using GameInit.Framework;
 using UnityEngine;
-using UnityEngine.U2D;
 
 namespace GameHotfix.Game
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GameHotfix.Framework;
-using GameHotfix.Framework.Asset;
 using GameInit.Framework;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -553,7 +552,7 @@ namespace GameHotfix.Game
                     default:
                         BattleItems.Add(new ItemData(item, 1));
                         break;
-                    case (int) GameLogic.ItemType.RandomReword:
+                    case ItemType.RandomItem:
                         var items = PlayerModel.GetRandomItem(cfg.RandomId, 1);
                         foreach (var i in items)
                         {
@@ -617,7 +616,7 @@ namespace GameHotfix.Game
                 var cfg = itemData.GetConfig();
                 switch (cfg.Type)
                 {
-                    case (int)GameLogic.ItemType.Rogue:
+                    case ItemType.Equip:
                     {
                         // Rogue items get keys from the unit id counter so they never merge. The
                         // cast to int keeps only the low bits of the long id, and the loop skips

@@ -12,7 +12,7 @@ namespace GameHotfix.Game
         /// </summary>
         protected override async void OnEnter(params object[] args)
         {
-            await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow((uint) WindowEnum.BattleWindow, args);
+            await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow((uint) UIWindowId.UI_BATTLE_WINDOW, args);
             Framework.Singleton<BattleManager>.Instance.Init();
             Framework.Singleton<SoundManager>.Instance.StopAllSound();
             Framework.Singleton<SoundManager>.Instance.PlayBackGroundSound("AU_battle_music");

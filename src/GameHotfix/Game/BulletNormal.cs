@@ -44,13 +44,13 @@ namespace GameHotfix.Game
 
         protected virtual void AddEvent()
         {
-            BattleModel.Instance.AddEventListener(BattleEvent.GlobalAttributeChange, OnAttributeChange);
+            BattleModel.Instance.AddEventListener(BattleEvent.GLOBAL_ATTRIBUTE_CHANGE, OnAttributeChange);
         }
 
         private void OnAttributeChange(BaseEvent evt)
         {
             BattleEvent battleEvent = evt as BattleEvent;
-            if (battleEvent is not {Type: BattleEvent.GlobalAttributeChange} || _bulletData == null)
+            if (battleEvent is not {Type: BattleEvent.GLOBAL_ATTRIBUTE_CHANGE} || _bulletData == null)
                 return;
             ChangeBulletMoveSpeed();
         }
@@ -62,7 +62,7 @@ namespace GameHotfix.Game
 
         protected virtual void RemoveEvent()
         {
-            BattleModel.Instance.RemoveEventListener(BattleEvent.GlobalAttributeChange, OnAttributeChange);
+            BattleModel.Instance.RemoveEventListener(BattleEvent.GLOBAL_ATTRIBUTE_CHANGE, OnAttributeChange);
         }
 
         protected virtual void CheckHitMonster()//检测是否命中怪物

@@ -19,6 +19,7 @@ namespace GameHotfix.Game
         public const int AttackInit = 19;
         public const int DefenceInit = 20;
         public const int AttackSpeed = 21;
+        public const int AttackInterval = AttackSpeed;
         public const int MoveSpeed = 22;
         public const int Recoil = 23;
         public const int CriticalRate = 31;
@@ -122,6 +123,7 @@ namespace GameHotfix.Game
         /// </summary>
         public const int MoveToTargetPoint = 1; //线性移动到制定位置，默认一开始就对准怪物
         public const int MoveToTargetWithoutRemove = 2;
+        public const int Puncture = 3; //穿透: goes on after a hit
         public const int Football = 4; //Football足球
         public const int Boomerang = 5; //Boomerang回旋镖
         public const int RocketBullet = 6; //rocket火箭弹
@@ -171,6 +173,7 @@ namespace GameHotfix.Game
         EquipTips = 29, //装备飞行道具
         HomeView = 30, //主界面关闭
         StartBattle = 31, //开始挑战引导
+        Chapter28 = EquipButton, // GuideModel counts the chapter-end steps back from this one
         /// <summary>
         /// Over takes no explicit value, so it is one past the last step, 32 here. Adding a step
         /// after StartBattle moves Over up with it, and any check against Over as the end of the
@@ -251,6 +254,7 @@ namespace GameHotfix.Game
         Hand=2,
         Active=3,
         Other=4,
+        Buff=Other,
     }
 
     public enum ShopFreeType

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameInit.Init;
-using GameHotfix.Game.Skill;
 using GameHotfix.Framework;
 using GameInit.Framework;
 using Cysharp.Threading.Tasks;

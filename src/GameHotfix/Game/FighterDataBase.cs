@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GameHotfix.Framework;
-using GameHotfix.Framework.Asset;
 using GameInit.Framework;
 using UnityEngine;
 

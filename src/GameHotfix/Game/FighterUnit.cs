@@ -142,7 +142,7 @@ namespace GameHotfix.Game
         {
             StopMove();
             BehaviorData?.SetDeath();
-            BattleModel.Instance.DispatchEvent(new BattleEvent(BattleEvent.SceneUnitDeath, FighterData));
+            BattleModel.Instance.DispatchEvent(new BattleEvent(BattleEvent.SCENE_UNIT_DEATH, FighterData));
             
         }
         public bool IsDeath

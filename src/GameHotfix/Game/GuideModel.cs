@@ -215,7 +215,7 @@ namespace GameHotfix.Game
                 if (!LocalDataManager.GuideData.guides.Contains(guideCfg.ID))
                 {
                     PreGuideHandle(guideCfg.ID);
-                    Singleton<WindowManager>.Instance.OpenWindow((uint)GameHotfix.WindowID.UIGuideView, guideCfg.ID);
+                    Singleton<WindowManager>.Instance.OpenWindow((uint)UIWindowId.UI_GUIDE, guideCfg.ID);
                     _currentGuide = guideCfg.ID;
                     // Saving here persists nothing new for this guide; it is added to the list
                     // only in EndGuide.
@@ -324,7 +324,7 @@ namespace GameHotfix.Game
                 //休闲模式，防止上一个引导没显示完
                 if (_currentGuide == _guideCfg[guideKey].ID)
                 {
-                    Singleton<WindowManager>.Instance.CloseWindow((uint)GameHotfix.WindowID.UIGuideView);
+                    Singleton<WindowManager>.Instance.CloseWindow((uint)UIWindowId.UI_GUIDE);
                     EndGuide(_currentGuide);
                     CheckGuide(_guideCfg[guideKey].Next);
                 }

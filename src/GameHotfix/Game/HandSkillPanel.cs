@@ -176,7 +176,7 @@ namespace GameHotfix.Game
 
                 return false;
             }
-            return guide >= GuideId.Skill1;
+            return guide >= GuideId.HandTips;
         }
 
         /// <summary>

@@ -78,7 +78,7 @@ namespace GameHotfix.Game
         {
             base.DoDamage(report);
             
-            BattleModel.Instance.DispatchEvent(new DamageEvent(DamageEvent.HeroBattleDamage, report, _modelResObject.transform.position));
+            BattleModel.Instance.DispatchEvent(new DamageEvent(DamageEvent.HERO_BATTLE_DAMAGE, report, _modelResObject.transform.position));
 
             // Each hit can add fire.
             float attrAddition = FighterData.GetAttributeAddition(EffectNodeType.HeroGotDamageAddFire);

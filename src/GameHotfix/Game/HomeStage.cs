@@ -14,7 +14,7 @@ namespace GameHotfix.Game
         /// </summary>
         protected override async void OnEnter(params object[] args)
         {
-            await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow((uint) WindowEnum.HomeWindow);
+            await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow((uint) UIWindowId.UI_MAIN_WINDOW);
             Framework.Singleton<SoundManager>.Instance.PlayBackGroundSound("AU_home_music");
             Framework.DataModelBase<AnalyticsModel>.Instance.TrackHomeScene();
             Singleton<LoadingManager>.Instance.HideLoading(false, 3f);
@@ -27,7 +27,7 @@ namespace GameHotfix.Game
         protected override void OnExit()
         {
             Framework.Singleton<SoundManager>.Instance.StopAllSound();
-            Framework.Singleton<Framework.WindowManager>.Instance.CloseWindow((uint) WindowEnum.HomeWindow);
+            Framework.Singleton<Framework.WindowManager>.Instance.CloseWindow((uint) UIWindowId.UI_MAIN_WINDOW);
             Singleton<LoadingManager>.Instance.HideLoading(true, 0.5f);
         }
     }

@@ -50,7 +50,7 @@ namespace GameHotfix.Game
             if (Input.GetKeyDown(KeyCode.D))
             {
                 DamageReport damageReport = new DamageReport();
-                damageReport.SetData(100000);
+                damageReport.SetData(100000, false);
                 Singleton<BattleManager>.Instance.Hero.DoDamage(damageReport);
             }
           

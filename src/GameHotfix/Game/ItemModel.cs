@@ -126,7 +126,7 @@ namespace GameHotfix.Game
 
             switch (cfg.Type)
             {
-                case (int)ItemType.Currency:
+                case (int)ItemType.Item:
                     // Power is not stored as an item; AddPower below handles it.
                     if (id != 209002)
                     {
@@ -145,12 +145,12 @@ namespace GameHotfix.Game
                             break;
                     }
                     break;
-                case (int)ItemType.Equip:
+                case (int)ItemType.Blue:
                     WeaponsModel.Instance.AddBlue(placement, (Equipment.SlotType)cfg.Slot, add, isNotify);
                     // Equipment and weapons return early, so no save, ItemChange event or
                     // analytics happen here for them.
                     return;
-                case (int)ItemType.Weapon:
+                case (int)ItemType.Equip:
                     WeaponsModel.Instance.AddNewEquip(placement, cfg.EquipId);
                     return;
             }
@@ -169,7 +169,7 @@ namespace GameHotfix.Game
                 PlayerModel.Instance.DispatchEvent(PlayerEvent.RED_DOT_EQUIP);
             if (id == 209006)
             {
-                ShopModel.Instance.DispatchEvent(ShopModel.SHOP_KEYGLOF_CHANGE);
+                ShopModel.Instance.DispatchEvent(ShopEvent.SHOP_KEYGLOF_CHANGE);
             }
             //奖励统计
             switch (id)

@@ -31,18 +31,18 @@ namespace GameHotfix.Game
         protected override void RegisterEvent()
         {
             base.RegisterEvent();
-            DataModel<WeaponsModel>.Instance.AddEventListener("UpdateWeapon", UpdateEquips);
+            DataModelBase<WeaponsModel>.Instance.AddEventListener("UpdateWeapon", UpdateEquips);
         }
 
         protected override void UnRegisterEvent()
         {
             base.UnRegisterEvent();
-            DataModel<WeaponsModel>.Instance.RemoveEventListener("UpdateWeapon", UpdateEquips);
+            DataModelBase<WeaponsModel>.Instance.RemoveEventListener("UpdateWeapon", UpdateEquips);
         }
 
         void UpdateEquips(BaseEvent a = null)
         {
-            var equips = DataModel<WeaponsModel>.Instance.GetEquips();
+            var equips = DataModelBase<WeaponsModel>.Instance.GetEquips();
             var rows = new List<EquipRowData>();
             for (var i = 0; i < equips.Count; i++)
             {
@@ -59,7 +59,7 @@ namespace GameHotfix.Game
             // 末尾添加一个占位
             rows.Add(new EquipRowData().AddEmpty());
 
-            Dictionary<Equipment.SlotType, int> blues = DataModel<WeaponsModel>.Instance.GetBlues();
+            Dictionary<Equipment.SlotType, int> blues = DataModelBase<WeaponsModel>.Instance.GetBlues();
             // Blueprint rows are indexed from here, so the blueprint count restarts its row and
             // column numbering at zero.
             int blueStart = rows.Count;

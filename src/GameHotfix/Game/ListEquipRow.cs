@@ -52,7 +52,7 @@ namespace GameHotfix.Game
                 var equipData = _data.GetEquip(i);
                 equipIcon.Show(equipData);
                 // 刷新红点
-                var r = DataModel<WeaponsModel>.Instance.CheckEquipRedDot(equipData);
+                var r = DataModelBase<WeaponsModel>.Instance.CheckEquipRedDot(equipData);
                 equipIcon.SetRedDot(r);
             }
             for (var i = 0; i < ListEquip.RowNum; i++)

@@ -2,7 +2,6 @@ using System;
 using GameHotfix.Framework;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 
 namespace GameHotfix.Game
 {

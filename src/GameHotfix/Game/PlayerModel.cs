@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GameHotfix.Framework;
 using UnityEngine;
 using DG.Tweening;
-using GameHotfix.Framework.UI;
 
 namespace GameHotfix.Game
 {
@@ -163,7 +162,7 @@ namespace GameHotfix.Game
                 var cfg = ItemConfig.Get(itemData.ConfigID);
                 switch (cfg.Type)
                 {
-                    case (int) ItemOrigin.Raffle:
+                    case ItemType.RandomItem:
                         var rewards = GetRandomItem(cfg.RandomId, itemData.Count);
                         foreach (var item in rewards)
                         {
@@ -217,7 +216,7 @@ namespace GameHotfix.Game
                             ItemDef cfg = ItemConfig.Get(data.ConfigID);
                             // Unknown-type items are added one by one; every other type is merged
                             // by config id.
-                            if (cfg.Type == (int) ItemOrigin.Unknown)
+                            if (cfg.Type == ItemType.Equip)
                             {
                                 res.Add(data);
                             }

@@ -48,7 +48,7 @@ namespace GameHotfix.Game
             }
             switch (attr)
             {
-                case (int)AttributeType.MaxHP:
+                case (int)AttributeType.MaxHp:
                     value += defaultAttribute.MaxHp;
                     break;
                 case (int)AttributeType.Attack:
@@ -63,10 +63,10 @@ namespace GameHotfix.Game
                 case (int)AttributeType.MoveSpeed:
                     value += defaultAttribute.MoveSpeed;
                     break;
-                case (int)AttributeType.CritRate:
+                case (int)AttributeType.CriticalRate:
                     value += defaultAttribute.CritRate;
                     break;
-                case (int)AttributeType.CritDamage:
+                case (int)AttributeType.CriticalDamage:
                     value += defaultAttribute.CritDamage;
                     break;
                 case (int)AttributeType.DodgeRate:
@@ -107,7 +107,7 @@ namespace GameHotfix.Game
                     case (int)AttributeType.Defence:
                         value *= rate;
                         break;
-                    case (int)AttributeType.MaxHP:
+                    case (int)AttributeType.MaxHp:
                         value *= rate;
                         break;
                 }

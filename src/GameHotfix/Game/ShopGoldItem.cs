@@ -147,7 +147,7 @@ namespace GameHotfix.Game
                 }
                 else
                 {
-                    DataModelBase<ShopModel>.Instance.BuyShop(_shopGoodsCfg.ShopId);
+                    DataModelBase<ShopModel>.Instance.BuyShop(_shopGoodsCfg.ShopId, null);
                 }
             }
             // Dispatched on every click so the shop red dot is recomputed.

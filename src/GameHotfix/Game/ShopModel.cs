@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using DataAnalytics;
 using GameHotfix.Framework;
 using GameInit.Framework;
 using GameInit.Game;
-using Kingdom;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Logger = GameInit.Framework.Logger;
@@ -143,7 +141,7 @@ namespace GameHotfix.Game
             List<ShopGoodsDef> goods = GetShopGoods(ShopPlacement.Gold);
             for (int i = 0; i < goods.Count; i++)
             {
-                if (goods[i].FreeType == (int)ShopGoodsFreeType.Day &&
+                if (goods[i].FreeType == (int)ShopFreeType.Free &&
                     LocalDataManager.ShopBuyData.goldClaimDays < DateUtils.GetDays()) return true;
             }
 
@@ -157,7 +155,7 @@ namespace GameHotfix.Game
         /// <returns></returns>
         public bool IsDailyGoodsAds(ShopGoodsDef cfg)
         {
-            return cfg.FreeType == (int)ShopGoodsFreeType.Ads &&
+            return cfg.FreeType == (int)ShopFreeType.Video &&
                    (LocalDataManager.ShopBuyData.dailyAdsTimes <
                     ConstantConfig.Get(1004).Value ||
                     LocalDataManager.ShopBuyData.dailyBuyHeroDays < DateUtils.GetDays());

@@ -16,7 +16,7 @@ namespace GameHotfix.Game
         protected override void OnDamageTrigger()
         {
             base.OnDamageTrigger();
-            DataModelBase<BattleModel>.Instance.AddBuff(_skillData.Buffs, _attackId);
+            DataModelBase<BattleModel>.Instance.AddBuff(_skillData.Buffs, _attackId, _attackId);
         }
     }
 }

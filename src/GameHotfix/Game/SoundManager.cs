@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DebugX;
 using GameHotfix.Framework;
 using GameInit.Framework;
 using UnityEngine;

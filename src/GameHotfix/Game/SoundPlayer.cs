@@ -1,8 +1,6 @@
 using System;
-using DebugX;
 using GameHotfix.Framework;
 using GameInit.Framework;
-using ScriptData;
 using UnityEngine;
 using Logger = GameInit.Framework.Logger;
 

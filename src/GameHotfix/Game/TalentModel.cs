@@ -74,7 +74,7 @@ namespace GameHotfix.Game
                 return 3;
             }
 
-            return ItemModel.CheckItemEnough((int) ItemType.Coin, def.CoinCost) ? 0 : 1;
+            return ItemModel.CheckItemEnough(ItemID.Gold, def.CoinCost) ? 0 : 1;
         }
 
         public bool CheckUpgradeRedDot()
@@ -100,7 +100,7 @@ namespace GameHotfix.Game
             }
 
             TalentDef def = GetLevelUpCost();
-            DataModelBase<ItemModel>.Instance.Cost((int) ItemType.Coin, def.CoinCost, "UpgradeTalent", true);
+            DataModelBase<ItemModel>.Instance.Cost(ItemID.Gold, def.CoinCost, "UpgradeTalent", true);
             LocalDataManager.TalentData.LevelUp(def);
             DispatchEvent(TalentEvent.UpdateTalent, def.TalentId);
             DispatchEvent(TalentEvent.OnBadgeChanged);

@@ -48,7 +48,7 @@ namespace GameHotfix.Game
             var equipmentDef = _equipData.GetBaseEquip();
             var rare = 0;
             // Only the THIRD slot has a rarity-3 row; other slots start at the rarity-4 text.
-            if (_equipData.slot != HeroSlot.THIRD)
+            if (_equipData.slot != Equipment.SlotType.Belt)
             {
                 rare = 1;
                 _rare3.transform.parent.gameObject.SetActive(false);

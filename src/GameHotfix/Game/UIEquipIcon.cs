@@ -78,12 +78,12 @@ namespace GameHotfix.Game
         {
             // Any icon that is alive hears every equipment update. OnUpdateEquipment filters by
             // uid, so only the cell that shows that item redraws.
-            DataModel<WeaponsModel>.Instance.AddEventListener("UpdateEquipment", OnUpdateEquipment);
+            DataModelBase<WeaponsModel>.Instance.AddEventListener("UpdateEquipment", OnUpdateEquipment);
         }
 
         protected override void UnRegisterEvent()
         {
-            DataModel<WeaponsModel>.Instance.RemoveEventListener("UpdateEquipment", OnUpdateEquipment);
+            DataModelBase<WeaponsModel>.Instance.RemoveEventListener("UpdateEquipment", OnUpdateEquipment);
         }
 
         void OnUpdateEquipment(BaseEvent evt)

@@ -51,22 +51,22 @@ namespace GameHotfix.Game
         protected override void RegisterEvent()
         {
             base.RegisterEvent();
-            DataModel<WeaponsModel>.Instance.AddEventListener("OnBadgeChanged", OnFuseBadgeChange);
-            DataModel<WeaponsModel>.Instance.AddEventListener("UpdateHeroVisible", UpdateHeroVisible);
+            DataModelBase<WeaponsModel>.Instance.AddEventListener("OnBadgeChanged", OnFuseBadgeChange);
+            DataModelBase<WeaponsModel>.Instance.AddEventListener("UpdateHeroVisible", UpdateHeroVisible);
         }
 
         protected override void UnRegisterEvent()
         {
             base.UnRegisterEvent();
-            DataModel<WeaponsModel>.Instance.RemoveEventListener("OnBadgeChanged", OnFuseBadgeChange);
-            DataModel<WeaponsModel>.Instance.RemoveEventListener("UpdateHeroVisible", UpdateHeroVisible);
+            DataModelBase<WeaponsModel>.Instance.RemoveEventListener("OnBadgeChanged", OnFuseBadgeChange);
+            DataModelBase<WeaponsModel>.Instance.RemoveEventListener("UpdateHeroVisible", UpdateHeroVisible);
         }
 
         private void OnFuseBadgeChange(BaseEvent a = null)
         {
             // Only the yes-or-no result is used here, to show the fuse badge. The fuse list itself
             // is thrown away.
-            var ret = DataModel<WeaponsModel>.Instance.CheckEquipFuse(out var fuseList);
+            var ret = DataModelBase<WeaponsModel>.Instance.CheckEquipFuse(out var fuseList);
             _fuseBadge.gameObject.SetActive(ret);
         }
 
@@ -80,7 +80,7 @@ namespace GameHotfix.Game
             // The hero is shown again on every refresh. The "UpdateHeroVisible" event can hide it
             // later and must carry a bool, because the handler unboxes it.
             UpdateHeroVisible(true);
-            DataModel<GuideModel>.Instance.CheckGuide(GuideId.EquipClick);
+            DataModelBase<GuideModel>.Instance.CheckGuide(GuideId.EquipClick);
         }
 
         void UpdateHeroVisible(BaseEvent evt)
@@ -96,7 +96,7 @@ namespace GameHotfix.Game
         void UpdateSortText()
         {
             // Any sort type not listed here leaves the previous label in place.
-            switch (DataModel<WeaponsModel>.Instance.GetSortType())
+            switch (DataModelBase<WeaponsModel>.Instance.GetSortType())
             {
                 case SortType.Grade:
                     _sortText.text = LocationManager.GetLanguage(1099);
@@ -114,7 +114,7 @@ namespace GameHotfix.Game
         {
             // This only cycles the sort mode and relabels the button. The list is expected to
             // redraw through model events.
-            DataModel<WeaponsModel>.Instance.ChangeSortType();
+            DataModelBase<WeaponsModel>.Instance.ChangeSortType();
             UpdateSortText();
         }
 

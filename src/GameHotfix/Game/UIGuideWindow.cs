@@ -62,7 +62,7 @@ namespace GameHotfix.Game
         }
 
         protected override void InitWindowParam() {
-            WindowId = (uint)UIWindowId.Guide;
+            WindowId = (uint)UIWindowId.UI_GUIDE;
             Layer = WindowLayer.Guide;
         }
 

@@ -140,13 +140,13 @@ namespace GameHotfix.Game {
         }
         
         private void OnBtnLevelBoxClick() {
-            WindowManager.Instance.OpenWindow((uint) UIWindowId.TreasureChest);
+            WindowManager.Instance.OpenWindow((uint) UIWindowId.UI_LEVEL_BOX);
             AnalyticsModel.Instance.TrackHomeBtnClick("ChapterBox");
         }
 
 
         private void OnBtnMapClick() {
-            WindowManager.Instance.OpenWindow((uint) UIWindowId.MapWindow);
+            WindowManager.Instance.OpenWindow((uint) UIWindowId.UI_MAP_VIEW);
             AnalyticsModel.Instance.TrackHomeBtnClick("ChangeChapter");
         }
     }

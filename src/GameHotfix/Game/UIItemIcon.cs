@@ -138,14 +138,14 @@ namespace GameHotfix.Game
             
             // Only currency icons come from the "Icons" atlas; every other type, including
             // equipment, loads from "Equips".
-            if (itemCfg.Type != ItemData.ItemType.Currency)
+            if (itemCfg.Type != ItemType.Item)
             {
                 atlas = "Equips";
             }
 
             _icon.sprite =  await SpriteAtlasMgr.Instance.LoadSprite(atlas, itemCfg.Icon);
             _icon.SetNativeSize();
-            _rare.gameObject.SetActive(itemCfg.Type == ItemData.ItemType.Equip);
+            _rare.gameObject.SetActive(itemCfg.Type == ItemType.Equip);
             float scale = 1;
             switch (itemCfg.Type)
             {
@@ -156,7 +156,7 @@ namespace GameHotfix.Game
                     _slot.transform.parent.gameObject.SetActive(false);
                     _num.text = _itemData.Count == 0 ? string.Empty : "x" + _itemData.Count;
                     break;
-                case ItemData.ItemType.Equip:
+                case ItemType.Equip:
                     _num.text = string.Empty;
                     _rare.gameObject.SetActive(true);
                     _slot.transform.parent.gameObject.SetActive(true);
@@ -207,7 +207,7 @@ namespace GameHotfix.Game
         void OnClick()
         {
             Debug.Log("OnClick ");
-            if (_itemData.GetConfig().Type == ItemData.ItemType.Equip)
+            if (_itemData.GetConfig().Type == ItemType.Equip)
             {
                 switch (_itemPlace)
                 {

@@ -60,14 +60,14 @@ namespace GameHotfix.Game
 
         protected override void InitWindowParam()
         {
-            WindowId = WindowId.LevelBoxWindow;
-            Layer = WindowLayer.Bottom;
+            WindowId = UIWindowId.UI_LEVEL_BOX;
+            Layer = WindowLayer.Middle;
         }
 
         protected override void ParseComponentExt()
         {
             base.ParseComponentExt();
-            ListenButton(_btnClose, () => Singleton<WindowManager>.Instance.CloseWindow(WindowId.LevelBoxWindow));
+            ListenButton(_btnClose, () => Singleton<WindowManager>.Instance.CloseWindow(UIWindowId.UI_LEVEL_BOX));
             ListenButton(_btnClaim, OnClaimClick);
             _bot.AdapterFullScreen();
         }

@@ -52,7 +52,7 @@ namespace GameHotfix.Game
 
         protected override void InitWindowParam()
         {
-            WindowId = WindowId.MainWindow;
+            WindowId = UIWindowId.UI_MAIN_WINDOW;
             Layer = WindowLayer.Bottom;
         }
 
@@ -134,7 +134,7 @@ namespace GameHotfix.Game
             }
             else
             {
-                Singleton<WindowManager>.Instance.OpenWindow(WindowId.LevelBoxWindow);
+                Singleton<WindowManager>.Instance.OpenWindow(UIWindowId.UI_LEVEL_BOX);
             }
             DataModelBase<GuideModel>.Instance.CheckGuide(GuideId.TalentView);
             DataModelBase<GuideModel>.Instance.CheckGuide(GuideId.EquipView);

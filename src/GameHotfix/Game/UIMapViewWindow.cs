@@ -56,8 +56,8 @@ namespace GameHotfix.Game
 
         protected override void InitWindowParam()
         {
-            WindowId = 1;
-            Layer = WindowLayer.Bottom;
+            WindowId = UIWindowId.UI_MAP_VIEW;
+            Layer = WindowLayer.Middle;
         } 
 
         protected override void ParseComponentExt()

@@ -12,12 +12,12 @@ namespace GameHotfix.Game
         public static void Init()
         {
             Framework.Singleton<WindowManager>.Instance.Init();
-            RegisterUIModule((uint) WindowEnum.HomeWindow, new UIMainWindow());
-            RegisterUIModule((uint) WindowEnum.BattleWindow, new UIBattleWindow());
-            RegisterUIModule((uint) WindowEnum.TopViewWindow, new UITopViewWindow());
-            RegisterUIModule((uint) WindowEnum.MapViewWindow, new UIMapViewWindow());
-            RegisterUIModule((uint) WindowEnum.LevelBoxWindow, new UILevelBoxWindow());
-            RegisterUIModule((uint) WindowEnum.GuideWindow, new UIGuideWindow());
+            RegisterUIModule((uint) UIWindowId.UI_MAIN_WINDOW, new UIMainWindow());
+            RegisterUIModule((uint) UIWindowId.UI_BATTLE_WINDOW, new UIBattleWindow());
+            RegisterUIModule((uint) UIWindowId.UI_TOP_VIEW, new UITopViewWindow());
+            RegisterUIModule((uint) UIWindowId.UI_MAP_VIEW, new UIMapViewWindow());
+            RegisterUIModule((uint) UIWindowId.UI_LEVEL_BOX, new UILevelBoxWindow());
+            RegisterUIModule((uint) UIWindowId.UI_GUIDE, new UIGuideWindow());
         }
         
         private static void RegisterUIModule(uint moduleId, UIWindowBase uiWindowBase)

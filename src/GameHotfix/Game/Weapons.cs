@@ -54,18 +54,18 @@ namespace GameHotfix.Game
         protected override void RegisterEvent()
         {
             base.RegisterEvent();
-            DataModel<AttributeModel>.Instance.AddEventListener("UpdateAttribute", OnAttributeChange);
+            DataModelBase<AttributeModel>.Instance.AddEventListener("UpdateAttribute", OnAttributeChange);
             // "UpdateWeapon" has two handlers: one refreshes the stats and one redraws the slots.
-            DataModel<WeaponsModel>.Instance.AddEventListener("UpdateWeapon", OnAttributeChange);
-            DataModel<WeaponsModel>.Instance.AddEventListener("UpdateWeapon", UpdateWeapon);
+            DataModelBase<WeaponsModel>.Instance.AddEventListener("UpdateWeapon", OnAttributeChange);
+            DataModelBase<WeaponsModel>.Instance.AddEventListener("UpdateWeapon", UpdateWeapon);
         }
 
         protected override void UnRegisterEvent()
         {
             base.UnRegisterEvent();
-            DataModel<AttributeModel>.Instance.RemoveEventListener("UpdateAttribute", OnAttributeChange);
-            DataModel<WeaponsModel>.Instance.RemoveEventListener("UpdateWeapon", OnAttributeChange);
-            DataModel<WeaponsModel>.Instance.RemoveEventListener("UpdateWeapon", UpdateWeapon);
+            DataModelBase<AttributeModel>.Instance.RemoveEventListener("UpdateAttribute", OnAttributeChange);
+            DataModelBase<WeaponsModel>.Instance.RemoveEventListener("UpdateWeapon", OnAttributeChange);
+            DataModelBase<WeaponsModel>.Instance.RemoveEventListener("UpdateWeapon", UpdateWeapon);
         }
 
         protected override void Refresh(params object[] arg)
@@ -78,8 +78,8 @@ namespace GameHotfix.Game
         private void OnAttributeChange(BaseEvent a = null)
         {
             // Only attack and hp are written here. The power text is not updated by this method.
-            _attack.text = Mathf.Round(AttributeModel.GetAttribute(AttributeModel.AttributeType.Damage)).ToString();
-            _hp.text = Mathf.Round(AttributeModel.GetAttribute(AttributeModel.AttributeType.Hp)).ToString();
+            _attack.text = Mathf.Round(AttributeModel.GetAttribute(AttributeType.Attack)).ToString();
+            _hp.text = Mathf.Round(AttributeModel.GetAttribute(AttributeType.MaxHp)).ToString();
         }
 
         private void UpdateWeapon(BaseEvent a = null)
@@ -93,9 +93,9 @@ namespace GameHotfix.Game
                     _weapons[i].Show(equipment);
                     // The dot appears only on an empty slot, and only when the model reports that
                     // something can be equipped there.
-                    _weaponsDot[i].gameObject.SetActive(equipment == null && DataModel<WeaponsModel>.Instance.CheckSlotEquip(slot));
+                    _weaponsDot[i].gameObject.SetActive(equipment == null && DataModelBase<WeaponsModel>.Instance.CheckSlotEquip(slot));
                     _weaponsImage[i].gameObject.SetActive(equipment == null);
-                    SetUpgradeTis(i, equipment != null && DataModel<WeaponsModel>.Instance.CheckEquipmentUpgrade(equipment));
+                    SetUpgradeTis(i, equipment != null && DataModelBase<WeaponsModel>.Instance.CheckEquipmentUpgrade(equipment));
                     // This overrides the 0.75 scale the icon sets on itself.
                     _weapons[i].RectTransform.localScale = Vector3.one * 0.9f;
                 }

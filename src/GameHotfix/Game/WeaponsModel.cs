@@ -210,7 +210,7 @@ namespace GameHotfix.Game
                     ItemDef itemDef = ItemConfig.Get(id);
                     switch (itemDef.Type)
                     {
-                        case (int) ItemType.Virtual:
+                        case (int) ItemType.Item:
                             //扣除金币
                             ItemModel.Instance.Cost(id, value, "WeaponLevelUp", true);
                             break;
@@ -252,7 +252,7 @@ namespace GameHotfix.Game
                         ItemDef itemDef = ItemConfig.Get(id);
                         switch (itemDef.Type)
                         {
-                            case (int) ItemType.Virtual:
+                            case (int) ItemType.Item:
                                 //扣除金币
                                 ItemModel.Instance.Cost(id, value, "WeaponLevelUpNax", true);
                                 break;
@@ -348,7 +348,7 @@ namespace GameHotfix.Game
                     ItemDef itemDef = ItemConfig.Get(id);
                     switch (itemDef.Type)
                     {
-                        case (int) ItemType.Virtual:
+                        case (int) ItemType.Item:
                             // Once a check fails, result stays false and the loop stops; reason
                             // keeps the tip for the first missing cost.
                             result = result && ItemModel.CheckItemEnough(id, value);
@@ -764,7 +764,7 @@ namespace GameHotfix.Game
                         List<ItemData> list = GetDismantleOutputs(_fuse[i]);
                         foreach (var data in list)
                         {
-                            if (data.GetConfig().Type == (int) ItemType.Fragment)
+                            if (data.GetConfig().Type == (int) ItemType.Blue)
                                 continue;
                             bool b = false;
                             for (int j = 0; j < result.Count; j++)

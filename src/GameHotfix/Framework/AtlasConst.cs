@@ -1,0 +1,7 @@
+namespace GameHotfix.Framework
+{
+    public static class AtlasConst
+    {
+        public const string Skills = "Skills";
+    }
+}

@@ -1,0 +1,25 @@
+namespace GameHotfix.Framework
+{
+    /// <summary>
+    /// A game model: one instance per type (shared with Singleton) that is also its own event bus.
+    /// </summary>
+    public class DataModelBase<T> : EventDispatcher where T : class, new()
+    {
+        public static T Instance => GameInit.Framework.Singleton<T>.Instance;
+
+        public virtual void Dispose()
+        {
+            RemoveAllListeners();
+        }
+    }
+}
+
+namespace GameHotfix
+{
+    /// <summary>
+    /// The model base under the enclosing namespace, for files that import only GameInit.Framework.
+    /// </summary>
+    public class DataModelBase<T> : Framework.DataModelBase<T> where T : class, new()
+    {
+    }
+}
