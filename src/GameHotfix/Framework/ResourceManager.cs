@@ -10,8 +10,8 @@ namespace GameHotfix
 {
     /// <summary>
     /// Loads the game's assets from Res/ beside the program and pools the objects made from prefabs.
-    /// A prefab is a text file, one object a line: its path under the root, the components it has, "!"
-    /// when it starts inactive, and a quoted text for its Text. Art (sprites, sounds) has no files here:
+    /// A prefab is a text file, one object a line: its path under the root ("." for the root), then
+    /// after " : " the components it has, "!" when it starts inactive, and a quoted text for its Text. Art (sprites, sounds) has no files here:
     /// each is a blank placeholder named after its path.
     /// </summary>
     public static class ResourceManager
@@ -110,9 +110,11 @@ namespace GameHotfix
                     text = line.Substring(quote + 1).TrimEnd('"');
                     line = line.Substring(0, quote).Trim();
                 }
-                var parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                var node = parts[0] == "." ? root : Child(root.transform, parts[0]);
-                for (int i = 1; i < parts.Length; i++)
+                int colon = line.IndexOf(" : ", StringComparison.Ordinal);
+                var nodePath = colon >= 0 ? line.Substring(0, colon).Trim() : line;
+                var parts = colon >= 0 ? line.Substring(colon + 3).Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+                var node = nodePath == "." ? root : Child(root.transform, nodePath);
+                for (int i = 0; i < parts.Length; i++)
                 {
                     if (parts[i] == "!") node.SetActive(false);
                     else if (node.GetComponent(FindType(parts[i])) == null) node.AddComponent(FindType(parts[i]));

@@ -173,7 +173,6 @@ namespace GameHotfix.Game
         EquipTips = 29, //装备飞行道具
         HomeView = 30, //主界面关闭
         StartBattle = 31, //开始挑战引导
-        Chapter28 = EquipButton, // GuideModel counts the chapter-end steps back from this one
         /// <summary>
         /// Over takes no explicit value, so it is one past the last step, 32 here. Adding a step
         /// after StartBattle moves Over up with it, and any check against Over as the end of the

@@ -62,7 +62,7 @@ namespace GameHotfix.Game
                         foreach (var item in _guideCfg)
                         {
                             var guideId = ConvertGuideId(item.Value.ID);
-                            if (guideId < GuideId.Chapter28 - 15)
+                            if (guideId < GuideId.EquipButton - 15)
                             {
                                 LocalDataManager.GuideData.guides.Add(item.Value.ID);
                             }
@@ -86,7 +86,7 @@ namespace GameHotfix.Game
                     foreach (int item in LocalDataManager.GuideData.guides)
                     {
                         //进入过困难挑战
-                        if (ConvertGuideId(item) > GuideId.Chapter28)
+                        if (ConvertGuideId(item) > GuideId.EquipButton)
                         {
                             LocalDataManager.GuideData.guides.Clear();
                             foreach (var i in _guideCfg)
@@ -128,8 +128,8 @@ namespace GameHotfix.Game
            var lastGuide  =  GetLastGuide();
             // True when the last guide is before Chapter28 - 19, or before Chapter28 - 16 but not
             // FailReturn; these offsets rely on the GuideId enum ordering.
-            return lastGuide < GuideId.Chapter28 - 19 ||
-                  (lastGuide < GuideId.Chapter28 - 16 && lastGuide != GuideId.FailReturn);
+            return lastGuide < GuideId.EquipButton - 19 ||
+                  (lastGuide < GuideId.EquipButton - 16 && lastGuide != GuideId.FailReturn);
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace GameHotfix.Game
             //新手引导已经完成
             var lastGuide = GetLastGuide();
             // The tutorial counts as finished once any recorded guide reaches Chapter28 or later.
-            return lastGuide >= GuideId.Chapter28;
+            return lastGuide >= GuideId.EquipButton;
         }
         private void CheckGuide(string guideKey)
         {

@@ -18,6 +18,8 @@ namespace GameInit.Framework
         {
             var type = Type.GetType(EntryType, true);
             Entry = (HotfixBaseEntry)Activator.CreateInstance(type);
+            // The engine stand-in announces quitting through this event.
+            Application.quitting += OnApplicationQuit;
             Entry.Awake();
         }
 
@@ -49,8 +51,12 @@ namespace GameInit.Framework
             Entry?.OnApplicationFocus(focus);
         }
 
+        private bool _quit;
+
         private void OnApplicationQuit()
         {
+            if (_quit) return;
+            _quit = true;
             Entry?.OnApplicationQuit();
         }
     }
