@@ -15,6 +15,8 @@ namespace GameHotfix.Game
         protected override async void OnEnter(params object[] args)
         {
             await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow((uint) UIWindowId.UI_MAIN_WINDOW);
+            // The currency bar over the home screen; registered with the other windows.
+            await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow(UIWindowId.UI_TOP_VIEW);
             Framework.Singleton<SoundManager>.Instance.PlayBackGroundSound("AU_home_music");
             Framework.DataModelBase<AnalyticsModel>.Instance.TrackHomeScene();
             Singleton<LoadingManager>.Instance.HideLoading(false, 3f);
