@@ -1,0 +1,38 @@
+using System.IO;
+using HotfixGame;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Hotfix.Tests
+{
+    /// <summary>
+    /// Boots the hotfix game once, as the example does, from a returning player's save in English.
+    /// </summary>
+    public class HotfixGameFixture
+    {
+        public HotfixGameFixture()
+        {
+            var prefs = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+            if (File.Exists(prefs)) File.Delete(prefs);
+            PlayerPrefs.SetString("GuideData", "{\"guides\":[101,102,103,104,105,106,107,108,109,110,111,112,113,114,115,116,117,118,119,120,121,122,123,124,125,126,127,128,129,130,131,132]}");
+            PlayerPrefs.SetString("PlayerData", "{\"items\":[{\"ConfigID\":209001,\"Count\":2500},{\"ConfigID\":209003,\"Count\":120}],\"level\":2,\"powerNum\":30,\"topMap\":1,\"curMap\":1}");
+            PlayerPrefs.SetString("Language", "English");
+            MainScene.Load();
+            Frames(90);
+        }
+
+        public void Frames(int n) => PlayerLoop.Run(n, 1f / 30f);
+
+        public static Transform View(string layerAndName) => GameObject.Find("UIRoot/UICanvas/" + layerAndName)?.transform;
+
+        public static string Text(string layerAndName, string path) =>
+            View(layerAndName)?.Find(path)?.GetComponent<UnityEngine.UI.Text>()?.text;
+    }
+
+    [CollectionDefinition("game")]
+    public class GameCollection : ICollectionFixture<HotfixGameFixture>
+    {
+    }
+}
