@@ -112,7 +112,8 @@ namespace GameHotfix.Framework
 
 		public void CloseWindow(UIWindowBase uiWindow)
 		{
-			if (this._showWindows.ContainsKey(uiWindow.Layer))
+			UIWindowBase shown;
+			if (this._showWindows.TryGetValue(uiWindow.Layer, out shown) && shown == uiWindow)
 			{
 				this._showWindows.Remove(uiWindow.Layer);
 			}

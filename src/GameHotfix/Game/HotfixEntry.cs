@@ -66,8 +66,7 @@ namespace GameHotfix.Game
         }
         public override void OnApplicationPause(bool focus)
         {
-            // The pause flag is forwarded to the base focus handler.
-            base.OnApplicationFocus(focus);
+            base.OnApplicationPause(focus);
         }
 
         public override void OnApplicationQuit()

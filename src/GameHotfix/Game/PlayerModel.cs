@@ -304,14 +304,6 @@ namespace GameHotfix.Game
 
         public void ClaimIdleSweepRewards()
         {
-            // Currency 209002 is charged before the daily limit check, so a call past the limit
-            // still charges it.
-            if (!ItemModel.Instance.Cost(209002, ConstantConfig.Get(1017).Value, "IdleSweep"))
-            {
-                UITipView.AddTips(1019);
-                return;
-            }
-
             int day = DateUtils.GetDays();
             if (LocalDataManager.UserData.lastSweepDay != day)
             {
@@ -321,6 +313,13 @@ namespace GameHotfix.Game
 
             if (LocalDataManager.UserData.sweepNum >= ConstantConfig.Get(1016).Value)
             {
+                return;
+            }
+
+            // Currency 209002 is charged once the daily limit allows the sweep.
+            if (!ItemModel.Instance.Cost(209002, ConstantConfig.Get(1017).Value, "IdleSweep"))
+            {
+                UITipView.AddTips(1019);
                 return;
             }
 

@@ -201,7 +201,7 @@ namespace GameHotfix.Game
         private void AddEff(ItemData itemData, Transform parent, Vector3 localPosi)
         {
             ItemDef itemConfig = itemData.GetConfig();
-            var config = EquipmentConfig.Get(itemConfig.ID);
+            var config = EquipmentConfig.Get(itemConfig.EquipId);
             // Only items of type 1 get a rarity effect; the equipment config is looked up before
             // this check regardless of type.
             if (itemConfig.Type == 1)
