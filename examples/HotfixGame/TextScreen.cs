@@ -15,6 +15,8 @@ namespace HotfixGame
         public static string Render()
         {
             var sb = new StringBuilder();
+            var loading = GameInit.Framework.Singleton<GameInit.Framework.LoadingManager>.Instance;
+            if (loading.Visible) sb.Append("(loading ").Append((int)(loading.Progress * 100)).AppendLine("%)");
             var canvas = GameObject.Find("UIRoot/UICanvas");
             if (canvas == null) return "(no UI)";
             foreach (Transform layer in canvas.transform)

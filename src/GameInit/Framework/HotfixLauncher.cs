@@ -30,7 +30,7 @@ namespace GameInit.Framework
 
         private void Update()
         {
-            TimerHeap.Tick(Time.deltaTime);
+            TimerHeap.Tick(Time.unscaledDeltaTime);
             FrameTimerHeap.Tick(Time.deltaTime);
             DOTween.Tick(Time.deltaTime);
             Entry.Update();

@@ -3,7 +3,7 @@ using System;
 namespace GameInit.Framework
 {
     /// <summary>
-    /// Timers on real time, ticked by the host every frame.
+    /// Timers on real (unscaled) time, ticked by the host every frame.
     /// </summary>
     public static class TimerHeap
     {
