@@ -604,6 +604,7 @@ namespace GameHotfix.Game
                         }
                     }
 
+                    LocalDataManager.ShopBuyData.Save();
                     return cfg.Rewards;
                 }
             }
@@ -690,7 +691,7 @@ namespace GameHotfix.Game
                 list.Add(rid);
             }
 
-            list.Sort((a, b) => { return a.Rare < b.Rare ? 1 : -1; });
+            list.Sort((a, b) => { return b.Rare.CompareTo(a.Rare); });
             return list;
         }
 
