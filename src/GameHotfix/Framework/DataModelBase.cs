@@ -7,9 +7,9 @@ namespace GameHotfix.Framework
     {
         public static T Instance => GameInit.Framework.Singleton<T>.Instance;
 
+        /// <summary>Models live for the whole game; one that holds battle state clears it here.</summary>
         public virtual void Dispose()
         {
-            RemoveAllListeners();
         }
     }
 }

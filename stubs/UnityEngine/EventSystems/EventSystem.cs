@@ -19,6 +19,11 @@ namespace UnityEngine.EventSystems
             set => _current = value;
         }
 
+        private void Awake()
+        {
+            if (_current == null) _current = this;
+        }
+
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
