@@ -24,6 +24,16 @@ namespace DG.Tweening
 
         internal static void Detach(Tween tween) => Live.Remove(tween);
 
+        /// <summary>Tweens a float from the getter's value at start to <paramref name="endValue"/>.</summary>
+        public static Tweener To(Core.DOGetter<float> getter, Core.DOSetter<float> setter, float endValue, float duration)
+        {
+            return Play(new Tweener(null, duration, () =>
+            {
+                float from = getter();
+                return (t, loop) => setter(from + (endValue - from) * t);
+            }));
+        }
+
         public static int Kill(object target, bool complete = false)
         {
             int n = 0;

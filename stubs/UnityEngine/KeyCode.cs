@@ -10,5 +10,6 @@ namespace UnityEngine
         B = 98,
         C = 99,
         D = 100,
+        S = 115,
     }
 }

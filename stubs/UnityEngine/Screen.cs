@@ -5,5 +5,6 @@ namespace UnityEngine
     {
         public static int width = 1080;
         public static int height = 1920;
+        public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
 }
