@@ -7,8 +7,8 @@ using UnityEngine.UI;
 namespace HotfixGame
 {
     /// <summary>
-    /// The screen as text: per shown window or dialog, its active labels and buttons; and clicks on
-    /// buttons named as the player types them.
+    /// The screen as text: the battle's units and where they are, per shown window or dialog its
+    /// active labels and buttons; and clicks on buttons named as the player types them.
     /// </summary>
     public static class TextScreen
     {
@@ -17,6 +17,17 @@ namespace HotfixGame
             var sb = new StringBuilder();
             var loading = GameInit.Framework.Singleton<GameInit.Framework.LoadingManager>.Instance;
             if (loading.Visible) sb.Append("(loading ").Append((int)(loading.Progress * 100)).AppendLine("%)");
+            var units = GameObject.Find("BattleRoot/NPCRoot");
+            if (units != null && units.transform.childCount > 0)
+            {
+                sb.AppendLine("== BattleRoot/NPCRoot");
+                foreach (Transform unit in units.transform)
+                {
+                    if (!unit.gameObject.activeInHierarchy) continue;
+                    var p = unit.position;
+                    sb.Append("  ").Append(unit.name).Append(" at (").Append(p.x.ToString("0.0")).Append(", ").Append(p.y.ToString("0.0")).AppendLine(")");
+                }
+            }
             var canvas = GameObject.Find("UIRoot/UICanvas");
             if (canvas == null) return "(no UI)";
             foreach (Transform layer in canvas.transform)
