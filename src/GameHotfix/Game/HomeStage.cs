@@ -14,7 +14,9 @@ namespace GameHotfix.Game
         /// </summary>
         protected override async void OnEnter(params object[] args)
         {
-            await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow((uint) WindowEnum.HomeWindow);
+            await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow((uint) UIWindowId.UI_MAIN_WINDOW);
+            // The currency bar over the home screen; registered with the other windows.
+            await Framework.Singleton<Framework.WindowManager>.Instance.OpenWindow(UIWindowId.UI_TOP_VIEW);
             Framework.Singleton<SoundManager>.Instance.PlayBackGroundSound("AU_home_music");
             Framework.DataModelBase<AnalyticsModel>.Instance.TrackHomeScene();
             Singleton<LoadingManager>.Instance.HideLoading(false, 3f);
@@ -27,7 +29,7 @@ namespace GameHotfix.Game
         protected override void OnExit()
         {
             Framework.Singleton<SoundManager>.Instance.StopAllSound();
-            Framework.Singleton<Framework.WindowManager>.Instance.CloseWindow((uint) WindowEnum.HomeWindow);
+            Framework.Singleton<Framework.WindowManager>.Instance.CloseWindow((uint) UIWindowId.UI_MAIN_WINDOW);
             Singleton<LoadingManager>.Instance.HideLoading(true, 0.5f);
         }
     }

@@ -50,7 +50,7 @@ namespace GameHotfix.Game
             if (Input.GetKeyDown(KeyCode.D))
             {
                 DamageReport damageReport = new DamageReport();
-                damageReport.SetData(100000);
+                damageReport.SetData(100000, false);
                 Singleton<BattleManager>.Instance.Hero.DoDamage(damageReport);
             }
           
@@ -66,8 +66,7 @@ namespace GameHotfix.Game
         }
         public override void OnApplicationPause(bool focus)
         {
-            // The pause flag is forwarded to the base focus handler.
-            base.OnApplicationFocus(focus);
+            base.OnApplicationPause(focus);
         }
 
         public override void OnApplicationQuit()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GameHotfix.Framework;
 using UnityEngine;
 using DG.Tweening;
-using GameHotfix.Framework.UI;
 
 namespace GameHotfix.Game
 {
@@ -163,7 +162,7 @@ namespace GameHotfix.Game
                 var cfg = ItemConfig.Get(itemData.ConfigID);
                 switch (cfg.Type)
                 {
-                    case (int) ItemOrigin.Raffle:
+                    case ItemType.RandomItem:
                         var rewards = GetRandomItem(cfg.RandomId, itemData.Count);
                         foreach (var item in rewards)
                         {
@@ -217,7 +216,7 @@ namespace GameHotfix.Game
                             ItemDef cfg = ItemConfig.Get(data.ConfigID);
                             // Unknown-type items are added one by one; every other type is merged
                             // by config id.
-                            if (cfg.Type == (int) ItemOrigin.Unknown)
+                            if (cfg.Type == ItemType.Equip)
                             {
                                 res.Add(data);
                             }
@@ -305,14 +304,6 @@ namespace GameHotfix.Game
 
         public void ClaimIdleSweepRewards()
         {
-            // Currency 209002 is charged before the daily limit check, so a call past the limit
-            // still charges it.
-            if (!ItemModel.Instance.Cost(209002, ConstantConfig.Get(1017).Value, "IdleSweep"))
-            {
-                UITipView.AddTips(1019);
-                return;
-            }
-
             int day = DateUtils.GetDays();
             if (LocalDataManager.UserData.lastSweepDay != day)
             {
@@ -322,6 +313,13 @@ namespace GameHotfix.Game
 
             if (LocalDataManager.UserData.sweepNum >= ConstantConfig.Get(1016).Value)
             {
+                return;
+            }
+
+            // Currency 209002 is charged once the daily limit allows the sweep.
+            if (!ItemModel.Instance.Cost(209002, ConstantConfig.Get(1017).Value, "IdleSweep"))
+            {
+                UITipView.AddTips(1019);
                 return;
             }
 
