@@ -139,8 +139,9 @@ namespace Mirror
         {
             if (!spawned.TryGetValue(msg.netId, out NetworkIdentity identity) || identity == null)
             {
+                prefabs.TryGetValue(msg.assetId, out GameObject prefab);
                 GameObject obj = spawnHandlers.TryGetValue(msg.assetId, out var handler) ? handler(msg)
-                    : prefabs.TryGetValue(msg.assetId, out GameObject prefab) ? UnityEngine.Object.Instantiate(prefab, msg.position, msg.rotation)
+                    : prefab != null ? UnityEngine.Object.Instantiate(prefab, msg.position, msg.rotation)
                     : null;
                 identity = obj != null ? obj.GetComponent<NetworkIdentity>() : null;
                 if (identity == null)
@@ -148,6 +149,15 @@ namespace Mirror
                     Debug.LogError($"NetworkClient: no prefab or spawn handler for assetId {msg.assetId} (netId {msg.netId})");
                     return;
                 }
+                // Instantiate copies only the game's own fields: take the stand-in's from the message and the prefab
+                if (prefab != null && !spawnHandlers.ContainsKey(msg.assetId))
+                {
+                    NetworkBehaviour[] source = prefab.GetComponent<NetworkIdentity>()?.NetworkBehaviours ?? new NetworkBehaviour[0];
+                    for (int i = 0; i < source.Length && i < identity.NetworkBehaviours.Length; i++)
+                        identity.NetworkBehaviours[i].syncDirection = source[i].syncDirection;
+                }
+                identity.assetId = msg.assetId;
+                identity.sceneId = msg.sceneId;
                 identity.transform.localPosition = msg.position;
                 identity.transform.localRotation = msg.rotation;
                 identity.transform.localScale = msg.scale;
