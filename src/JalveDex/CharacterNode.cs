@@ -1,6 +1,5 @@
 using DG.Tweening;
 using GHGameKit;
-using RootMotion.FinalIK;
 using Sirenix.OdinInspector;
 using System.Collections.Generic;
 using UnityEngine;

@@ -32,7 +32,7 @@ namespace JalveDex
         //最低的屏幕适配比例  一般要去除横竖问题，也就是取大的那个  32:18  吧
         public static float MinScreenScale = (float)32 / 18;
 
-        public static GHGameKit.ResEntityLoader ResEntityLoader { get; private set; }
+        public static GHGameKit.ResEntityLoader ResEntityLoader { get; private set; } = new GHGameKit.ResEntityLoader();
         public static GHGameKit.ResScnLoader ResScnLoader { get; private set; }
         public static GHGameKit.ResEntityLoader Entity { get => ResEntityLoader; }
         /// <summary>

@@ -8,8 +8,8 @@ using UnityEngine.SceneManagement;
 namespace JalveDex
 {
     /// <summary>
-    /// The game of one battle room: its mode (m_game), its players and their managers, keyed by
-    /// the room's scene. This part holds what the room itself calls.
+    /// The game of one battle room: its mode (m_game, chosen by the room's level), its players and
+    /// their managers, its units and timers, keyed by the room's scene.
     /// </summary>
     public partial class GamePlay
     {
@@ -19,7 +19,14 @@ namespace JalveDex
         public GameBase m_game;
         public SaveDataManager m_szSaveDataMgr;
         public EntityManager m_entityManager;
+        public TimerTaskUtil m_timer;
+        public NpcManager m_npcManager;
+        public DropItemHelper m_dropItemHelper;
+        /// <summary>The room's root: maps and scene objects of the mode hang under it.</summary>
+        public Transform m_root;
         public float m_time;
+        /// <summary>The room's units (TargetableObj.InitTargetable adds them).</summary>
+        public HashSet<TargetableObj> m_szTargetableObjs = new HashSet<TargetableObj>();
 
         /// <summary>The players' objects, keyed by uid.</summary>
         public Dictionary<long, Partner> m_players = new Dictionary<long, Partner>();
@@ -35,6 +42,64 @@ namespace JalveDex
         {
             m_room = room;
             s_owners[room.scene] = this;
+            m_root = room.transform;
+            m_timer = room.GetComponent<TimerTaskUtil>() ?? room.gameObject.AddComponent<TimerTaskUtil>();
+            m_entityManager = new EntityManager(this);
+            m_npcManager = new NpcManager(this);
+            m_dropItemHelper = new DropItemHelper(this);
+            m_szSaveDataMgr = new SaveDataManager(this, room.roomData.battleStoreData);
+            m_game = CreateGame(GetGameMode(room.roomData));
+            if (m_game != null)
+            {
+                room.m_pRoomNetworkEntity.m_nGameMode = m_game.GameMode;
+                m_game.Initialize();
+            }
+        }
+
+        /// <summary>The mode the room's level (its Scene row) asks for.</summary>
+        public static GameMode GetGameMode(BattleRoomData roomData)
+        {
+            DRCPNScene scene = roomData != null && DRCPNScene.m_szDict.TryGetValue(roomData.levelId, out DRCPNScene row) ? row : null;
+            return scene != null ? (GameMode)scene.m_nGameMode : GameMode.None;
+        }
+
+        private GameBase CreateGame(GameMode mode)
+        {
+            switch (mode)
+            {
+                case GameMode.FAUnitMode: return new FAUnitMode(this);
+                case GameMode.OrchardWarMode: return new OrchardWarMode(this);
+                case GameMode.GMMode: return new GMMode(this);
+                case GameMode.GMModeTest: return new GMModeTest(this);
+                default:
+                    Debug.LogError($"[GamePlay] room {m_room.roomData?.roomId}: level {m_room.roomData?.levelId} names no game mode");
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// The player's partner is in (the client reported it created): the room keeps it, and the
+        /// mode counts it in and sends ready once every partner is.
+        /// </summary>
+        public void AddPlayer(RoomPlayerData playerData, Partner partner)
+        {
+            if (m_players.ContainsKey(playerData.uid))
+            {
+                return;
+            }
+            m_players[playerData.uid] = partner;
+            m_game?.OnCreatePartnerOK();
+        }
+
+        /// <summary>The run pays rewards (the battle manager has none left open for it).</summary>
+        public bool IsRewardMode()
+        {
+            return m_room.roomData != null && m_room.roomData.haveNotReward == 0;
+        }
+
+        public GameOverPlayerInfo GetGameOverPlayerInfo(long uid)
+        {
+            return m_szGameOverPlayerInfos.TryGetValue(uid, out GameOverPlayerInfo info) ? info : null;
         }
 
         public static GamePlay GetOwner(Scene scene)
@@ -62,9 +127,12 @@ namespace JalveDex
             return m_players.Values.Where(partner => partner != null).ToList();
         }
 
+        /// <summary>Ticks the mode, unless it is paused (a player away).</summary>
         public void OnUpdate(float deltaTime)
         {
+            if (m_game != null && m_game.IsPause) return;
             m_time += deltaTime;
+            m_game?.Update(deltaTime, Time.unscaledDeltaTime);
         }
 
         public void OnGameStart()
@@ -72,8 +140,17 @@ namespace JalveDex
             m_game?.GameStart();
         }
 
+        /// <summary>The room is going away: its timers and its units (but the players') go with it.</summary>
         public void OnGameOver()
         {
+            if (m_game != null) m_game.m_eState = GameState.over;
+            m_npcManager?.StopNpcCreate();
+            m_timer?.CancelAll();
+            foreach (TargetableObj obj in m_szTargetableObjs.ToList())
+            {
+                if (obj != null && !(obj is Partner)) obj.OnDestroyEntity();
+            }
+            m_szTargetableObjs.Clear();
             s_owners.Remove(scene);
         }
     }

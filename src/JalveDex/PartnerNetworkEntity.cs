@@ -1,14 +1,8 @@
 using UnityEngine;
 using Mirror;
 using System.Collections.Generic;
-using SimpleFramework;
 using RougeSkill;
-using Kit.Mirror;
 using static JalveDex.FAUnitMode;
-using GameHotfix;
-using DotNet4;
-using Sirenix.Serialization;
-using UI;
 
 namespace JalveDex
 {
@@ -128,14 +122,6 @@ namespace JalveDex
         {
         }
 
-        /// <summary>
-        /// Commands run on the server and, by Mirror's default, only the owning client may call
-        /// them, so a client can only revive its own partner this way.
-        /// </summary>
-        [Command]
-        public void CmdOnRevive()
-        {
-        }
 
         #endregion
 
@@ -157,25 +143,9 @@ namespace JalveDex
         {
         }
 
-        /// <summary>
-        /// 放弃游戏
-        /// </summary>
-        [Command]
-        public void CmdGiveUp()
-        {
-        }
 
    
 
-        /// <summary>
-        /// The time comes from the client, so the server receives whatever value that client
-        /// reports.
-        /// </summary>
-        [Command]
-        public void CmdLastShootTime(int lastShootTime)
-        {
-
-        }
 
  
      
@@ -203,15 +173,6 @@ namespace JalveDex
 
         }
 
-        /// <summary>
-        /// The server runs this on the leaving player's own object, so it should only affect that
-        /// player.
-        /// </summary>
-        [Command]
-        public void CmdLeaveGame()
-        {
-
-        }
 
         #region Gm 指令相关
 
@@ -251,25 +212,7 @@ namespace JalveDex
         {
         }
 
-        /// <summary>
-        /// Mirror must serialize ForceType and Vector3 to send them, so both types have to stay
-        /// network-serializable.
-        /// </summary>
-        [Command]
-        public void CmdCreateMonster(int nMonsterID, int nLevel, ForceType forceType, Vector3 pos, int nRota)
-        {
 
-        }
-        [Command]
-        public void CmdCreateMonsterWithLastWaveBonus(int nMonsterID)
-        {
-        }
-
-        [Command]
-        public void CmdGmActiveFAEleEvt(int evtId)
-        {
-
-        }
 
 
         /// <summary>
@@ -298,29 +241,8 @@ namespace JalveDex
 
         }
 
-        /// <summary>
-        /// The type code's meaning is shared with the server handler and must match on both sides.
-        /// </summary>
-        [Command]
-        public void CmdSetGMState(int type,bool bState)
-        {
-         
-        }
 
-        /// <summary>
-        /// This is the integer-value form of CmdSetGMState, using the same type codes.
-        /// </summary>
-        [Command]
-        public void CmdSetGMStateInt(int type, int nValue)
-        {
 
-        }
-
-        [Command]
-        public void CmdClearSkillCD()
-        {
-
-        }
 
         /// <summary>
         /// GM强制增加子弹
@@ -333,43 +255,7 @@ namespace JalveDex
 
         #region 【武器库相关】
 
-        /// <summary>
-        /// 添加武器库信息(装备武器时调用)
-        /// </summary>
-        [Command]
-        public void CmdAddWeaponLibraryInfo(uint dropUId)
-        {
 
-        }
-        /// <summary>
-        /// This overload takes a slot position; the overload above takes a dropped item's network
-        /// uid.
-        /// </summary>
-        [Command]
-        public void CmdAddWeaponLibraryInfo(int pos)
-        {
-
-        }
-
-        [Command]
-        public void CmdRequestGameWeaponLibraryList()
-        {
-
-        }
-        [Command]
-        public void CmdOpenTakeWeaponLibrary(int npcBornId)
-        {
-
-        }
-        /// <summary>
-        /// The client must send the same npcBornId it used in CmdOpenTakeWeaponLibrary for the same
-        /// armory session.
-        /// </summary>
-        [Command]
-        public void CmdTakeWeaponToGame(string uid, int npcBornId)
-        {
-
-        }
         [Command]
         public void CmdTakeWeaponToGameSuccess(int npcBornId)
         {

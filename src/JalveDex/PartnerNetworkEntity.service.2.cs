@@ -24,14 +24,7 @@ namespace JalveDex
             m_partner.m_pWeaponSystem.lastShootOverFlowTime = lastShootTime;
         }
         
-        [TargetRpc]
-        public void TargetGiveUp(FAUnitMode.GFReason reason)
-        {
-        }
         
-        [TargetRpc]
-        public void TargetToTanFei(NetworkPos endPoint,float speed,float height,int buffid) {
-        }
         
         [Command]
         private void CmdLeaveGame()
@@ -40,21 +33,9 @@ namespace JalveDex
             unitMode?.OnSimulateLeaveGame();
         }
 
-        [TargetRpc]
-        public void TargetOnClipSizeChange(int nUniqueID,int leftSize) {
-        }
 
-        [Command]
-        public void Test_SaveData() {
-        }
 
-        [Command]
-        public void Test_LoadData() {
-        }
 
-        [Command]
-        public void Test_ClearData() {
-        }
 
         [Command]
         private void CmdCreateMonster(int nMonsterID, int nLevel, ForceType forceType, Vector3 pos, int nRota)
@@ -222,13 +203,7 @@ namespace JalveDex
             }
         }
 
-        [TargetRpc]
-        public void CollectionStateChanged(int collectionID, CollectionState state) {
-        }
         
-        [TargetRpc]
-        void TargetToFly(Vector3 pDir, int forceMode, int nFlyCfgID) {
-        }
 
         [Command]
         void CmdSetGMState(int type, bool bState) {
@@ -250,10 +225,6 @@ namespace JalveDex
             }
         }
         
-        [TargetRpc]
-        public void TargetForceAddClip(int addCount) {
-            
-        }
 
        
         [Command]

@@ -10,7 +10,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RougeSkill;
 using UnityEngine;
-using Util;
 
 namespace JalveDex
 {

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+namespace JalveDex
+{
+    /// <summary>
+    /// A unit with a body: attach points on its node, its network entity and its physics scene.
+    /// </summary>
+    public partial class Character : TargetableObj
+    {
+        public CharacterNetworkEntity characterNetworkEntity;
+
+        /// <summary>The data as this character's own kind (PartnerData, MonsterData).</summary>
+        public TargetableObjectData m_Data => m_TargetableObjectData;
+
+        public override void InitTargetable(TargetableObjectData data, GamePlay gamePlay)
+        {
+            base.InitTargetable(data, gamePlay);
+            if (characterNetworkEntity == null) characterNetworkEntity = GetComponent<CharacterNetworkEntity>();
+            if (characterNetworkEntity != null) data.m_nNetID = characterNetworkEntity.netId;
+        }
+
+        /// <summary>A point of the body (CharacterNode), else the body itself.</summary>
+        public Transform GetAttachPoint(int nType)
+        {
+            Transform point = m_pCharacterNode != null ? m_pCharacterNode.GetAttachPoint(nType, null) : null;
+            return point != null ? point : transform;
+        }
+    }
+}

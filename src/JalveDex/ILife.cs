@@ -1,0 +1,7 @@
+namespace JalveDex
+{
+    /// <summary>Something that lives and dies in a room.</summary>
+    public interface ILife
+    {
+    }
+}
