@@ -32,7 +32,7 @@ namespace GameClientStandIn
         public GameClient(TextWriter output) => m_out = output;
 
         /// <summary>
-        /// connect [host:port] | join roomId uid | cmd name [args...] | disconnect
+        /// connect [host:port] | join roomId uid | cmd name [args...] | set Component.field value | disconnect
         /// </summary>
         public void Command(string line)
         {
@@ -50,11 +50,14 @@ namespace GameClientStandIn
                 case "cmd":
                     SendCommand(words[1], words.Skip(2).ToArray());
                     break;
+                case "set":
+                    SetState(words[1], words[2]);
+                    break;
                 case "disconnect":
                     NetworkClient.Disconnect();
                     break;
                 default:
-                    throw new ArgumentException("commands: connect [host:port] | join roomId uid | cmd name [args...] | disconnect");
+                    throw new ArgumentException("commands: connect [host:port] | join roomId uid | cmd name [args...] | set Component.field value | disconnect");
             }
         }
 
@@ -116,6 +119,25 @@ namespace GameClientStandIn
                 return;
             }
             m_out.WriteLine($"[GameClient] no spawned object has a [Command] {name}");
+        }
+
+        /// <summary>
+        /// Sets a field of a component of the local player's object (state it syncs to the server,
+        /// as a client-to-server SyncVar: e.g. PartnerNetworkEntityUp.m_clientState CreatePartner).
+        /// </summary>
+        void SetState(string target, string value)
+        {
+            string[] parts = target.Split('.');
+            NetworkIdentity player = NetworkClient.spawned.Values.FirstOrDefault(i => i != null && i.isLocalPlayer);
+            NetworkBehaviour component = player?.NetworkBehaviours.FirstOrDefault(b => b.GetType().Name == parts[0]);
+            FieldInfo field = component?.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (field == null)
+            {
+                m_out.WriteLine($"[GameClient] the local player has no {target}");
+                return;
+            }
+            field.SetValue(component, Parse(value, field.FieldType));
+            m_out.WriteLine($"[GameClient] set {target} = {value} netId={component.netId}");
         }
 
         static object Parse(string text, Type type) =>

@@ -21,7 +21,7 @@ namespace GameClientStandIn
                 while ((line = Console.ReadLine()) != null) lines.Enqueue(line);
                 lines.Enqueue("quit");
             });
-            Console.WriteLine("commands: join roomId uid | cmd name [args...] | connect [host:port] | disconnect | quit");
+            Console.WriteLine("commands: join roomId uid | cmd name [args...] | set Component.field value | connect [host:port] | disconnect | quit");
 
             var client = new GameClient(Console.Out);
             while (true)
