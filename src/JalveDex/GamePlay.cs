@@ -56,18 +56,31 @@ namespace JalveDex
             }
         }
 
-        /// <summary>The mode the room's level (its Scene row) asks for.</summary>
+        /// <summary>
+        /// The mode the room's level asks for: a level with a Scene row runs that row's mode; a
+        /// level that is a fixed time space (DRCPNFixTimeSpace) runs the dungeon (FAUnitMode).
+        /// </summary>
         public static GameMode GetGameMode(BattleRoomData roomData)
         {
-            DRCPNScene scene = roomData != null && DRCPNScene.m_szDict.TryGetValue(roomData.levelId, out DRCPNScene row) ? row : null;
-            return scene != null ? (GameMode)scene.m_nGameMode : GameMode.None;
+            if (roomData == null) return GameMode.None;
+            if (DRCPNScene.m_szDict.TryGetValue(roomData.levelId, out DRCPNScene scene) && scene != null)
+            {
+                return (GameMode)scene.m_nGameMode;
+            }
+            return DRCPNFixTimeSpace.m_szDict.ContainsKey(roomData.levelId) ? GameMode.FAUnitMode : GameMode.None;
         }
 
         private GameBase CreateGame(GameMode mode)
         {
             switch (mode)
             {
-                case GameMode.FAUnitMode: return new FAUnitMode(this);
+                case GameMode.FAUnitMode:
+                    var unitMode = new FAUnitMode(this);
+                    if (DRCPNFixTimeSpace.m_szDict.TryGetValue(m_room.roomData.levelId, out DRCPNFixTimeSpace fixSpace))
+                    {
+                        unitMode.InitFixTimeSpace(fixSpace, Application.version);
+                    }
+                    return unitMode;
                 case GameMode.OrchardWarMode: return new OrchardWarMode(this);
                 case GameMode.GMMode: return new GMMode(this);
                 case GameMode.GMModeTest: return new GMModeTest(this);

@@ -81,7 +81,7 @@ namespace BattleMgrStandIn
 
         /// <summary>
         /// Runs one typed command against the registered battle server and returns its answer:
-        /// ping | create roomId [maxUser [uid ...]] | info roomId | remove roomId [opCode] | saves
+        /// ping | create roomId [maxUser [uid ...] [level=N]] | info roomId | remove roomId [opCode] | saves
         /// </summary>
         public async Task<IMessage> Command(string line)
         {
@@ -102,7 +102,12 @@ namespace BattleMgrStandIn
                     break;
                 case "create":
                     var create = new SSCreateRoomReq { RoomId = words[1], LevelId = 1, RoomName = words[1], MaxUser = words.Length > 2 ? int.Parse(words[2]) : 1 };
-                    for (int i = 3; i < words.Length; i++) create.Players.Add(new RoomPlayer { Uid = long.Parse(words[i]) });
+                    for (int i = 3; i < words.Length; i++)
+                    {
+                        // level=N: the room's level (1 by default)
+                        if (words[i].StartsWith("level=")) create.LevelId = int.Parse(words[i].Substring(6));
+                        else create.Players.Add(new RoomPlayer { Uid = long.Parse(words[i]) });
+                    }
                     if (create.Players.Count > 0) create.Creator = create.Players[0].Uid;
                     res = await m_battle.SSCreateRoomAsync(create, deadline: deadline);
                     break;
@@ -113,7 +118,7 @@ namespace BattleMgrStandIn
                     res = await m_battle.SSRemoveRoomAsync(new SSRemoveRoomReq { RoomId = words[1], OpCode = words.Length > 2 ? int.Parse(words[2]) : 0 }, deadline: deadline);
                     break;
                 default:
-                    throw new ArgumentException("commands: ping | create roomId [maxUser [uid ...]] | info roomId | remove roomId [opCode] | saves");
+                    throw new ArgumentException("commands: ping | create roomId [maxUser [uid ...] [level=N]] | info roomId | remove roomId [opCode] | saves");
             }
             m_out.WriteLine($"[BattleMgr] -> {words[0]}: {res}");
             return res;
