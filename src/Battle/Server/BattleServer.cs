@@ -61,7 +61,15 @@ namespace Battle.Server
         private void OnQuit()
         {
             m_grpcServer?.Stop();
+            m_grpcServer = null;
             NetworkServer.Shutdown();
+        }
+
+        /// <summary>The server object going away stops the servers it started.</summary>
+        private void OnDestroy()
+        {
+            Application.quitting -= OnQuit;
+            if (m_grpcServer != null) OnQuit();
         }
     }
 }
