@@ -6,16 +6,10 @@ using JalveDex;
 using UnityEngine;
 
 /// <summary>
-/// The battle's shared helpers: logs, unit checks, vectors to and from config lists, small
-/// array sums and picks.
+/// The battle's shared helpers: unit checks, vectors from config lists, small array sums and picks.
 /// </summary>
 public static partial class Fun
 {
-    public static void YJLog(string sMsg)
-    {
-        Debug.Log(sMsg);
-    }
-
     /// <summary>Gone (destroyed, or never set).</summary>
     public static bool IsDestroy(UnityEngine.Object obj) => obj == null;
 
@@ -30,21 +24,10 @@ public static partial class Fun
 
     public static Vector3 GetV3(float x, float y, float z) => new Vector3(x, y, z);
 
-    public static Vector3 GetV3(IList<float> list)
-    {
-        if (list == null || list.Count < 3) return Vector3.zero;
-        return new Vector3(list[0], list[1], list[2]);
-    }
-
     public static Vector3 GetV3(Vector3 v) => v;
 
     /// <summary>A distance squared (compared with sqrMagnitude).</summary>
     public static float GetDisSqr(float fDis) => fDis * fDis;
-
-    public static string ListToString<T>(IEnumerable<T> list)
-    {
-        return list == null ? "null" : "[" + string.Join(",", list) + "]";
-    }
 
     /// <summary>The angle (0..180) between two directions on the ground plane.</summary>
     public static float Angle2(Vector3 from, Vector3 to)
@@ -60,27 +43,10 @@ public static partial class Fun
         return scene.SphereCast(pos + Vector3.up * fHeight, 0.1f, Vector3.down, out hit, fHeight * 2, layerMask);
     }
 
-    /// <summary>A vector scaled to ints (x100 keeps two decimals), as saves keep them.</summary>
-    public static ArrayList V3ToArrList(Vector3 v, int nScale)
-    {
-        return new ArrayList { (int)Math.Round(v.x * nScale), (int)Math.Round(v.y * nScale), (int)Math.Round(v.z * nScale) };
-    }
-
     public static Vector3 ArrListToV3(ArrayList list, float fScale)
     {
         if (list == null || list.Count < 3) return Vector3.zero;
         return new Vector3(Convert.ToSingle(list[0]) * fScale, Convert.ToSingle(list[1]) * fScale, Convert.ToSingle(list[2]) * fScale);
-    }
-
-    public static List<int> V3ToList(Vector3 v, int nScale)
-    {
-        return new List<int> { (int)Math.Round(v.x * nScale), (int)Math.Round(v.y * nScale), (int)Math.Round(v.z * nScale) };
-    }
-
-    public static Vector3 ListToV3(IList<int> list, float fScale)
-    {
-        if (list == null || list.Count < 3) return Vector3.zero;
-        return new Vector3(list[0] * fScale, list[1] * fScale, list[2] * fScale);
     }
 
     /// <summary>Rounded to two decimals (positions sent to clients).</summary>
@@ -98,25 +64,8 @@ public static partial class Fun
         return s.Split(new[] { ',', '|', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
     }
 
-    public static bool PointInArea(Vector3 p, Vector3 center, Vector3 halfSize)
-    {
-        Vector3 d = p - center;
-        return Math.Abs(d.x) <= halfSize.x && Math.Abs(d.y) <= halfSize.y && Math.Abs(d.z) <= halfSize.z;
-    }
-
     /// <summary>Unix time in seconds.</summary>
     public static long GetTimeStamp() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-
-    public static DateTime GetServerDate() => DateTime.Now;
-
-    /// <summary>Seconds as "mm:ss".</summary>
-    public static string NormTimeStr(float fSec)
-    {
-        int sec = Math.Max(0, (int)fSec);
-        return $"{sec / 60:00}:{sec % 60:00}";
-    }
-
-    public static Vector3[] ListToArrayArray(List<Vector3> list) => list?.ToArray() ?? Array.Empty<Vector3>();
 
     /// <summary>Where a part of a target is (its attach point), else its position; null without a target.</summary>
     public static Vector3? GetTargetPartPos(TargetableObj target, int nPart)
