@@ -8,6 +8,12 @@ namespace JalveDex
     public partial class Character : TargetableObj
     {
         public CharacterNetworkEntity characterNetworkEntity;
+        public SkillController m_pSkillCon;
+        public SkillControllerNetworkEntity skillControllerNetwork;
+        public BuffController m_pBuffController;
+
+        /// <summary>The buffs of every unit go through the one buff manager.</summary>
+        public BuffMgr m_buffMgr => BuffMgr.Inst;
 
         /// <summary>The data as this character's own kind (PartnerData, MonsterData).</summary>
         public TargetableObjectData m_Data => m_TargetableObjectData;
@@ -17,7 +23,12 @@ namespace JalveDex
             base.InitTargetable(data, gamePlay);
             if (characterNetworkEntity == null) characterNetworkEntity = GetComponent<CharacterNetworkEntity>();
             if (characterNetworkEntity != null) data.m_nNetID = characterNetworkEntity.netId;
+            m_pSkillCon = GetComponent<SkillController>() ?? gameObject.AddComponent<SkillController>();
+            m_pSkillCon.Init(this);
+            m_pBuffController = new BuffController(data);
         }
+
+        public bool SkillDo(int nSkillId) => m_pSkillCon != null && m_pSkillCon.SkillDo(nSkillId, null);
 
         /// <summary>A point of the body (CharacterNode), else the body itself.</summary>
         public Transform GetAttachPoint(int nType)

@@ -30,10 +30,10 @@ namespace JalveDex
 
         /// <summary>The players' objects, keyed by uid.</summary>
         public Dictionary<long, Partner> m_players = new Dictionary<long, Partner>();
-        public Dictionary<long, StoreManager> m_szStoreMgr = new Dictionary<long, StoreManager>();
-        public Dictionary<long, MChestManager> m_szMChestMgr = new Dictionary<long, MChestManager>();
-        public Dictionary<long, MoneyManager> m_szMoneyMgr = new Dictionary<long, MoneyManager>();
-        public Dictionary<long, CollectionManager> m_szCollectionMgr = new Dictionary<long, CollectionManager>();
+        public Dictionary<long, RougeSkill.StoreMgr> m_szStoreMgr = new Dictionary<long, RougeSkill.StoreMgr>();
+        public Dictionary<long, MChestMgr> m_szMChestMgr = new Dictionary<long, MChestMgr>();
+        public Dictionary<long, MoneyMgr> m_szMoneyMgr = new Dictionary<long, MoneyMgr>();
+        public Dictionary<long, CollectionMgr> m_szCollectionMgr = new Dictionary<long, CollectionMgr>();
         public Dictionary<long, GameOverPlayerInfo> m_szGameOverPlayerInfos = new Dictionary<long, GameOverPlayerInfo>();
 
         public Scene scene => m_room.scene;
@@ -108,6 +108,12 @@ namespace JalveDex
         public bool IsRewardMode()
         {
             return m_room.roomData != null && m_room.roomData.haveNotReward == 0;
+        }
+
+        /// <summary>The shop of the player with this uid.</summary>
+        public RougeSkill.StoreMgr GetStoreMgr(long uid)
+        {
+            return m_szStoreMgr.TryGetValue(uid, out RougeSkill.StoreMgr store) ? store : null;
         }
 
         public GameOverPlayerInfo GetGameOverPlayerInfo(long uid)

@@ -16,6 +16,17 @@ namespace JalveDex
         public RoomPlayerData m_playerData;
         public CharacterDataMgr m_pCharacterDataMgr;
         public WeaponDropBonusMgr m_WeaponDropBonusMgr;
+        public TrueSync.PlayerWeapon m_pPlayerWeapon;
+        public WeaponManager m_pWeaponManager;
+        public WeaponManager m_pSecWPMgr;
+        public DropItemMgr m_dropItemMgr;
+        public RougeSkill.RougeSkillMgr m_rougeSkillMgr;
+        public WordEntryComEffMgr m_wordEntryComEffMgr;
+        public ExtractCiTiaoMg m_extractCiTiaoMg;
+        public RougeSkill.StoreMgr m_storeMgr;
+        public MChestMgr m_mChestMgr;
+        public MoneyMgr m_moneyMgr;
+        public CollectionMgr m_collectionMgr;
         public RougeManager m_rougeMgr => m_pData?.m_rougeMgr;
         public GameObject m_pModel;
         public float ModeWidth = 0.5f;
@@ -46,8 +57,25 @@ namespace JalveDex
             playerNetworkEntity.OnInitialize(this);
         }
 
-        /// <summary>The player's run managers (weapons, drops, words, shop, money, ...).</summary>
-        partial void InitManagers(GamePlay gamePlay, long uid);
+        /// <summary>The player's run managers (weapons, drops, words, shop, money, ...), kept by the room per uid too.</summary>
+        private void InitManagers(GamePlay gamePlay, long uid)
+        {
+            m_pPlayerWeapon = new TrueSync.PlayerWeapon(this);
+            m_pWeaponManager = new WeaponManager();
+            m_pWeaponManager.Init(this, m_pPlayerWeapon, null);
+            m_dropItemMgr = new DropItemMgr(this);
+            m_rougeSkillMgr = new RougeSkill.RougeSkillMgr(this);
+            m_wordEntryComEffMgr = new WordEntryComEffMgr(this);
+            m_extractCiTiaoMg = new ExtractCiTiaoMg(this);
+            m_storeMgr = new RougeSkill.StoreMgr(this);
+            m_mChestMgr = new MChestMgr(this);
+            m_moneyMgr = new MoneyMgr(this);
+            m_collectionMgr = new CollectionMgr(this, m_playerData?.battleCollecList.Keys ?? (IEnumerable<int>)new int[0]);
+            gamePlay.m_szStoreMgr[uid] = m_storeMgr;
+            gamePlay.m_szMChestMgr[uid] = m_mChestMgr;
+            gamePlay.m_szMoneyMgr[uid] = m_moneyMgr;
+            gamePlay.m_szCollectionMgr[uid] = m_collectionMgr;
+        }
 
         void Update()
         {
