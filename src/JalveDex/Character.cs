@@ -8,8 +8,6 @@ namespace JalveDex
     public partial class Character : TargetableObj
     {
         public CharacterNetworkEntity characterNetworkEntity;
-        public SkillController m_pSkillCon;
-        public SkillControllerNetworkEntity skillControllerNetwork;
         public BuffController m_pBuffController;
 
         /// <summary>The buffs of every unit go through the one buff manager.</summary>
@@ -23,12 +21,8 @@ namespace JalveDex
             base.InitTargetable(data, gamePlay);
             if (characterNetworkEntity == null) characterNetworkEntity = GetComponent<CharacterNetworkEntity>();
             if (characterNetworkEntity != null) data.m_nNetID = characterNetworkEntity.netId;
-            m_pSkillCon = GetComponent<SkillController>() ?? gameObject.AddComponent<SkillController>();
-            m_pSkillCon.Init(this);
             m_pBuffController = new BuffController(data);
         }
-
-        public bool SkillDo(int nSkillId) => m_pSkillCon != null && m_pSkillCon.SkillDo(nSkillId, null);
 
         /// <summary>A point of the body (CharacterNode), else the body itself.</summary>
         public Transform GetAttachPoint(int nType)

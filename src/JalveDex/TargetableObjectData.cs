@@ -36,8 +36,6 @@ namespace JalveDex
         public ActionAreaType m_eActionAreaType = ActionAreaType.Land;
         public CallData m_pCallData = new CallData();
         public NextShootData m_pNextShootData = new NextShootData();
-        /// <summary>The unit's skills by key (SkillController adds them).</summary>
-        public Dictionary<SkillKey, SkillBase> skillEffectDict = new Dictionary<SkillKey, SkillBase>();
         public AbnormalStateCtrl m_pAbnormalStateCtrl;
         private readonly Dictionary<int, int> m_szMoveRangePer = new Dictionary<int, int>();
 
