@@ -6,7 +6,7 @@ namespace JalveDex
     /// <summary>
     /// The requests and replies of PartnerNetworkEntity.2.cs (another client's code base, out of the
     /// build) that this server has a place for: the replies the run sends (their bodies are the
-    /// client's), and the smith, pause and finish requests over the server's own helpers.
+    /// client's), and the etch, pause and finish requests over the server's own helpers.
     /// </summary>
     public partial class PartnerNetworkEntity
     {
@@ -68,19 +68,6 @@ namespace JalveDex
         [TargetRpc]
         private void TargetSmithEtchWeaponResult(bool result, int npcId, int weaponUniqueId, int newRogueId, int newQuality)
         {
-        }
-
-        /// <summary>锻造师强化武器</summary>
-        [Command]
-        public void CmdSmithEnhanceWeapon(int npcId, int smithId, int weaponUniqueId)
-        {
-            if (m_partner == null || m_partner.m_pData.IsDeath())
-            {
-                TargetSmithEnhanceWeaponResult(false, npcId, weaponUniqueId, 0);
-                return;
-            }
-            bool result = TryApplySmithEnhance(npcId, smithId, weaponUniqueId, out int newLevel);
-            TargetSmithEnhanceWeaponResult(result, npcId, weaponUniqueId, newLevel);
         }
 
         /// <summary>铁匠镶刻武器</summary>
