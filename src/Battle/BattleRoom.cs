@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using DG.Tweening;
-using cfg.FantasyWarz;
 using Cysharp.Text;
 using Mirror;
 using UnityEngine;

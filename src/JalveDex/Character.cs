@@ -9,6 +9,7 @@ namespace JalveDex
     {
         public CharacterNetworkEntity characterNetworkEntity;
         public BuffController m_pBuffController;
+        public CPlayAni m_pCPlayAni = new CPlayAni();
 
         /// <summary>The buffs of every unit go through the one buff manager.</summary>
         public BuffMgr m_buffMgr => BuffMgr.Inst;
@@ -22,6 +23,14 @@ namespace JalveDex
             if (characterNetworkEntity == null) characterNetworkEntity = GetComponent<CharacterNetworkEntity>();
             if (characterNetworkEntity != null) data.m_nNetID = characterNetworkEntity.netId;
             m_pBuffController = new BuffController(data);
+        }
+
+        /// <summary>The weapon model is shown (again after a skill hid it).</summary>
+        public bool m_bShowWeapon = true;
+
+        public void ShowWeaponBySkillEnd(bool bShow)
+        {
+            m_bShowWeapon = bShow;
         }
 
         /// <summary>A point of the body (CharacterNode), else the body itself.</summary>

@@ -28,8 +28,18 @@ namespace JalveDex
         public MoneyMgr m_moneyMgr;
         public CollectionMgr m_collectionMgr;
         public RougeManager m_rougeMgr => m_pData?.m_rougeMgr;
+        public PartnerCtrl m_pPartnerCtrl;
+        /// <summary>The weapon in the other hand (a second weapon manager), when the partner holds one.</summary>
+        public WeaponManager m_pSecWeapon => m_pSecWPMgr;
         public GameObject m_pModel;
         public float ModeWidth = 0.5f;
+        /// <summary>The body's stance: above 0 while the partner can hold its weapons.</summary>
+        public int BodyState = 1;
+        /// <summary>The skill move (dash, jump) under way, if any.</summary>
+        public SkillActionPlayerMove m_pPlayerActionMove;
+        /// <summary>The model's gun mount (the weapon's node).</summary>
+        public WeaponNode m_pGunGuaDian;
+        private readonly Dictionary<SkillKey, SaveSkill> m_szSkillSave = new Dictionary<SkillKey, SaveSkill>();
         public List<ReviveData> m_szReviveBuffDatas = new List<ReviveData>();
 
         /// <summary>The player's uid.</summary>
@@ -60,6 +70,7 @@ namespace JalveDex
         /// <summary>The player's run managers (weapons, drops, words, shop, money, ...), kept by the room per uid too.</summary>
         private void InitManagers(GamePlay gamePlay, long uid)
         {
+            m_pPartnerCtrl = new PartnerCtrl(this);
             m_pPlayerWeapon = new TrueSync.PlayerWeapon(this);
             m_pWeaponManager = new WeaponManager();
             m_pWeaponManager.Init(this, m_pPlayerWeapon, null);
@@ -80,6 +91,51 @@ namespace JalveDex
         void Update()
         {
             m_pData?.m_pRollEnergy.OnUpdate(Time.deltaTime);
+        }
+
+        /// <summary>The weapon system of the weapon in hand.</summary>
+        public TrueSync.PlayerWeapon m_pWeaponSystem => m_pPlayerWeapon;
+
+        /// <summary>Alive and not in a skill move: the weapon may be reloaded.</summary>
+        public bool CanReload => !m_pData.IsDeath() && m_pPlayerActionMove == null;
+
+        /// <summary>0 when the partner may take the action now, else why not (1 dead, 2 in a skill move).</summary>
+        public int CanAction(FightAction action)
+        {
+            if (m_pData.IsDeath()) return 1;
+            if (m_pPlayerActionMove != null && action != FightAction.WEAPON_RELOAD) return 2;
+            return 0;
+        }
+
+        public void BeginPlayerActionMove(SkillActionPlayerMove move)
+        {
+            m_pPlayerActionMove = move;
+        }
+
+        public void EndPlayerActionMove(SkillActionPlayerMove move)
+        {
+            if (m_pPlayerActionMove == move) m_pPlayerActionMove = null;
+        }
+
+        public void SetGunGuaDian(WeaponNode node)
+        {
+            m_pGunGuaDian = node;
+        }
+
+        /// <summary>The hand a weapon kind is held in (0 main); every kind here is held in the main hand.</summary>
+        public int GetWeaponTypeIndex(int nWeaponType) => 0;
+
+        /// <summary>A saved skill's charges and cool-down, put back on the skill when it is there.</summary>
+        public void SetSkillSaveData(int nSkillId, SaveSkill save)
+        {
+            var key = new SkillKey(nSkillId, save.saveUniqueID);
+            m_szSkillSave[key] = save;
+            if (m_pSkillCon == null || !m_pSkillCon.skillsDict.TryGetValue(key, out CPSkillInfo info)) return;
+            if (info.m_pChargData != null) info.m_pChargData.m_nChargCount = save.saveSkillCount;
+            if (save.saveSkillCD > 0 && m_GamePlay != null)
+            {
+                info.m_pCDData.SetData(SkillCDData.TimeType.Begin, m_GamePlay.m_time * 1000f + save.saveSkillCD);
+            }
         }
 
         /// <summary>Sets one attribute (a save's HP and armor).</summary>

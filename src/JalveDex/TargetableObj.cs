@@ -57,6 +57,8 @@ namespace JalveDex
 
         public Vector3 GetTSPos() => transform.position;
 
+        public Vector3 TSForward => transform.forward;
+
         public Vector3 GetHeadCenter() => transform.position + Vector3.up * ModeHeight;
 
         /// <summary>Where shots leave from: the node's muzzle, else the unit's head height.</summary>

@@ -52,6 +52,14 @@ namespace JalveDex
             m_pAttr.m_nId = id;
         }
 
+        /// <summary>A unit of a config row (its id) of a kind (type id; kept for the entity loader).</summary>
+        public TargetableObjectData(int id, int typeId) : this(id)
+        {
+            m_nTypeId = typeId;
+        }
+
+        public int m_nTypeId;
+
         public Vector3 Position
         {
             get => m_pTargetableObj != null ? m_pTargetableObj.transform.position : m_pPos;
@@ -117,6 +125,23 @@ namespace JalveDex
         {
             Animator animator = m_pTargetableObj != null ? m_pTargetableObj.GetComponentInChildren<Animator>() : null;
             if (animator != null) animator.speed = bPause ? 0 : 1;
+        }
+
+        public SkillBase GetOneSkill(int nSkillId, int nUniqueID)
+        {
+            return skillEffectDict.TryGetValue(new SkillKey(nSkillId, nUniqueID), out SkillBase skill) ? skill : null;
+        }
+
+        /// <summary>Shots of each batch (a volley), for the bullets that look for their siblings.</summary>
+        public Dictionary<int, List<TrueSync.ProjectileData>> m_szShootProjectile = new Dictionary<int, List<TrueSync.ProjectileData>>();
+
+        public void AddShootProjectile(int nBatchId, TrueSync.ProjectileData data)
+        {
+            if (!m_szShootProjectile.TryGetValue(nBatchId, out var list))
+            {
+                m_szShootProjectile[nBatchId] = list = new List<TrueSync.ProjectileData>();
+            }
+            list.Add(data);
         }
 
         public bool IsDeath() => m_nFightState != FightState.Normal || m_pAttr.m_nHp <= 0 && m_pAttr.m_nMaxHp > 0;
