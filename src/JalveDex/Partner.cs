@@ -27,7 +27,7 @@ namespace JalveDex
         public MChestMgr m_mChestMgr;
         public MoneyMgr m_moneyMgr;
         public CollectionMgr m_collectionMgr;
-        public RougeManager m_rougeMgr => m_pData?.m_rougeMgr;
+        public RougeMgr m_rougeMgr => m_pData?.m_rougeMgr;
         public PartnerCtrl m_pPartnerCtrl;
         /// <summary>The weapon in the other hand (a second weapon manager), when the partner holds one.</summary>
         public WeaponManager m_pSecWeapon => m_pSecWPMgr;

@@ -21,7 +21,7 @@ namespace JalveDex
         /// <summary>Steered by this machine's player (the client's own; never on the server).</summary>
         public bool bIsSelfPlayerCtrl;
         public int ReviveCount;
-        public RougeManager m_rougeMgr = new RougeManager();
+        public RougeMgr m_rougeMgr;
         public PartnerRollEnergy m_pRollEnergy = new PartnerRollEnergy();
 
         public PartnerData(long uid, RoomPlayerData playerData) : base(playerData?.partnerID ?? 0)
@@ -34,6 +34,7 @@ namespace JalveDex
             ReviveCount = playerData?.reviveCount ?? 0;
             Forcetype = ForceType.Force0;
             m_pAttr.InitAttr(AttrManager.CreateDefAttr());
+            m_rougeMgr = new RougeMgr(this);
         }
     }
 }
