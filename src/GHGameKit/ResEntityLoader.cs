@@ -40,9 +40,10 @@ namespace GHGameKit
             if (logic != null) HideEntity(logic.Id);
         }
     }
+}
 
-    public static class EntityExtension
-    {
-        public static int GenerateSerialId(this ResEntityLoader loader) => loader.GenerateSerialId();
-    }
+/// <summary>The entity loader's helpers as the game calls them.</summary>
+public static class EntityExtension
+{
+    public static int GenerateSerialId(this GHGameKit.ResEntityLoader loader) => loader.GenerateSerialId();
 }

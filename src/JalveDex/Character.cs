@@ -10,6 +10,8 @@ namespace JalveDex
         public CharacterNetworkEntity characterNetworkEntity;
         public BuffController m_pBuffController;
         public CPlayAni m_pCPlayAni = new CPlayAni();
+        /// <summary>The character's weapon system (a partner's guns).</summary>
+        public TrueSync.PlayerWeapon m_pPlayerWeapon;
 
         /// <summary>The buffs of every unit go through the one buff manager.</summary>
         public BuffMgr m_buffMgr => BuffMgr.Inst;

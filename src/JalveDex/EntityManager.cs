@@ -78,6 +78,19 @@ namespace JalveDex
             return npc;
         }
 
+        /// <summary>A room chest, spawned to the room's players; its data keeps its net id.</summary>
+        public TreasureNetworkEntity SpawnTreasure(TreasureData data)
+        {
+            BattleRoom room = m_gamePlay.m_room;
+            GameObject go = Instantiate("Treasure", $"Treasure_{data.Id}", room.scene);
+            go.transform.SetPositionAndRotation(data.Position + Vector3.up * room.m_deltaY, data.Rotation);
+            var entity = go.GetComponent<TreasureNetworkEntity>();
+            entity.m_pData = data;
+            if (NetworkServer.active) NetworkServer.Spawn(go);
+            data.m_nNetID = go.GetComponent<NetworkIdentity>().netId;
+            return entity;
+        }
+
         /// <summary>
         /// A skill's networked entity (its prefab by name) in the room's scene; the skill fills it
         /// and spawns it.

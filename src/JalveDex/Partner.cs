@@ -16,7 +16,6 @@ namespace JalveDex
         public RoomPlayerData m_playerData;
         public CharacterDataMgr m_pCharacterDataMgr;
         public WeaponDropBonusMgr m_WeaponDropBonusMgr;
-        public TrueSync.PlayerWeapon m_pPlayerWeapon;
         public WeaponManager m_pWeaponManager;
         public WeaponManager m_pSecWPMgr;
         public DropItemMgr m_dropItemMgr;
@@ -29,6 +28,7 @@ namespace JalveDex
         public CollectionMgr m_collectionMgr;
         public RougeMgr m_rougeMgr => m_pData?.m_rougeMgr;
         public PartnerCtrl m_pPartnerCtrl;
+        public PartnerSkillCtrl m_pPartnerSkillCtrl;
         /// <summary>The weapon in the other hand (a second weapon manager), when the partner holds one.</summary>
         public WeaponManager m_pSecWeapon => m_pSecWPMgr;
         public GameObject m_pModel;
@@ -71,6 +71,7 @@ namespace JalveDex
         private void InitManagers(GamePlay gamePlay, long uid)
         {
             m_pPartnerCtrl = new PartnerCtrl(this);
+            m_pPartnerSkillCtrl = new PartnerSkillCtrl(this);
             m_pPlayerWeapon = new TrueSync.PlayerWeapon(this);
             m_pWeaponManager = new WeaponManager();
             m_pWeaponManager.Init(this, m_pPlayerWeapon, null);
@@ -81,7 +82,7 @@ namespace JalveDex
             m_storeMgr = new RougeSkill.StoreMgr(this);
             m_mChestMgr = new MChestMgr(this);
             m_moneyMgr = new MoneyMgr(this);
-            m_collectionMgr = new CollectionMgr(this, m_playerData?.battleCollecList.Keys ?? (IEnumerable<int>)new int[0]);
+            m_collectionMgr = new CollectionMgr(this, m_playerData?.battleCollecList ?? new Dictionary<int, Battle.Grpc.SSCollectionsInfo>());
             gamePlay.m_szStoreMgr[uid] = m_storeMgr;
             gamePlay.m_szMChestMgr[uid] = m_mChestMgr;
             gamePlay.m_szMoneyMgr[uid] = m_moneyMgr;
