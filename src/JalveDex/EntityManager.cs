@@ -78,12 +78,15 @@ namespace JalveDex
             return npc;
         }
 
-        /// <summary>A room chest, spawned to the room's players; its data keeps its net id.</summary>
+        /// <summary>
+        /// A room chest (its data placed under the room's root, so already in the room's band),
+        /// spawned to the room's players; its data keeps its net id.
+        /// </summary>
         public TreasureNetworkEntity SpawnTreasure(TreasureData data)
         {
             BattleRoom room = m_gamePlay.m_room;
             GameObject go = Instantiate("Treasure", $"Treasure_{data.Id}", room.scene);
-            go.transform.SetPositionAndRotation(data.Position + Vector3.up * room.m_deltaY, data.Rotation);
+            go.transform.SetPositionAndRotation(data.Position, data.Rotation);
             var entity = go.GetComponent<TreasureNetworkEntity>();
             entity.m_pData = data;
             if (NetworkServer.active) NetworkServer.Spawn(go);

@@ -22,7 +22,7 @@ namespace JalveDex
         public TimerTaskUtil m_timer;
         public NpcManager m_npcManager;
         public DropItemHelper m_dropItemHelper;
-        /// <summary>The room's root: maps and scene objects of the mode hang under it.</summary>
+        /// <summary>The room's root, on the room's Y band: maps and scene objects of the mode hang under it.</summary>
         public Transform m_root;
         public float m_time;
         /// <summary>The room's units (TargetableObj.InitTargetable adds them).</summary>
@@ -42,7 +42,10 @@ namespace JalveDex
         {
             m_room = room;
             s_owners[room.scene] = this;
-            m_root = room.transform;
+            var root = new GameObject("GameRoot");
+            root.transform.SetParent(room.transform, false);
+            root.transform.localPosition = Vector3.up * room.m_deltaY;
+            m_root = root.transform;
             m_timer = room.GetComponent<TimerTaskUtil>() ?? room.gameObject.AddComponent<TimerTaskUtil>();
             m_entityManager = new EntityManager(this);
             m_npcManager = new NpcManager(this);
