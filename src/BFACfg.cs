@@ -13,6 +13,17 @@ public class BFACfg : BDCfg
     public List<FAInfo> m_szFACfg;
 
     /// <summary>
+    /// The build's spawn areas come from its DRCPNBFACfg row, then get indexed by InitCfg.
+    /// </summary>
+    public override bool LoadCfg(int nBId)
+    {
+        if (!JalveDex.DRCPNBFACfg.m_szDict.TryGetValue(nBId, out var pRow)) return false;
+        m_szFACfg = new List<FAInfo> { new FAInfo(pRow) };
+        m_szFAInfo = new Dictionary<int, FAInfo>();
+        return InitCfg();
+    }
+
+    /// <summary>
     /// Every area is initialised even after one fails, because bValid is combined with &amp;=
     /// instead of returning early. A duplicate m_nFAIndex makes Dictionary.Add throw, and the catch
     /// turns that into a false result.
@@ -219,7 +230,7 @@ public class BFACfg : BDCfg
         public int m_nInsideIdx;
         public int m_nGAreaID;
 
-        public List<int> m_szPreCAIds;
+        public List<int> m_szPreCAIds = new List<int>();
         public int m_nDealyMilSec;  //动作延时
 
         public Vector3 m_pAreaCenter;
@@ -258,8 +269,7 @@ public class BFACfg : BDCfg
 
         /// <summary>
         /// m_pCurModule must be set first. A module GAreaID above zero requires that game area to
-        /// have ended, and every id in m_szPreCAIds must appear in szClearArea. m_szPreCAIds must
-        /// not be null.
+        /// have ended, and every id in m_szPreCAIds must appear in szClearArea.
         /// </summary>
         public bool CanActive(List<int> szEndGameId, List<int> szClearArea)
         {

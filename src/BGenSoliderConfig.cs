@@ -49,4 +49,11 @@ public class BGenSoliderConfig : BDCfg
     }
 
     public List<BringConfig> m_szAllBPoints = new List<BringConfig>();
+
+    public override bool LoadCfg(int nBId)
+    {
+        if (!JalveDex.DRCPNBGenSCfg.m_szDict.TryGetValue(nBId, out var pRow)) return false;
+        m_szAllBPoints = new List<BringConfig> { new BringConfig(pRow) };
+        return true;
+    }
 }

@@ -119,4 +119,10 @@ public class BMPCfg : BDCfg {
 
     public List<BMPInfo> m_szAllMP = new List<BMPInfo>();
 
+    public override bool LoadCfg(int nBId) {
+        if (!JalveDex.DRCPNBMPCfg.m_szDict.TryGetValue(nBId, out var pRow)) return false;
+        m_szAllMP = new List<BMPInfo> { new BMPInfo(pRow, transform) };
+        return true;
+    }
+
 }

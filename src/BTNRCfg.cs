@@ -43,4 +43,11 @@ public class BTNRCfg : BDCfg
     }
 
     public List<BTNRCfgItem> m_szAllTaskNote = new List<BTNRCfgItem>();
+
+    public override bool LoadCfg(int nBId)
+    {
+        if (!JalveDex.DRCPNBTNRCfg.m_szDict.TryGetValue(nBId, out var pRow)) return false;
+        m_szAllTaskNote = new List<BTNRCfgItem> { new BTNRCfgItem(pRow) };
+        return true;
+    }
 }

@@ -144,4 +144,15 @@ private void OnDrawGizmos()
   }
 
   public List<TransferConfig> m_szTransCfgs = new List<TransferConfig>();
+
+  /// <summary>
+  /// The build's exits come from its DRCPNBTransCfg row; the parent path is looked up under this
+  /// object.
+  /// </summary>
+  public override bool LoadCfg(int nBId)
+  {
+    if (!DRCPNBTransCfg.m_szDict.TryGetValue(nBId, out var pRow)) return false;
+    m_szTransCfgs = new List<TransferConfig> { new TransferConfig(pRow, transform) { m_nTouchID = pRow.m_nTouchID } };
+    return true;
+  }
 }

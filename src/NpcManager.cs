@@ -27,6 +27,7 @@ public class NpcManager
     /// </summary>
     private bool m_bCanTransfor { get => m_nTransforCnt == 0; }
     private int m_nTransforCnt = 0;
+    private Dictionary<int, int> m_szTaskState = new Dictionary<int, int>();
 
     /// <summary>
     /// Id of the last monster made here. CreateMonster and OnSkillCallMonster increment it, but
@@ -632,6 +633,20 @@ public class NpcManager
         return MonsterDataNetwork;
     }
     Dictionary<int, Npc> m_dicAllNpc = new Dictionary<int, Npc>();
+    /// <summary>
+    /// Takes every monster the creator spawned out of the room: killed (drops and death events) or
+    /// removed at once.
+    /// </summary>
+    public void ClearAllMonster(bool bKill)
+    {
+        m_NpcCreater?.ClearAllMonster(bKill);
+    }
+
+    public void OnMonsterRemoved(Monster pMonster)
+    {
+        m_NpcCreater?.OnMonsterRemoved(pMonster);
+    }
+
     public IEnumerable<Npc> GetAllNpc()
     {
         foreach (var kvp in m_dicAllNpc)
@@ -903,6 +918,7 @@ public class NpcManager
     }
     public void LoadAllNpcOnTaskChange(int nTaskID, int nState)
     {
+        m_szTaskState[nTaskID] = nState;
         foreach (int keyData in DRCPNNpcBorn.m_szDict.Keys)
         {
             var nNpcBornInfoInitXmlData = DRCPNNpcBorn.m_szDict[keyData];
@@ -943,7 +959,8 @@ public class NpcManager
     }
 
     /// <summary>
-    /// A null list counts as satisfied. Any other list currently returns false.
+    /// A null list counts as satisfied. Otherwise every task in it must be in needState, as the
+    /// task changes told through LoadAllNpcOnTaskChange left it.
     /// </summary>
     bool CheckTask(int[] szData, TaskState needState)
     {
@@ -955,8 +972,10 @@ public class NpcManager
         for (int i = 0; i < max; i++)
         {
             id = szData[i];
+            if (!m_szTaskState.TryGetValue(id, out int nState) || (TaskState)nState != needState)
+                return false;
         }
-        return false;
+        return true;
     }
     /// <summary>
     /// The list is stored as 5-float groups: x, y, z, rotation, weight. One group is picked with
@@ -1062,14 +1081,15 @@ public class NpcManager
     }
 
     /// <summary>
-    /// With check, each false adds one block and each true removes one. Without check the count is
-    /// reset to 0, which opens teleporting.
+    /// With check, each false adds one block and each true removes one; a release with no block
+    /// outstanding leaves the count at 0. Without check the count is reset to 0, which opens
+    /// teleporting.
     /// </summary>
     public void ChangeCanTransfer(bool bCan, bool check = true)
     {
         if (check)
         {
-            this.m_nTransforCnt += bCan ? -1 : 1;
+            this.m_nTransforCnt = Math.Max(0, this.m_nTransforCnt + (bCan ? -1 : 1));
         }
         else
         {

@@ -58,7 +58,7 @@ public class NpcNetworkEntity : NetworkBehaviour
                 }
             case JalveDex.NpcSvrType.Transfer:
                 {
-                    if (m_pNpc.m_GamePlay.m_npcManager.GetServiceOpenState(m_srvType, m_pNpc) == false)
+                    if (m_pNpc.m_GamePlay.m_npcManager.GetServiceOpenState(npcSvrType, m_pNpc) == false)
                     {
                         GHLog.Warning($"Transfer service is locked. NpcId={m_pNpc.m_NpcData.m_pCfgData.m_nNpcId}");
                         return;
@@ -107,7 +107,7 @@ public class NpcNetworkEntity : NetworkBehaviour
                     {
                         m_pNpc.m_gamePlay.m_npcManager.ChangeCanTransfer(false, true);
                         DRCPNDrawWordEntry.m_szDict.TryGetValue(nValue, out var pCfg);
-                        if (data.saveWordEntryData == null && pCfg.m_nType == JalveDex.WordAwardType.SuperCore && !(mode is OrchardWarMode))
+                        if (data.saveWordEntryData == null && pCfg != null && pCfg.m_nType == JalveDex.WordAwardType.SuperCore && !(mode is OrchardWarMode))
                         {
                             mode.SaveData(ESaveLvlState.End);
                         }

@@ -20,6 +20,7 @@ namespace JalveDex
         public bool m_bCreateWhenClear = false;
         public int m_nFCanReStart = 0;
 
+        public PointValid PointValid = new PointValid();	// how far from the centre its spawn points lie
         public static Dictionary<int, DRCPNFAEleEnFight> m_szDict = new Dictionary<int, DRCPNFAEleEnFight>();
 
         public override int Id => m_nId;

@@ -19,6 +19,7 @@ namespace JalveDex
         public float m_fRLDis = 0f;
         public float m_fDisRadius = 0f;
 
+        public PointValid PointValid = new PointValid();	// how far from the centre its spawn points lie
         public static Dictionary<int, DRCPNFAEleRPFight> m_szDict = new Dictionary<int, DRCPNFAEleRPFight>();
 
         public override int Id => m_nId;

@@ -8,7 +8,7 @@ namespace JalveDex
     /// 关卡配置
     /// </summary>
     [Serializable]
-    public class DRCPNFALvlCfg : BasicCfg
+    public partial class DRCPNFALvlCfg : BasicCfg
     {
         public int m_nLvlId = 0;
         public int m_nLvl = 0;	// level number

@@ -8,7 +8,7 @@ namespace JalveDex
     /// 关卡节点: one room node of a level, its depth, type and the nodes after it.
     /// </summary>
     [Serializable]
-    public class DRCPNFANCfg : BasicCfg
+    public partial class DRCPNFANCfg : BasicCfg
     {
         public int m_nNodeId = 0;
         public int m_nLvlId = 0;

@@ -8,7 +8,7 @@ namespace JalveDex
     /// 波次怪物属性加成
     /// </summary>
     [Serializable]
-    public class DRCPNMGBAttAddCfg : BasicCfg
+    public partial class DRCPNMGBAttAddCfg : BasicCfg
     {
         public int m_nId = 0;
         public int m_nTPId = 0;	// game mode template

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using WWZFightAmount;
+using System.Linq;
 using TrueSync;
 
 namespace JalveDex
@@ -107,7 +107,7 @@ namespace JalveDex
                 // keeping two decimals.
                 ArrayList nNPos = Fun.V3ToArrList(npcPairs.Key.Position, 100);
                 // Yaw uses the same x100 scale, so 90.5 degrees is saved as 9050.
-                nNPos.Add((int)(npcPairs.Key.Rotation.y*100f));
+                nNPos.Add((int)(npcPairs.Key.Rotation.eulerAngles.y*100f));
                 state.Add(nNPos);
                 result.Add(state);
             }
@@ -161,8 +161,8 @@ namespace JalveDex
                 // Set while CreateNpc_Room runs, so GetNpcState called during creation returns the
                 // saved state before the NPC Id exists in the cache.
                 this.m_pCurLoadEleState = szElements[i];
-                // The w component of NpcPos is passed as the rotation argument.
-                NpcData pCurEnNpc = this.m_gamePlay.m_npcManager.CreateNpc_Room(pCfg.m_nNPCId, szElements[i].NpcPos, (int)szElements[i].NpcPos.w);
+                // The w component of NpcPos is the saved yaw.
+                NpcData pCurEnNpc = this.m_gamePlay.m_npcManager.CreateNpc_Room(pCfg.m_nNPCId, szElements[i].NpcPos, new Vector3(0, szElements[i].NpcPos.w, 0), 0);
                 // Dictionary.Add throws if the same NPC Id is loaded twice, or if the maps were
                 // not cleared with ClearFightInfo first.
                 m_szCashEleState.Add(pCurEnNpc.Id, szElements[i]);
@@ -460,8 +460,17 @@ namespace JalveDex
                 // Each monster entry is read as [id, amount], with amount at index 1.
                 int nRestAmount = szMonster[j][1];
                 Fun.YJLog($"Create EnFight monster {szMonster[j]} amount {nRestAmount} with group {nTeamId} teamId {nIndex}");
+                DRCPNMonster pMCfg = DRCPNMonster.GetConfig(szMonster[j][0]);
                 while (nRestAmount > 0)
                 {
+                    // A free point of the encounter's area, or the partner's position when none is
+                    // left. Each entry's delay (index 2) and module (index 4) apply per monster.
+                    var pPos = pMCfg != null ? pPosCfg.GetFreePos(pMCfg.GetRandomOrder(), pMCfg.m_szPOrder.ToList()) : null;
+                    if (pPos == null) pPos = new BFACfg.PosInfo(v3Pos);
+                    MonsterData pMonster = m_gamePlay.m_npcManager.CreateMonsterData(szMonster[j][0], m_gamePlay.m_game.GetMonsterLvl(szMonster[j][0]),
+                        m_pFAUnitGame.DefenceForce, pMCreate, pPos.m_szPos, pPos.m_nYRotate, szMonster[j][4], nTeamId, nIndex);
+                    szCurMonster.Add(pMonster);
+                    DealyEqueueMonseter(szMonster[j][2], pMonster, nNpcId);
                     nRestAmount--;
                 }
             }

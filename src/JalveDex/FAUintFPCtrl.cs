@@ -188,7 +188,7 @@ namespace JalveDex
         {
             return m_pGameAcEventMgr;
         }
-        public GameLogic.ForceType GetForceType()
+        public ForceType GetForceType()
         {
             return m_pFAUGame.DefenceForce;
         }

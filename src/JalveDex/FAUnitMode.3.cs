@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Cysharp.Text;
 using Cysharp.Threading.Tasks;
-using JalveDex.Battle.RpcService;
 using TrueSync;
 
 namespace JalveDex

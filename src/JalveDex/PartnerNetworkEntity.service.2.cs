@@ -82,7 +82,7 @@ namespace JalveDex
             nLevel = nLevel == 0 ? m_gamePlay.m_game.GetMonsterLvl(nMonsterID) : nLevel;
 
             Debug.Log($"GM create monster. monsterId={nMonsterID}, level={nLevel}, force={forceType}, mode={m_gamePlay.m_game.GameMode}, pos={pos}, rota={nRota}");
-            m_gamePlay.m_npcManager.CreateMonster(nMonsterID, nLevel, forceType, monsterCreateData, pos, nRota);
+            m_gamePlay.m_npcManager.CreateMonster(nMonsterID, nLevel, forceType, monsterCreateData, pos, nRota, 0);
         }
 
         [Command]

@@ -1,0 +1,302 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Battle;
+using Battle.Grpc;
+using UnityEngine;
+
+namespace JalveDex
+{
+    /// <summary>
+    /// The run's timers, counters and end: what the other FAUnitMode parts call to clear a room, keep
+    /// the scene cooldowns, and finish the run with the battle manager.
+    /// </summary>
+    public partial class FAUnitMode
+    {
+        public enum MissionState
+        {
+            None = 0,
+            Gaming = 1,
+            GameEnd = 2,
+        }
+
+        public const int DIAMOND_BROKEN_MIL_SEC = 3000;
+        public const float CHANGE_ROOM_AC_DEALY_SCE = 1f;
+        public const int AccTanlentPercentValue = 10000;
+        // Seconds a run and a room may last when the config gives none.
+        private const int DEFAULT_GAME_MAX_SEC = 3600;
+        private const int DEFAULT_ROOM_MAX_SEC = 600;
+
+        protected List<uint> m_szMonsterNetID = new List<uint>();
+        private int m_nReChangeLeft = 0;
+        private bool m_bRewardEnergyPreCostDone = false;
+        private readonly List<TrueSync.MonsterData> m_szDeathMonsters = new List<TrueSync.MonsterData>();
+
+        public MissionState CurMissionState { get; set; } = MissionState.None;
+        public int PayTwice => m_nPayTwice;
+        public bool WaveDropUserItem => m_gamePlay.IsRewardMode();
+
+        public virtual int GameModeMaxSec() { return DEFAULT_GAME_MAX_SEC; }
+        public virtual int GetRoomMaxSec() { return DEFAULT_ROOM_MAX_SEC; }
+
+        protected void InitTimer()
+        {
+            m_gamePlay.m_timer.Cancel(m_pLeftTimeCounter);
+            m_fPrevTime = m_gamePlay.m_time;
+            // One tick a second takes the elapsed time off the run's and the room's clocks; the room
+            // times out when either reaches zero.
+            m_pLeftTimeCounter = m_gamePlay.m_timer.LoopDelayMilliseconds(1000, () =>
+            {
+                float fNow = m_gamePlay.m_time;
+                float fDelta = fNow - m_fPrevTime;
+                m_fPrevTime = fNow;
+                if (!m_bTimerWork || m_pTimePaused || m_bGFinished) return;
+                LeftSec = Mathf.Max(0, LeftSec - fDelta);
+                CRLeftSec = Mathf.Max(0, CRLeftSec - fDelta);
+                if (LeftSec <= 0) GameFinished(GFReason.ROOM_TIMEOUT, false);
+            });
+        }
+
+        protected void SetTimerWorkState(bool bWork)
+        {
+            m_bTimerWork = bWork;
+            m_fPrevTime = m_gamePlay.m_time;
+        }
+
+        protected void StopTimer(bool bRoomOnly)
+        {
+            m_bTimerWork = false;
+            if (!bRoomOnly) m_gamePlay.m_timer.Cancel(m_pLeftTimeCounter);
+        }
+
+        protected void InitFinghtUIInfo()
+        {
+            m_gamePlay.m_room.m_pRoomNetworkEntity.Networktime = LeftSec;
+        }
+
+        protected void InitMapData(int nMapId)
+        {
+            m_sCurMRScn = DRCPNMapInfo.GetConfig(nMapId)?.AssetPath ?? "";
+        }
+
+        protected void InitActiveScn()
+        {
+            m_szActiveScn.Clear();
+        }
+
+        protected void InitReChangeInfo(int nTimes)
+        {
+            MaxReChangeTimes = nTimes;
+            m_nReChangeLeft = nTimes;
+        }
+
+        protected void SaveRoomStartInfo()
+        {
+            // What a re-challenge needs to rebuild the room: its node, scene, depth and entrance.
+            m_szRoomGameInfo.Clear();
+            m_szRoomGameInfo.Add(CurFNode.Id);
+            m_szRoomGameInfo.Add(CurURScn.Id);
+            m_szRoomGameInfo.Add(m_nFADepth);
+            m_szRoomGameInfo.Add(m_nEIndex);
+        }
+
+        protected void ClearCDInfo()
+        {
+            m_szMapCDTimes.Clear();
+            m_szMapUseTimes.Clear();
+            m_szScnCDTimes.Clear();
+            m_szScnUseTimes.Clear();
+        }
+
+        protected void ClearCountInfo()
+        {
+            TotalHurt = 0;
+            MaxHurt = 0;
+            GetMBExp = 0;
+            GetAccExp = 0;
+            m_szFinishedEleInfo.Clear();
+            m_szGKillMonsterInfo.Clear();
+            m_szDeathMonsters.Clear();
+        }
+
+        /// <summary>
+        /// A scene and its map are in use while the player is in them; leaving releases them, and
+        /// GetFARule skips a scene still counted as used while cooldowns are checked.
+        /// </summary>
+        protected void IncreaseScnUseInfo()
+        {
+            if (CurURScn == null) return;
+            m_szScnUseTimes[CurURScn.Id] = m_szScnUseTimes.GetValueOrDefault(CurURScn.Id) + 1;
+            m_szMapUseTimes[CurURScn.MapId] = m_szMapUseTimes.GetValueOrDefault(CurURScn.MapId) + 1;
+            m_szScnCDTimes[CurURScn.Id] = m_nFADepth;
+            m_szMapCDTimes[CurURScn.MapId] = m_nFADepth;
+        }
+
+        protected void DescreaseScnUseInfo(DRCPNScene pScn)
+        {
+            if (pScn == null) return;
+            if (m_szScnUseTimes.TryGetValue(pScn.Id, out int n) && n > 0) m_szScnUseTimes[pScn.Id] = n - 1;
+            if (m_szMapUseTimes.TryGetValue(pScn.MapId, out int m) && m > 0) m_szMapUseTimes[pScn.MapId] = m - 1;
+        }
+
+        public bool IsScnUsed(int nScnId)
+        {
+            return m_bCheckCD && m_szScnUseTimes.GetValueOrDefault(nScnId) > 0;
+        }
+
+        protected void ClearActiveHRoomInfo()
+        {
+            m_pCurSelRoom = null;
+            m_szHRPosInfo.Clear();
+        }
+
+        protected void FinishedCurHRoom()
+        {
+            m_pCurSelRoom = null;
+        }
+
+        protected void ClearChapterEliteRuntime(bool bKill)
+        {
+            for (int i = 0; i < m_szChapterEliteSpawnTimers.Count; i++) m_gamePlay.m_timer.Cancel(m_szChapterEliteSpawnTimers[i]);
+            m_szChapterEliteSpawnTimers.Clear();
+            m_szChapterEliteMonsters.Clear();
+            m_bChapterEliteInProgress = false;
+        }
+
+        /// <summary>
+        /// No elite rule is set for the levels in the tables, so a boss room never waits on elites;
+        /// elites that were spawned still hold the exits until they are dead.
+        /// </summary>
+        protected bool TryStartChapterEliteBeforeBoss()
+        {
+            return IsChapterEliteBlockingRoomComplete();
+        }
+
+        public bool IsChapterEliteBlockingRoomComplete()
+        {
+            if (!m_bChapterEliteInProgress) return false;
+            bool bAlive = m_szChapterEliteMonsters.Values.Any(list => list.Any(m => !m.m_bDead));
+            if (!bAlive) m_bChapterEliteInProgress = false;
+            return bAlive;
+        }
+
+        protected void ClearMonster()
+        {
+            // Killing leaves drops and death events; the monsters are taken down by the NPC manager.
+            m_gamePlay.m_npcManager.ClearAllMonster(true);
+        }
+
+        protected void ForceClearMonster()
+        {
+            m_gamePlay.m_npcManager.ClearAllMonster(false);
+        }
+
+        protected void ClearDeathMonsger()
+        {
+            m_szDeathMonsters.Clear();
+        }
+
+        /// <summary>
+        /// A monster died: its position is where a room's boss drop lands, and its wave, element
+        /// fight and wave event hear of it.
+        /// </summary>
+        public void OnMonsterDead(Monster pMonster)
+        {
+            m_pLastMDPos = pMonster.transform.position;
+            m_pCRulePCtrl?.OnMonsterDead(pMonster);
+            m_rpfightEleMgr?.OnMonsterDead(pMonster);
+            m_evtEleMgr?.OnMonsterDead(pMonster);
+        }
+
+        public void OnMonsterNetSpawn(uint nNetId)
+        {
+            if (!m_szMonsterNetID.Contains(nNetId)) m_szMonsterNetID.Add(nNetId);
+        }
+
+        /// <summary>
+        /// Ends the run once: the timers stop, the room entity publishes the reason, and the room is
+        /// queued for removal, which reports the reason to the battle manager (BattleRemoveRoom).
+        /// </summary>
+        public void GameFinished(GFReason eReason, bool bForce)
+        {
+            if (m_bGFinished && !bForce) return;
+            m_bGFinished = true;
+            m_eFReaon = eReason;
+            m_nGameReason = eReason;
+            CurMissionState = MissionState.GameEnd;
+            StopTimer(false);
+            ClearChapterEliteRuntime(false);
+            BattleRoom pRoom = m_gamePlay.m_room;
+            pRoom.roomData.gfReason = eReason;
+            pRoom.m_pRoomNetworkEntity.m_gameFinishReason = eReason;
+            pRoom.m_pRoomNetworkEntity.SetGamePlayStatus(GamePlayStatus.RpcOnGameFinished);
+            BattleRoomManager.Instance.AddWaitRemoveRooms(pRoom.roomData.roomId, 0, eReason);
+        }
+
+        /// <summary>
+        /// Tells the battle manager where the room stands: its players and whether the last room was
+        /// won (status 1) or lost (status 2).
+        /// </summary>
+        public void ReprotGameRoomInfo(bool bWin)
+        {
+            BattleRoomData pData = m_gamePlay.m_room.roomData;
+            var req = new SSSyncRoomInfoReq
+            {
+                RoomId = pData.roomId ?? "",
+                Status = bWin ? 1 : 2,
+                BeginTs = new DateTimeOffset(m_pStartTime).ToUnixTimeSeconds(),
+            };
+            foreach (var player in pData.players.Values) req.Players.Add(RoomPlayerMapper.ToGrpcRoomPlayer(player));
+            Battle.RpcService.BattleMgrClient.Instance.SyncRoomInfo(req);
+        }
+
+        /// <summary>
+        /// What a client's "leave" service asks for: the run ends as the NPC service says.
+        /// </summary>
+        public void SimulateGameEndMsg(GFReason eReason)
+        {
+            ReprotGameRoomInfo(eReason == GFReason.FIX_SUCCESS);
+            GameFinished(eReason, false);
+        }
+
+        public void PartnerGiveUp(PartnerNetworkEntity pEntity)
+        {
+            pEntity.TargetGiveUp(GFReason.DUTY_FAILED);
+            ReprotGameRoomInfo(false);
+            GameFinished(GFReason.DUTY_FAILED, false);
+        }
+
+        public void OnSimulateLeaveGame()
+        {
+            OnLeaveGame(GFReason.ROOM_QUIT);
+        }
+
+        /// <summary>
+        /// The energy a new run pre-pays: the room cost for every boss still to beat (at least
+        /// none); taken once per run.
+        /// </summary>
+        public bool TryGetRewardEnergyPreCost(int nBossNum, bool bForce, string sFrom, out int nCost)
+        {
+            nCost = 0;
+            if (!bForce && (m_bRewardEnergyPreCostDone || m_rewardEnergyPreCostState != RewardEnergyPreCostState.NotStarted)) return false;
+            if (CurFixSPCfg == null) return false;
+            nCost = Mathf.Max(0, nBossNum) * CurFixSPCfg.RoomCost;
+            m_rewardEnergyPreCost = nCost;
+            m_bRewardEnergyPreCostDone = true;
+            Fun.YJLog($"Reward energy pre cost {nCost} from {sFrom}");
+            return nCost > 0;
+        }
+
+        public void MarkRewardEnergyPreCostNotRequired()
+        {
+            m_bRewardEnergyPreCostDone = true;
+            m_rewardEnergyPreCost = 0;
+        }
+
+        public void RefreshPendingWeaponLibrary(Partner pPartner, GameOverPlayerInfo pInfo, string sFrom)
+        {
+            if (pPartner == null || pInfo == null) return;
+            WeaponLibraryMgr.RefreshPending(pPartner, pInfo, sFrom);
+        }
+    }
+}
