@@ -260,6 +260,7 @@ public class BFACfg : BDCfg
             m_pAreaSize = Fun.GetV3(pIArea.m_pAreaSize);
             pRotate = Fun.GetV3(pIArea.pRotate);
             m_nTouchID = pIArea.m_nTouchID;
+            m_szPreCAIds = new List<int>(pIArea.m_szPreCAIds);
 
             m_szAPList = new List<PosSetInfo>();
 

@@ -124,6 +124,8 @@ namespace JalveDex
             /// </summary>
             public int m_nTouchID;
             
+            public List<int> m_szPreCAIds = new();
+            
             /// <summary>
             /// 中心
             /// </summary>

@@ -1,19 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using LCL.RulesConfig;
 using GHGameKit;
-using UniFramework.Machine;
 using YooAsset;
-using Fun = LCL.Fun;
-using GameFrameWork.CoMgr;
-using LCL.Ex;
-using UnityEngine.Internal;
 using System.Net.Sockets;
-using GameRuleConfig;
-using GameXmlConfig;
-using GameServerStruct;
-using csmsg;
 using System.Linq;
 using Mirror;
 

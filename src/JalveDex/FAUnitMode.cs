@@ -1,12 +1,5 @@
 using Battle;
-using cfg;
-using GHGameKit.Machine;
-using Gungnir.UI;
 using Mirror;
-using ProjectM.Framework;
-using PSDK;
-using Sirenix.Serialization;
-using Sirenix.Utilities;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -149,6 +142,8 @@ namespace JalveDex {
 
         private void LoadCfgDataOk() {
             Fun.YJLog($"LoadCfgDataOk if first FA {m_bIsFirstFA}");
+            // The level config components are filled from the rows of the room's scene.
+            BDCfg.LoadAll(m_pCfgObj, CurURScn.Id);
             InitFAScnInfo();
             MonsterPreLoadOk();
         }

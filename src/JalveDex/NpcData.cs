@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using FCosmos;
 using GHGameKit;
-using HotFix.BaseFramework.Core.DataObject;
 using UnityEngine;
-using JalveDex.DebugTools;
 
 namespace JalveDex
 {

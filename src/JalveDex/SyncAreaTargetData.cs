@@ -1,9 +1,7 @@
 using System;
-using Base.Core;
 using Google.Protobuf;
 using Mirror;
 using UnityEngine;
-using UnityQuickSheet;
 
 namespace JalveDex
 {

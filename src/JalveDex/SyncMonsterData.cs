@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Google.Protobuf;
 using Mirror;
 using UnityEngine;
-using UnityQuickSheet;
 
 namespace JalveDex
 {

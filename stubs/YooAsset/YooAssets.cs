@@ -9,7 +9,8 @@ namespace YooAsset
     {
         /// <summary>
         /// The folder the assets are read from; a location is a path under it, with or without its
-        /// extension ("Scene" finds Scene.json).
+        /// extension ("Scene" finds Scene.json). A prefab is the JSON text of what it holds, which
+        /// AssetHandle.InstantiateSync builds.
         /// </summary>
         public static string AssetRoot { get; } = Path.Combine(AppContext.BaseDirectory, "Data");
 
@@ -26,7 +27,7 @@ namespace YooAsset
         private static AssetHandle LoadAssetSync(string location, Type type)
         {
             string file = FindFile(location);
-            if (file == null || !type.IsAssignableFrom(typeof(TextAsset)))
+            if (file == null || !(type.IsAssignableFrom(typeof(TextAsset)) || type == typeof(GameObject)))
             {
                 return new AssetHandle(null);
             }

@@ -180,7 +180,7 @@ namespace Battle.ConfMgr
     {
         public static readonly string[] JsonTableNames = new string[]
         {
-	        "Entity","AccountLvlCfg","AccTalentCfg","ItemQualityCfg","RedFlagUnlockCfg","NpcBorn","NpcService","NpcInfo","Scene","MapInfo","FANCfg","FANDInfo","FARPGInfo","FAURPool","FAMPool","FAMWInfo","FAMGInfo","MGBAttAddCfg"
+	        "Entity","AccountLvlCfg","AccTalentCfg","ItemQualityCfg","RedFlagUnlockCfg","NpcBorn","NpcService","NpcInfo","Scene","MapInfo","BFACfg","BTransCfg","FANCfg","FANDInfo","FARPGInfo","FAURPool","FAMPool","FAMWInfo","FAMGInfo","MGBAttAddCfg"
 	        ,"CTPoolInfo","FAMGBasicAttr","FARMPools","FACEGInfo","FALvlCfg","FAEleInfo","FAEleTypeInfo","FAEleEvt","FAEleRPFight","FixTimeSpace","PublicParam","GuidePlot","GuidePlotAction","CgData","GuidePlotSpeak"
 	        ,"Buff","Bomb","AbnormalState","AI","Monster","Item","Weapon","Projectile","AttrLimit","WaiGua","Launcher","Energy","Score","RankMatrixData","Trouble","Skill","SkillWpCondition","SkillCallLvl","TagExpress"
 	        ,"PartnerInfo","PartnerLevel","PartnerRoll","ResDefine","CameraCfg","PatrolPath","GameAreaTarget","AttrInfo","AimAssist","ChongZhi","MonsterAttrInfo","MapIcon","WeaponType","Halo","HaloInfo","TaskData"
