@@ -10,6 +10,7 @@ namespace JalveDex
     /// </summary>
     public partial class DRCPNFANCfg
     {
+        public int m_nLTypeIndex = 0;	// the node's type on the level map
         readonly Dictionary<int, int> m_szGotEleGroups = new Dictionary<int, int>();
 
         /// <summary>

@@ -8,6 +8,8 @@ namespace JalveDex
     /// </summary>
     public partial class DRCPNMGBAttAddCfg
     {
+        public int eleWeight = 0;	// weight of the wave when events are spread over waves
+        public int m_nMWaveIndex = 0;	// the wave (1-based) the row's event goes to
         /// <summary>
         /// The orchard war's boss takes the place of the wave's first monster.
         /// </summary>

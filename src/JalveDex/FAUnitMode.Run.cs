@@ -180,12 +180,6 @@ namespace JalveDex
             return bAlive;
         }
 
-        protected void ClearMonster()
-        {
-            // Killing leaves drops and death events; the monsters are taken down by the NPC manager.
-            m_gamePlay.m_npcManager.ClearAllMonster(true);
-        }
-
         protected void ForceClearMonster()
         {
             m_gamePlay.m_npcManager.ClearAllMonster(false);

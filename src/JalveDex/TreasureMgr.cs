@@ -99,7 +99,7 @@ namespace JalveDex
             // Uses the root set by the last RoomTreasure or SetCunDang; before either call it is
             // null.
             treasureData.m_pRoot = m_pRoot;
-            EntityExtension.ShowKtBox(GameManager.Entity, typeof(TreasureEntity), treasureData);
+            m_gamePlay.m_entityManager.SpawnTreasure(treasureData);
             m_szAllTreasureData.Add(treasureData);            
         }
 
@@ -167,12 +167,12 @@ namespace JalveDex
                 // opened.
                 pData.IsOpen = pDataJson.IsOpen;
 
-                EntityExtension.ShowKtBox(GameManager.Entity, typeof(TreasureEntity), pData);
+                m_gamePlay.m_entityManager.SpawnTreasure(pData);
                 m_szAllTreasureData.Add(pData);
             }
         }
     }
-    [SerializeField]
+    [System.Serializable]
     public class TreasureCunDang
     {
         public List<int> m_pPos;
