@@ -10,6 +10,9 @@ namespace JalveDex
     /// </summary>
     public class Npc : MonoBehaviour
     {
+        /// <summary>The asset id clients build an NPC's object from.</summary>
+        public const uint AssetId = 20;
+
         public NpcData m_NpcData;
         public GamePlay m_GamePlay;
         public GamePlay m_gamePlay => m_GamePlay;
@@ -26,7 +29,7 @@ namespace JalveDex
             if (pGamePlay.m_root != null) pObj.transform.SetParent(pGamePlay.m_root, false);
             pObj.transform.position = pData.Position;
             pObj.transform.rotation = pData.Rotation;
-            pObj.AddComponent<NetworkIdentity>();
+            pObj.AddComponent<NetworkIdentity>().assetId = AssetId;
             var pNpc = pObj.AddComponent<Npc>();
             pNpc.m_GamePlay = pGamePlay;
             var pEntity = pObj.AddComponent<NpcNetworkEntity>();

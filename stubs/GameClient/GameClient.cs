@@ -18,6 +18,7 @@ namespace GameClientStandIn
         static readonly Dictionary<uint, string[]> s_prefabs = new Dictionary<uint, string[]>
         {
             { 1, new[] { "BattleRoomNetworkEntity" } }, // BattleRoomManager.RoomAssetId
+            { 20, new[] { "NpcNetworkEntity" } }, // JalveDex.Npc.AssetId
         };
 
         static readonly MethodInfo s_invoke = typeof(NetworkBehaviour).GetMethod("Invoke", BindingFlags.Instance | BindingFlags.NonPublic);

@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Battle;
+using Battle.Grpc;
+using Battle.Server;
+using JalveDex;
+using TrueSync;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The dungeon run from the start, with the battle-manager stand-in and a game client in this
+    /// process: level 1 of the tables is three nodes (101 -> 102 -> 103); each room has the waves
+    /// FAMWInfo gives (3 monsters, then 4) and, once they are cleared, an exit NPC whose Transfer
+    /// service moves the client on; the last node ends the run.
+    /// </summary>
+    [Collection("BattleMgr")]
+    public class DungeonRunTests : IClassFixture<BattleServerFixture>
+    {
+        static int Port => MonoSingleton<Battle.ConfMgr.ConfigManager>.Instance.Config.port;
+        static BattleServer s_server;
+        readonly BattleMgrStandIn.BattleMgrService m_battleMgr;
+
+        public DungeonRunTests(BattleServerFixture fixture)
+        {
+            m_battleMgr = fixture.BattleMgr;
+            if (s_server == null)
+            {
+                s_server = new GameObject("BattleServer").AddComponent<BattleServer>();
+            }
+        }
+
+        static void Frames(int count, float deltaTime = 1f / 60f) => PlayerLoop.Run(count, deltaTime);
+
+        /// <summary>
+        /// A room created for uid, joined by a client: frames run until its run has started.
+        /// </summary>
+        async Task<(FAUnitMode mode, GameClientStandIn.GameClient client)> StartRun(string roomId, long uid)
+        {
+            await m_battleMgr.Command($"create {roomId} 1 {uid}");
+            Frames(1);
+            var client = new GameClientStandIn.GameClient(TextWriter.Null);
+            client.Command($"connect 127.0.0.1:{Port}");
+            for (int i = 0; i < 200 && !Mirror.NetworkClient.isConnected; i++) { Frames(1); await Task.Delay(5); }
+            client.Command($"join {roomId} {uid}");
+            Assert.True(BattleRoomManager.Instance.TryGetRoom(roomId, out BattleRoom room));
+            for (int i = 0; i < 300 && (room.gamePlay?.m_game as FAUnitMode)?.m_pCRulePCtrl == null; i++) { Frames(1); await Task.Delay(5); }
+            var mode = Assert.IsAssignableFrom<FAUnitMode>(room.gamePlay.m_game);
+            return (mode, client);
+        }
+
+        static NpcCreater Creater(FAUnitMode mode) => mode.m_gamePlay.m_room.GetComponent<NpcCreater>();
+
+        static void KillWave(FAUnitMode mode)
+        {
+            foreach (var monster in Creater(mode).Monsters.ToList()) monster.OnMonsterDeath();
+            Frames(2);
+        }
+
+        [Fact]
+        public async Task WavesFollowEachOtherThenTheExitOpens()
+        {
+            var (mode, client) = await StartRun("run1", 501);
+            try
+            {
+                Assert.Equal(101, mode.CurFNode.Id);
+                Frames(2);
+                var first = Creater(mode).Monsters;
+                Assert.Equal(3, first.Count);
+                Assert.All(first, m => Assert.Equal(10001, m.m_MonsterData.MonsterCfgData.m_nMonsterID));
+                Assert.Empty(mode.m_gamePlay.m_npcManager.GetAllNpc());
+
+                KillWave(mode);
+                // the second wave: 2 at once, 2 after a second
+                Assert.Equal(2, Creater(mode).Monsters.Count);
+                Frames(70);
+                Assert.Equal(4, Creater(mode).Monsters.Count);
+                Assert.False(mode.CurRoomFinished);
+
+                KillWave(mode);
+                Frames(2 * 60);
+                Assert.True(mode.CurRoomFinished);
+                var exit = Assert.Single(mode.m_gamePlay.m_npcManager.GetAllNpc());
+                Assert.Equal(1, exit.m_NpcData.m_nNpcInfoId);
+                Assert.Equal(102, mode.m_gamePlay.m_room.m_pRoomNetworkEntity.m_nNextFANConfig);
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        }
+
+        [Fact]
+        public async Task TheClientMovesRoomByRoomAndTheLastNodeEndsTheRun()
+        {
+            var (mode, client) = await StartRun("run2", 502);
+            try
+            {
+                foreach (int node in new[] { 101, 102 })
+                {
+                    Assert.Equal(node, mode.CurFNode.Id);
+                    client.Command("cmd CmdRoomOver");
+                    Frames(3 * 60);
+                    client.Command("cmd CmdOnService Transfer 0");
+                    Frames(3 * 60);
+                }
+                Assert.Equal(103, mode.CurFNode.Id);
+                Assert.Equal(3, mode.GetDepth());
+
+                client.Command("cmd CmdRoomOver");
+                Frames(3 * 60);
+                Assert.Equal(FAUnitMode.GFReason.FIX_SUCCESS, mode.m_nGameReason);
+                for (int i = 0; i < 100 && !m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run2\"")); i++) await Task.Delay(50);
+                Assert.Contains(m_battleMgr.Calls, c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run2\"")
+                    && c.Contains($"\"delCode\": {(int)FAUnitMode.GFReason.FIX_SUCCESS}"));
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        }
+
+        [Fact]
+        public async Task LeaveServiceEndsTheRunAsASuccess()
+        {
+            var (mode, client) = await StartRun("run3", 503);
+            try
+            {
+                mode.m_gamePlay.m_npcManager.CreateNpc_Room(2, new Vector3(0, 0, 3), Vector3.zero, 0);
+                Frames(3);
+                client.Command("cmd CmdOnService Transfer 0");
+                Frames(3);
+                Assert.Equal(FAUnitMode.GFReason.FROCE_QUIT, mode.m_nGameReason);
+
+                client.Command("cmd CmdOnService LeaveGame 0");
+                Frames(3);
+                Assert.Equal(FAUnitMode.GFReason.FIX_SUCCESS, mode.m_nGameReason);
+                for (int i = 0; i < 100 && !m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run3\"")); i++) await Task.Delay(50);
+                Assert.Contains(m_battleMgr.Calls, c => c.StartsWith("SSSyncRoomInfo") && c.Contains("\"run3\""));
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        }
+
+        [Fact]
+        public void TeleportBlocksNeverGoBelowNone()
+        {
+            var manager = new NpcManager();
+            manager.ChangeCanTransfer(true);
+            Assert.True(manager.GetCanTransferState());
+            manager.ChangeCanTransfer(false);
+            Assert.False(manager.GetCanTransferState());
+            manager.ChangeCanTransfer(true);
+            Assert.True(manager.GetCanTransferState());
+        }
+    }
+}
