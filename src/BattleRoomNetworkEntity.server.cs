@@ -73,6 +73,7 @@ public class BattleRoomNetworkEntity : NetworkBehaviour
     public readonly SyncList<string> m_pHideObjList = new SyncList<string>();
 
     [SyncVar] public FAUnitMode.GFReason m_gameFinishReason = FAUnitMode.GFReason.None;
+    public FAUnitMode.GFReason Networkm_gameFinishReason { get => m_gameFinishReason; set => GeneratedSyncVarSetter(value, ref m_gameFinishReason, nameof(m_gameFinishReason), null); }
 
     void OnProtectedMonterIDChanged(int a, int newData)
     {

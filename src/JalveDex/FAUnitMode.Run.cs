@@ -39,10 +39,14 @@ namespace JalveDex
         public virtual int GameModeMaxSec() { return DEFAULT_GAME_MAX_SEC; }
         public virtual int GetRoomMaxSec() { return DEFAULT_ROOM_MAX_SEC; }
 
+        /// <summary>
+        /// The clocks run from the room's start; a room's end stops them until the next room.
+        /// </summary>
         protected void InitTimer()
         {
             m_gamePlay.m_timer.Cancel(m_pLeftTimeCounter);
             m_fPrevTime = m_gamePlay.m_time;
+            m_bTimerWork = true;
             // One tick a second takes the elapsed time off the run's and the room's clocks; the room
             // times out when either reaches zero.
             m_pLeftTimeCounter = m_gamePlay.m_timer.LoopDelayMilliseconds(1000, () =>
@@ -222,7 +226,7 @@ namespace JalveDex
             ClearChapterEliteRuntime(false);
             BattleRoom pRoom = m_gamePlay.m_room;
             pRoom.roomData.gfReason = eReason;
-            pRoom.m_pRoomNetworkEntity.m_gameFinishReason = eReason;
+            pRoom.m_pRoomNetworkEntity.Networkm_gameFinishReason = eReason;
             pRoom.m_pRoomNetworkEntity.SetGamePlayStatus(GamePlayStatus.RpcOnGameFinished);
             BattleRoomManager.Instance.AddWaitRemoveRooms(pRoom.roomData.roomId, 0, eReason);
         }

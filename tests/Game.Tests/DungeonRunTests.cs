@@ -36,6 +36,13 @@ namespace Game.Tests
 
         static void Frames(int count, float deltaTime = 1f / 60f) => PlayerLoop.Run(count, deltaTime);
 
+        /// <summary>Runs frames (and lets timers and the network go on) until cond holds, up to 10 s.</summary>
+        static async Task<bool> Until(Func<bool> cond)
+        {
+            for (int i = 0; i < 1000 && !cond(); i++) { Frames(1); await Task.Delay(10); }
+            return cond();
+        }
+
         /// <summary>
         /// A room created for uid, joined by a client: frames run until its run has started.
         /// </summary>
@@ -45,10 +52,10 @@ namespace Game.Tests
             Frames(1);
             var client = new GameClientStandIn.GameClient(TextWriter.Null);
             client.Command($"connect 127.0.0.1:{Port}");
-            for (int i = 0; i < 200 && !Mirror.NetworkClient.isConnected; i++) { Frames(1); await Task.Delay(5); }
+            Assert.True(await Until(() => Mirror.NetworkClient.isConnected));
             client.Command($"join {roomId} {uid}");
             Assert.True(BattleRoomManager.Instance.TryGetRoom(roomId, out BattleRoom room));
-            for (int i = 0; i < 300 && (room.gamePlay?.m_game as FAUnitMode)?.m_pCRulePCtrl == null; i++) { Frames(1); await Task.Delay(5); }
+            Assert.True(await Until(() => (room.gamePlay?.m_game as FAUnitMode)?.m_pCRulePCtrl != null));
             var mode = Assert.IsAssignableFrom<FAUnitMode>(room.gamePlay.m_game);
             return (mode, client);
         }
@@ -58,7 +65,6 @@ namespace Game.Tests
         static void KillWave(FAUnitMode mode)
         {
             foreach (var monster in Creater(mode).Monsters.ToList()) monster.OnMonsterDeath();
-            Frames(2);
         }
 
         [Fact]
@@ -68,24 +74,24 @@ namespace Game.Tests
             try
             {
                 Assert.Equal(101, mode.CurFNode.Id);
-                Frames(2);
-                var first = Creater(mode).Monsters;
-                Assert.Equal(3, first.Count);
-                Assert.All(first, m => Assert.Equal(10001, m.m_MonsterData.MonsterCfgData.m_nMonsterID));
-                Assert.Empty(mode.m_gamePlay.m_npcManager.GetAllNpc());
+                NpcManager npcs = mode.m_gamePlay.m_npcManager;
+                Assert.True(await Until(() => Creater(mode).Monsters.Count == 3));
+                Assert.All(Creater(mode).Monsters, m => Assert.Equal(10001, m.m_MonsterData.MonsterCfgData.m_nMonsterID));
 
                 KillWave(mode);
-                // the second wave: 2 at once, 2 after a second
-                Assert.Equal(2, Creater(mode).Monsters.Count);
-                Frames(70);
-                Assert.Equal(4, Creater(mode).Monsters.Count);
+                // the second wave: 2 at once, 2 a second later
+                Assert.True(await Until(() => Creater(mode).Monsters.Count == 2));
+                Assert.True(await Until(() => Creater(mode).Monsters.Count == 4));
                 Assert.False(mode.CurRoomFinished);
+                // the exit stands, locked while the room's area is not done
+                Assert.True(await Until(() => npcs.GetAllNpc().Any()));
+                Assert.False(npcs.GetCanTransferState());
 
                 KillWave(mode);
-                Frames(2 * 60);
-                Assert.True(mode.CurRoomFinished);
-                var exit = Assert.Single(mode.m_gamePlay.m_npcManager.GetAllNpc());
+                Assert.True(await Until(() => mode.CurRoomFinished));
+                var exit = Assert.Single(npcs.GetAllNpc());
                 Assert.Equal(1, exit.m_NpcData.m_nNpcInfoId);
+                Assert.True(npcs.GetCanTransferState());
                 Assert.Equal(102, mode.m_gamePlay.m_room.m_pRoomNetworkEntity.m_nNextFANConfig);
             }
             finally
@@ -100,20 +106,19 @@ namespace Game.Tests
             var (mode, client) = await StartRun("run2", 502);
             try
             {
+                NpcManager npcs = mode.m_gamePlay.m_npcManager;
                 foreach (int node in new[] { 101, 102 })
                 {
                     Assert.Equal(node, mode.CurFNode.Id);
                     client.Command("cmd CmdRoomOver");
-                    Frames(3 * 60);
+                    Assert.True(await Until(() => mode.CurRoomFinished && npcs.GetAllNpc().Any() && npcs.GetCanTransferState()));
                     client.Command("cmd CmdOnService Transfer 0");
-                    Frames(3 * 60);
+                    Assert.True(await Until(() => mode.CurFNode.Id == node + 1 && mode.m_pCRulePCtrl != null));
                 }
-                Assert.Equal(103, mode.CurFNode.Id);
                 Assert.Equal(3, mode.GetDepth());
 
                 client.Command("cmd CmdRoomOver");
-                Frames(3 * 60);
-                Assert.Equal(FAUnitMode.GFReason.FIX_SUCCESS, mode.m_nGameReason);
+                Assert.True(await Until(() => mode.m_nGameReason == FAUnitMode.GFReason.FIX_SUCCESS));
                 for (int i = 0; i < 100 && !m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run2\"")); i++) await Task.Delay(50);
                 Assert.Contains(m_battleMgr.Calls, c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run2\"")
                     && c.Contains($"\"delCode\": {(int)FAUnitMode.GFReason.FIX_SUCCESS}"));
@@ -130,15 +135,16 @@ namespace Game.Tests
             var (mode, client) = await StartRun("run3", 503);
             try
             {
+                // the leave NPC, before the room's exit appears
                 mode.m_gamePlay.m_npcManager.CreateNpc_Room(2, new Vector3(0, 0, 3), Vector3.zero, 0);
-                Frames(3);
+                Assert.True(await Until(() => Mirror.NetworkClient.spawned.Values.Any(i => i != null && i.GetComponent<NpcNetworkEntity>() != null)));
+                // a service the NPC does not offer does nothing
                 client.Command("cmd CmdOnService Transfer 0");
                 Frames(3);
                 Assert.Equal(FAUnitMode.GFReason.FROCE_QUIT, mode.m_nGameReason);
 
                 client.Command("cmd CmdOnService LeaveGame 0");
-                Frames(3);
-                Assert.Equal(FAUnitMode.GFReason.FIX_SUCCESS, mode.m_nGameReason);
+                Assert.True(await Until(() => mode.m_nGameReason == FAUnitMode.GFReason.FIX_SUCCESS));
                 for (int i = 0; i < 100 && !m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run3\"")); i++) await Task.Delay(50);
                 Assert.Contains(m_battleMgr.Calls, c => c.StartsWith("SSSyncRoomInfo") && c.Contains("\"run3\""));
             }
