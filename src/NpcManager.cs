@@ -900,7 +900,7 @@ public class NpcManager
                 }
             }
         }
-        foreach (int keyData in startList)
+        foreach (int keyData in startList.Distinct())
         {
             if (endList.IndexOf(keyData) > -1)
             {
@@ -1001,7 +1001,8 @@ public class NpcManager
         {
             
             nAllRate += szPosList[i + 4];
-            if (nRand <= nAllRate)
+            // The last group also takes a roll that rounding left just above the sum.
+            if (nRand <= nAllRate || i + 5 >= max)
             { 
                 return new float[4]{ szPosList[i], szPosList[i + 1], szPosList[i + 2], szPosList[i + 3]
             };

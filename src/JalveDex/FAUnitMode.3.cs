@@ -28,9 +28,9 @@ namespace JalveDex
             var instance = pResSc.InstantiateSync(m_gamePlay.m_root);
             // The "(Clone)" suffix that Unity adds on instantiate is stripped, so the root keeps
             // the asset's own name.
-            instance.name = instance.name.Replace("(Clone)", "");
             if (instance != null)
             {
+                instance.name = instance.name.Replace("(Clone)", "");
                 m_pFAURoot = instance;
             }
         }

@@ -28,7 +28,9 @@ namespace JalveDex
 			// that InitSceneInstance creates.
 			InitSceneInstance();
 			InitSceneCfgInstance();
-			m_fStartTime = 0;
+			// The build is made: physics steps once a second later, so the new colliders settle.
+			m_fStartTime = m_gamePlay.m_time;
+			IsBuildCteateOK = m_pCfgObj != null;
 		}
 
         public GameObject m_pFAURoot { get; protected set;} = null;

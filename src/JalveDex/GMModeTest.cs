@@ -51,6 +51,7 @@ namespace JalveDex
 		public override void GameStart()
 		{
 			base.GameStart();
+			m_fStartTime = Time.time;
 			OpenFightUIs();
 
 			foreach(var pair in m_gamePlay.m_players)

@@ -233,7 +233,7 @@ namespace JalveDex
                 {
                     var nIndexMG = UnityEngine.Random.Range(0, szTimeGM.Count);
                     DRCPNMonster.m_szDict.TryGetValue(szTimeGM[nIndexMG][0], out pGMCfg);
-                    var pos = pFAUPosCfg.GetFreePos(pGMCfg.GetRandomOrder(), pGMCfg.m_szPOrder.ToList());
+                    var pos = pGMCfg != null ? pFAUPosCfg.GetFreePos(pGMCfg.GetRandomOrder(), pGMCfg.m_szPOrder.ToList()) : null;
                     if (pos == null) //设计定义位置错误
                     {
                         Fun.YJLog(m_pFAUnitGame.m_pFAURoot.name + "  没有合适的位置，使用主控位置");
