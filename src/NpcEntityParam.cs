@@ -80,12 +80,8 @@ public class NpcEntityParam
 
 public class NpcCrossIndexComp : IComparer<int>
 {
-    /// <summary>
-    /// Never returns 0, so equal values count as unequal; List.Sort still orders plain ints
-    /// correctly with this.
-    /// </summary>
     public int Compare(int x, int y)
     {
-        return x > y ? 1 : -1;
+        return x.CompareTo(y);
     }
 }

@@ -99,14 +99,15 @@ namespace JalveDex
         }
 
         /// <summary>
-        /// Equality compares the base entity data plus born id and config id; nNpcUniqueId, create
-        /// data and the live Npc are not compared.
+        /// Equality compares the entity and type ids plus born id and config id, not the position or
+        /// rotation, so an NPC that moves stays the same dictionary key; nNpcUniqueId, create data
+        /// and the live Npc are not compared.
         /// </summary>
         public bool Equals(NpcData other)
         {
             if (other == null) return false;
             if (ReferenceEquals(this, other)) return true;
-            return base.Equals(other) && m_nNpcBornId == other.m_nNpcBornId && m_nNpcInfoId == other.m_nNpcInfoId;
+            return Id == other.Id && TypeId == other.TypeId && m_nNpcBornId == other.m_nNpcBornId && m_nNpcInfoId == other.m_nNpcInfoId;
         }
 
         public override bool Equals(object obj)
@@ -122,7 +123,7 @@ namespace JalveDex
         /// </summary>
         public override int GetHashCode()
         {
-            return HashCode.Combine(base.GetHashCode(), m_nNpcBornId, m_nNpcInfoId);
+            return HashCode.Combine(Id, TypeId, m_nNpcBornId, m_nNpcInfoId);
         }
     }
 }

@@ -70,13 +70,8 @@ namespace JalveDex
 			hash.Add(m_nWaveIndex);
 			hash.Add(m_nGroupID);
 			hash.Add(nSmallTeamID);
-			// Lists are hashed by reference and szPatrol, wordEntry, m_nSubAffixId and the exact
-			// fly height are hashed though Equals ignores them, so two equal objects can get
-			// different hash codes.
-			hash.Add(szPatrol);
-			hash.Add(wordEntry);
-			hash.Add(m_nSubAffixId);
-			hash.Add(m_fCreateFlyHeight);
+			// Only what Equals compares; the fly height is compared with a tolerance, so it is
+			// left out.
 			return hash.ToHashCode();
 		}
 }
