@@ -618,7 +618,7 @@ namespace GameHotfix.Game
                 {
                     case ItemType.Equip:
                     {
-                        // Rogue items get keys from the unit id counter so they never merge. The
+                        // Equipment items get keys from the unit id counter so they never merge. The
                         // cast to int keeps only the low bits of the long id, and the loop skips
                         // any key already used.
                         var id = (int)GenerateUnitID();

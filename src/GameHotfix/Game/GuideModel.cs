@@ -50,7 +50,7 @@ namespace GameHotfix.Game
                     LocalDataManager.ActiveSkillData.Clear();
 
                     // An early last guide restarts the tutorial from scratch; otherwise guides
-                    // before Chapter28 - 15 are marked done and the starter items granted, so play
+                    // before EquipButton - 15 are marked done and the starter items granted, so play
                     // resumes near the chapter guides.
                     if (ContinueChapterGuide())
                     {
@@ -81,7 +81,7 @@ namespace GameHotfix.Game
                 if (!IsGuideOver())
                 {
 
-                    // Any recorded guide past Chapter28 means Hard was already entered, so every
+                    // Any recorded guide past EquipButton means Hard was already entered, so every
                     // configured guide is marked done and the reset below is skipped.
                     foreach (int item in LocalDataManager.GuideData.guides)
                     {
@@ -126,7 +126,7 @@ namespace GameHotfix.Game
         public bool ContinueChapterGuide()
         {
            var lastGuide  =  GetLastGuide();
-            // True when the last guide is before Chapter28 - 19, or before Chapter28 - 16 but not
+            // True when the last guide is before EquipButton - 19, or before EquipButton - 16 but not
             // FailReturn; these offsets rely on the GuideId enum ordering.
             return lastGuide < GuideId.EquipButton - 19 ||
                   (lastGuide < GuideId.EquipButton - 16 && lastGuide != GuideId.FailReturn);
@@ -177,7 +177,7 @@ namespace GameHotfix.Game
         {
             //新手引导已经完成
             var lastGuide = GetLastGuide();
-            // The tutorial counts as finished once any recorded guide reaches Chapter28 or later.
+            // The tutorial counts as finished once any recorded guide reaches EquipButton or later.
             return lastGuide >= GuideId.EquipButton;
         }
         private void CheckGuide(string guideKey)

@@ -161,7 +161,7 @@ namespace GameHotfix.Game
 
         /// <summary>
         /// Outside a fight, touch works only during the HandDrag guide step. During a fight it
-        /// works from the Skill1 guide step onward, which relies on the order of the GuideId
+        /// works from the HandTips guide step onward, which relies on the order of the GuideId
         /// values.
         /// </summary>
         private bool TouchEnabled()

@@ -214,7 +214,7 @@ namespace GameHotfix.Game
                         foreach (ItemData data in rewards)
                         {
                             ItemDef cfg = ItemConfig.Get(data.ConfigID);
-                            // Unknown-type items are added one by one; every other type is merged
+                            // Equipment items are added one by one; every other type is merged
                             // by config id.
                             if (cfg.Type == ItemType.Equip)
                             {
