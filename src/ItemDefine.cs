@@ -19,6 +19,8 @@ public enum ESaveLvlState
 {
     Begin = 0,
     End = 1,
+    /// <summary>Saved with the room cleared (End): on load its area config is hidden.</summary>
+    OPEN = End,
 }
 
 public enum Enum_GameAcEvent_Type

@@ -2,11 +2,12 @@ using System;
 using System.Collections.Generic;
 using GHGameKit;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 /// <summary>
 /// Reads a config table: a JSON array of row objects whose names are the row class's fields,
-/// keyed by each row's Id.
+/// keyed by each row's Id; or a save file, whose rows stand in its m_szItems.
 /// </summary>
 public static class JsonU
 {
@@ -57,7 +58,17 @@ public static class JsonU
         {
             return dict;
         }
-        List<V> rows = JsonConvert.DeserializeObject<List<V>>(json, converters);
+        List<V> rows;
+        if (json.TrimStart().StartsWith("{"))
+        {
+            // A save file (SaveDataManager.SaveToJson): {m_sClass, m_sKey, m_szItems: [rows]}.
+            JToken items = JObject.Parse(json)["m_szItems"];
+            rows = items?.ToObject<List<V>>(JsonSerializer.Create(new JsonSerializerSettings { Converters = converters }));
+        }
+        else
+        {
+            rows = JsonConvert.DeserializeObject<List<V>>(json, converters);
+        }
         if (rows == null)
         {
             return dict;

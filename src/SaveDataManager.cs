@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
-using Battle.Core;
-using DR.TUtility;
 using GHGameKit;
 using Google.Protobuf;
 using Mirror;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using TableServer;
 using TrueSync;
 using UnityEngine;
 using UnityEngine.Events;
@@ -47,9 +43,8 @@ public class SaveDataManager
     {
         m_gamePlay = gameplay;
         DRCPNScene cfgData;
-        // The lookup result is not checked; a level id missing from the table leaves cfgData null
-        // before the mode read.
-        DRCPNScene.m_szDict.TryGetValue(gameplay.m_room.roomData.levelId, out cfgData);
+        // A level id missing from the table has no game mode, so it loads no save.
+        if (!DRCPNScene.m_szDict.TryGetValue(gameplay.m_room.roomData.levelId, out cfgData) || cfgData == null) return;
         GameMode gameMode = (GameMode)cfgData.m_nGameMode;
         //如果游戏模式为FA模式则加载存档数据，其他模式无存档数据
         if (gameMode == GameMode.FAUnitMode)
@@ -1056,6 +1051,17 @@ public class SaveDataManager
             data24.Add(waitSaveData.saveUnLockAffix[i]);
         }
         ja.Add("saveUnLockAffix", data24);
+
+        //保存解锁模块数组
+        JArray unlockModuleArray = new JArray();
+        if (waitSaveData.szUnlockModuleId != null)
+        {
+            for (int i = 0; i < waitSaveData.szUnlockModuleId.Length; i++)
+            {
+                unlockModuleArray.Add(waitSaveData.szUnlockModuleId[i]);
+            }
+        }
+        ja.Add("szUnlockModuleId", unlockModuleArray);
 
         ja.Add("totleDamage", waitSaveData.totleDamage);
         ja.Add("maxDamage", waitSaveData.maxDamage);

@@ -38,6 +38,13 @@ public class RoomPlayerData
 
     public List<PendingOutsideShopPurchase> pendingOutsideShopPurchases = new List<PendingOutsideShopPurchase>();
 
+    /// <summary>Counts a picked item into the battle items (item id → count).</summary>
+    public void RecordPickItem(int itemId, int count)
+    {
+        battleItems.TryGetValue(itemId, out int had);
+        battleItems[itemId] = had + count;
+    }
+
     /// <summary>
     /// Gives back the price of each outside-shop purchase the server never confirmed, through the
     /// battle manager; a purchase is marked refunded only when the battle manager accepts it.

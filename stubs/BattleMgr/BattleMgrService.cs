@@ -1,6 +1,6 @@
 // Stands in for the battle manager: the pb.BattleMgrApi server a battle server registers with (each call it gets is
-// printed, the saves it receives are kept), and the typed commands that call the registered battle server's
-// pb.BattleApi: ping, create, info, remove.
+// printed, the saves it receives are kept and handed back with the next room created for that player), and the typed
+// commands that call the registered battle server's pb.BattleApi: ping, create, info, remove.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -104,6 +104,8 @@ namespace BattleMgrStandIn
                     var create = new SSCreateRoomReq { RoomId = words[1], LevelId = 1, RoomName = words[1], MaxUser = words.Length > 2 ? int.Parse(words[2]) : 1 };
                     for (int i = 3; i < words.Length; i++) create.Players.Add(new RoomPlayer { Uid = long.Parse(words[i]) });
                     if (create.Players.Count > 0) create.Creator = create.Players[0].Uid;
+                    // The creator's last save goes back with the room, which continues the run from it.
+                    if (create.Players.Count > 0 && Saves.TryGetValue(create.Creator, out var save)) create.BattleStoreData = save.StoreData;
                     res = await m_battle.SSCreateRoomAsync(create, deadline: deadline);
                     break;
                 case "info":
