@@ -583,9 +583,7 @@ public class SaveDataManager
         int curDepth = gameMode.GetDepth();
         saveStageData.saveFADepth = curDepth;
         saveStageData.saveFAMaxDepth = gameMode.GetMaxDepth();
-        // The cast applies before the multiply, so fractional seconds are dropped; 12.7 seconds is
-        // saved as 12000 ms.
-        saveStageData.saveLeftMilliSec = (int)gameMode.LeftSec * 1000;
+        saveStageData.saveLeftMilliSec = (int)(gameMode.LeftSec * 1000);
         saveStageData.saveMainRouteIndex = gameMode.GetMainRouteIndexForSave();
         saveStageData.saveBossRoomInfos = gameMode.GetBossRoomInfosForSave();
         gameMode.GetBloodBarBaseAttrRateForSave(
@@ -660,10 +658,10 @@ public class SaveDataManager
                     saveskill.saveSkillCount = skill.m_pSkillData.m_pChargData.m_nChargCount;
                     break;
                 case SkillCmdType.None:// 普通技能
-                    // The remaining cooldown is the stored begin time minus the current time in
+                    // The remaining cooldown is the stored begin time minus the room's current time in
                     // milliseconds. Negative values are saved as 0, so an expired cooldown reloads
                     // as ready.
-                    int cdTime = (int)(skill.m_pSkillData.m_pCDData.m_nBeginTime - (Time.time * 1000));
+                    int cdTime = (int)(skill.m_pSkillData.m_pCDData.m_nBeginTime - (m_gamePlay.m_time * 1000));
                     if (cdTime > 0)
                     {
                         saveskill.saveSkillCD = cdTime;
