@@ -17,6 +17,8 @@ namespace GameHotfix.Game
         private Dictionary<int, List<long>> _configId2PlayerId;
         private Dictionary<long, int> _playerId2ConfigId;
         private int _currentCount;
+        // Background players, which _currentCount does not count.
+        private readonly HashSet<long> _backGroundPlayers = new HashSet<long>();
         private Dictionary<int, int> _soundPlayerCount;
 
         private long _startId;
@@ -117,6 +119,7 @@ namespace GameHotfix.Game
             }
 
             player.Def = _config;
+            if (isBackGround) _backGroundPlayers.Add(player.SoundPlayerId);
 
 
             player.PlaySound(name, isLoop, vol, delayTime);
@@ -256,7 +259,7 @@ namespace GameHotfix.Game
                 }
             }
 
-            _currentCount--;
+            if (!_backGroundPlayers.Remove(playerId)) _currentCount--;
 
             _runningPlayers.Remove(player);
             player.StopSound();
