@@ -43,10 +43,10 @@ namespace JalveDex
             foreach (var pNode in DRCPNFANCfg.GetLNData(m_nLvlId).Values)
             {
                 if (pNode.m_nDepth < nStartDepth || pNode.m_nDepth > nEndDepth) continue;
-                foreach (var pair in pNode.EleGroups)
+                foreach (var group in pNode.m_szEleGroups)
                 {
-                    if (pair.Value == 0) continue;
-                    szCount[pair.Key] = szCount.GetValueOrDefault(pair.Key) + (pair.Value < 0 ? 1 : pair.Value);
+                    if (group[1] == 0) continue;
+                    szCount[group[0]] = szCount.GetValueOrDefault(group[0]) + (group[1] < 0 ? 1 : group[1]);
                 }
             }
             return szCount;

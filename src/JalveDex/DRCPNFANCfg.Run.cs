@@ -4,14 +4,14 @@ using System.Linq;
 namespace JalveDex
 {
     /// <summary>
-    /// The run's use of a node: picking its room's scene, and the element groups the level gave it.
-    /// EleGroups (from m_szEleGroups) holds each group's weight for the node: above 0 it can be
-    /// drawn, below 0 it is guaranteed, 0 never; its size is how many of the group it can hold.
+    /// The run's use of a node: picking its room's scene, and the element groups the level gave it
+    /// (EleGroups: group -> times, what a save keeps). m_szEleGroups holds each group's weight for
+    /// the node: above 0 it can be drawn, below 0 it is guaranteed, 0 never; its size is how many of
+    /// the group it can hold.
     /// </summary>
     public partial class DRCPNFANCfg
     {
         public int m_nLTypeIndex = 0;	// the node's type on the level map
-        readonly Dictionary<int, int> m_szGotEleGroups = new Dictionary<int, int>();
 
         /// <summary>
         /// A random scene for the node: one of the game's scenes whose room type has a wave set in
@@ -37,23 +37,24 @@ namespace JalveDex
 
         public void ClearEleInfo()
         {
-            m_szGotEleGroups.Clear();
+            EleGroups.Clear();
         }
 
         public void AddEleGroup(int nGroupId)
         {
-            m_szGotEleGroups[nGroupId] = m_szGotEleGroups.GetValueOrDefault(nGroupId) + 1;
+            EleGroups[nGroupId] = EleGroups.GetValueOrDefault(nGroupId) + 1;
         }
 
         public int GetEleWeigh(int nGroupId)
         {
-            return EleGroups.GetValueOrDefault(nGroupId);
+            foreach (var group in m_szEleGroups) if (group[0] == nGroupId) return group[1];
+            return 0;
         }
 
         public bool CanGetEGroup(int nGroupId)
         {
             int nMax = System.Math.Max(1, System.Math.Abs(GetEleWeigh(nGroupId)));
-            return m_szGotEleGroups.GetValueOrDefault(nGroupId) < nMax;
+            return EleGroups.GetValueOrDefault(nGroupId) < nMax;
         }
 
         /// <summary>
@@ -63,7 +64,7 @@ namespace JalveDex
         public Dictionary<int, List<EleGroupInfo>> GetEleItems(int nLvl, int nChapter)
         {
             var szResult = new Dictionary<int, List<EleGroupInfo>>();
-            foreach (var pair in m_szGotEleGroups)
+            foreach (var pair in EleGroups)
             {
                 var pGroup = DRCPNFACEGInfo.GetConfig(pair.Key);
                 if (pGroup == null) continue;
@@ -81,16 +82,10 @@ namespace JalveDex
         /// </summary>
         public void InitEleInfoFromFlatList(List<int> szFlat)
         {
-            m_szGotEleGroups.Clear();
+            EleGroups.Clear();
             if (szFlat == null) return;
-            for (int i = 0; i + 1 < szFlat.Count; i += 2) m_szGotEleGroups[szFlat[i]] = szFlat[i + 1];
+            for (int i = 0; i + 1 < szFlat.Count; i += 2) EleGroups[szFlat[i]] = szFlat[i + 1];
         }
 
-        public List<int> GetEleInfoFlatList()
-        {
-            var szFlat = new List<int>();
-            foreach (var pair in m_szGotEleGroups) { szFlat.Add(pair.Key); szFlat.Add(pair.Value); }
-            return szFlat;
-        }
     }
 }
