@@ -285,6 +285,18 @@ namespace JalveDex
             return nCost > 0;
         }
 
+        /// <summary>
+        /// A reward run whose energy was not taken yet (no player came through the new-run charge)
+        /// has it taken now, before a save or a result reads the reward multiplier.
+        /// </summary>
+        public void EnsureRewardEnergyPreCostReadyForOutput(string sFrom)
+        {
+            if (m_bRewardEnergyPreCostDone || !m_gamePlay.IsRewardMode() || CurFixSPCfg == null) return;
+            if (!TryGetRewardEnergyPreCost(CurFixSPCfg.m_szBossNum, false, sFrom, out int nCost)) return;
+            foreach (long uid in m_gamePlay.m_room.roomData.players.Keys)
+                Battle.RpcService.BattleMgrClient.Instance.SSSyncBattleSettleCostEnergy(m_gamePlay, uid, nCost);
+        }
+
         public void MarkRewardEnergyPreCostNotRequired()
         {
             m_bRewardEnergyPreCostDone = true;
