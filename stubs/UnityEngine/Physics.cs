@@ -21,7 +21,7 @@ namespace UnityEngine
         }
 
         /// <summary>Slab test of the ray against the box.</summary>
-        private static bool Intersect(Ray ray, Bounds b, out float distance)
+        internal static bool Intersect(Ray ray, Bounds b, out float distance)
         {
             float tMin = 0f, tMax = float.PositiveInfinity;
             Vector3 lo = b.center - b.extents, hi = b.center + b.extents;
