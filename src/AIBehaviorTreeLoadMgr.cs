@@ -37,7 +37,8 @@ public class AIBehaviorTreeLoadMgr
 
     public void SetMainSyn(bool value)
     {
-        if (AiTree.pMe.m_nLifeType == 1) return;//服务器不加载行为树
+        BT_Enabled = value;
+        if (!value || AiTree.pMe.m_nLifeType == 1) return;//服务器不加载行为树
 
         OnLoadTree();
     }
@@ -77,7 +78,7 @@ public class AIBehaviorTreeLoadMgr
         else
         {
             _LoadProgress = 1;
-            GamePlay.GetOwner(gameObject).m_aiManager.OnGetBehaviorTree(sTree, OnLoadTreeOk);
+            GamePlay.GetOwner(gameObject).m_aiManager.OnGetBehaviorTree(sTree, OnLoadTreeOk, OnLoadTreeErr);
         }
 
     }
@@ -106,6 +107,7 @@ public class AIBehaviorTreeLoadMgr
         {
             Debug.LogError("===OnFreeExtBt====2=== ");
             m_BT.OnDestroy();
+            Object.Destroy(m_BT);
         }
 
 

@@ -131,6 +131,11 @@ public enum HatredType
     Skill = 3,
     SkillToTarget = 4,
     Hurt = 5,
+    /// <summary>
+    /// Hurt by the unit: the configured Hurt threat.
+    /// </summary>
+    HurtByTarget = Hurt,
+    HurtToTarget = 6,
 }
 
 public enum MoveAinmatorInputType

@@ -65,6 +65,7 @@ public class CheckGetTarget : BehaviorBaseConditional
         status = TaskStatus.Failure;
         // Squared so it can be compared with SqrMagnitude distances without a square root.
         fAttackMinDisSqr = Fun.GetDisSqr(m_AiInfo.m_BaseData.m_fAttackMinDis);
+        fAimDistanceSqr = Fun.GetDisSqr(m_AiInfo.m_BaseData.m_fAimDistance);
     }
 
     void OnInitData()
@@ -146,7 +147,7 @@ public class CheckGetTarget : BehaviorBaseConditional
         {
             // Only order types 11 and 12 re-check hatred. OnCheckHate always returns Failure, so
             // this step never decides the result of the current tick.
-            switch (m_pTargetConfig.m_nOrderType)
+            switch (m_pTargetConfig != null ? m_pTargetConfig.m_nOrderType : 0)
             {
                 case 11:
                 case 12:
@@ -350,7 +351,7 @@ public class CheckGetTarget : BehaviorBaseConditional
 
         // With exactly one entry that is dead, the entry is removed from the shared list and null
         // is returned.
-        if (szTargetList.Count <= 1)
+        if (szTargetList.Count == 1)
         {
             if (BattleCtrl.checkIfDead(szTargetList[0]))
             {

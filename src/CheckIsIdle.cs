@@ -72,7 +72,7 @@ public class CheckIsIdle : BehaviorBaseConditional
         }
 
         // IsInState returns an int, and 1 means the unit is in the state.
-        if (StateHelper.IsInState(pMe.m_TargetableObjectData, ActorState.Idle) == 1)
+        if (StateHelper.IsInState(pMe.m_TargetableObjectData, (int)AbilityState.Idle) == 1)
         {
             return true;
         }

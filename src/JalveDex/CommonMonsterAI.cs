@@ -1,8 +1,5 @@
 using UnityEngine;
-using Ghost;
-using Ghost.EX;
 using JalveDex;
-using ExcelConfig;
 using GHGame;
 
 namespace JalveDex

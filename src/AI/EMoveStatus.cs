@@ -1,0 +1,8 @@
+namespace JalveDex
+{
+    public enum EMoveStatus
+    {
+        ING = 0,
+        FINISH = 1,
+    }
+}

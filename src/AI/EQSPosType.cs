@@ -1,0 +1,8 @@
+/// <summary>
+/// How the next attack position is chosen.
+/// </summary>
+public enum EQSPosType
+{
+    Normal = 0,
+    Retreat = 1,
+}
