@@ -3,7 +3,6 @@ using UnityEngine.AI;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using JalveDex;
-using RootMotion.Dynamics;
 
 [TaskCategory("TheEnd"), TaskDescription("技能释放")]
 public class AC_SkillDo : BehaviorBaseAction

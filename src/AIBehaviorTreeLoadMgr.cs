@@ -1,7 +1,6 @@
 using Google.Protobuf.Collections;
 using UnityEngine;
 using GHGameKit;
-using Skill_ConfigModule;
 using JalveDex;
 using BehaviorDesigner.Runtime.Tasks;
 using BehaviorDesigner.Runtime;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 using BehaviorDesigner.Runtime.Tasks;
 using BehaviorDesigner.Runtime;
 namespace BehaviorDesigner.Runtime.Tasks.Movement

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BehaviorDesigner.Runtime.Tasks.Movement;
-using BehaviorDesigner.Runtime.Tasks.Unity.Math;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityGameObject;
-using Pathfinding;
 using UnityEngine;
 using JalveDex;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using BehaviorDesigner.Runtime.Tasks.Movement;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityGameObject;
-using Pathfinding;
 using UnityEngine;
 using UnityEngine.AI;
 using JalveDex;

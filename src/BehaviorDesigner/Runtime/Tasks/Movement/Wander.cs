@@ -1,7 +1,4 @@
 using BehaviorDesigner.Runtime.Tasks.Movement;
-using BehaviorDesigner.Runtime.Tasks.Unity.Math;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityGameObject;
-using Pathfinding;
 using UnityEngine;
 
 namespace BehaviorDesigner.Runtime.Tasks.Movement {
