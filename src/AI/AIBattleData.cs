@@ -29,7 +29,7 @@ public class AIBattleData
         foreach (int nSkillId in m_pInfo.AIData.m_szSkill_ID_List)
         {
             SkillBase pSkill = pData.GetOneSkill(nSkillId, 0);
-            if (pSkill == null || !pData.m_pSkillCon.CheckSkillCanDo(nSkillId, true, 0, false)) continue;
+            if (pSkill == null || !pSkill.m_pSkillCon.CheckSkillCanDo(nSkillId, true, pSkill.m_pSkillKey.m_nUniqueID, false)) continue;
             m_pInfo.m_pSelectSkill = pSkill;
             return true;
         }

@@ -41,7 +41,7 @@ public class AIManager
     }
 
     /// <summary>
-    /// A unit AI may see and attack (a hero, a monster, a summon) enters when it is created and leaves when it goes.
+    /// The units AI may see and attack: every unit of the room (TargetableObj.GetAll) and those added here.
     /// </summary>
     public void OnAddAiTarget(TargetableObj pTarget)
     {
@@ -57,12 +57,17 @@ public class AIManager
     public List<TargetableObj> GetAllAiTarget()
     {
         m_szAiTarget.RemoveAll(t => Fun.IsDestroy(t));
-        return m_szAiTarget;
+        var szAll = new List<TargetableObj>(m_szAiTarget);
+        if (m_gamePlay != null)
+            foreach (TargetableObj pObj in TargetableObj.GetAll(m_gamePlay))
+                if (!szAll.Contains(pObj)) szAll.Add(pObj);
+        return szAll;
     }
 
     public bool IsAiTarget(TargetableObj pTarget)
     {
-        return !Fun.IsDestroy(pTarget) && m_szAiTarget.Contains(pTarget);
+        if (Fun.IsDestroy(pTarget)) return false;
+        return m_szAiTarget.Contains(pTarget) || (m_gamePlay != null && pTarget.m_GamePlay == m_gamePlay && pTarget.m_bInitEntityOK);
     }
 
     /// <summary>

@@ -1,0 +1,143 @@
+using System.Linq;
+using Battle;
+using BehaviorDesigner.Runtime;
+using JalveDex;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Monster AI in a room: a monster's tree (Data/BehaviorTree) patrols, notices a hero in its sight, chases it,
+    /// casts its skill in reach and goes back to free when the hero is gone; a boss changes phase at its HP
+    /// threshold; the target choice of CheckGetTarget.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class MonsterAITests : System.IDisposable
+    {
+        readonly GamePlay m_gamePlay;
+        readonly Scene m_scene;
+
+        public MonsterAITests()
+        {
+            Battle.ConfMgr.ConfigManager.LoadAll();
+            m_scene = SceneManager.CreateScene("ai-test-" + System.Guid.NewGuid());
+            var roomObj = new GameObject("room");
+            SceneManager.MoveGameObjectToScene(roomObj, m_scene);
+            roomObj.AddComponent<BattleRoomNetworkEntity>();
+            BattleRoom room = roomObj.AddComponent<BattleRoom>();
+            room.Initialize(m_scene, new BattleRoomData { roomId = "ai", players = new() });
+            m_gamePlay = room.gamePlay;
+            // A 40 x 40 floor at height 0.
+            NavMesh.AddNavMeshData(new NavMeshData(new Bounds(new Vector3(0f, -0.5f, 0f), new Vector3(40f, 1f, 40f))));
+        }
+
+        public void Dispose()
+        {
+            NavMesh.RemoveAllNavMeshData();
+            SceneManager.UnloadSceneAsync(m_scene);
+        }
+
+        static void Frames(int count) => PlayerLoop.Run(count, 1f / 30f);
+
+        TargetableObj Hero(Vector3 pos, ForceType force = ForceType.Force1)
+        {
+            var go = new GameObject("hero");
+            SceneManager.MoveGameObjectToScene(go, m_scene);
+            go.layer = GameLayer.Hero;
+            go.transform.position = pos;
+            var hero = go.AddComponent<Character>();
+            hero.InitTargetable(new TargetableObjectData(1) { Forcetype = force, m_pAttr = new AttrData(1) { m_nHp = 100, m_nMaxHp = 100 } }, m_gamePlay);
+            return hero;
+        }
+
+        Monster Monster(int nMonsterId, Vector3 pos)
+        {
+            var data = new TrueSync.MonsterData(nMonsterId) { Position = pos, Rotation = Quaternion.identity };
+            var go = new GameObject("monster");
+            SceneManager.MoveGameObjectToScene(go, m_scene);
+            go.layer = GameLayer.Monster;
+            Monster monster = go.AddComponent<Monster>();
+            monster.InitMonster(m_gamePlay, data);
+            monster.InitTargetable(data, m_gamePlay);
+            monster.AITree = go.AddComponent<AIBehaviorTreeCon>();
+            monster.AITree.OnInit(monster, data.MonsterAICfgData, 1);
+            return monster;
+        }
+
+        [Fact]
+        public void TargetChoicePrefersHigherThreatInsideAimRange()
+        {
+            Monster monster = Monster(10001, Vector3.zero);
+            TargetableObj near = Hero(new Vector3(0f, 0f, 5f)), hated = Hero(new Vector3(3f, 0f, 3f)), far = Hero(new Vector3(0f, 0f, 30f));
+            AIBehaviorTreeCon ai = monster.AITree;
+            ai.AddTarTeamList(near, HatredType.Perception, monster, null);
+            ai.AddTarTeamList(hated, HatredType.Hurt, monster, null);
+            ai.AddTarTeamList(far, HatredType.Hurt, monster, null);
+            ai.Aiinfo.m_pHatredList.OnUpdate(far, 100);
+
+            // The task alone, as a one-task tree on the monster.
+            BehaviorSource source = BehaviorSource.FromJson("target", "{\"task\": \"CheckGetTarget\"}");
+            var task = (CheckGetTarget)source.RootTask;
+            BehaviorTree bt = monster.gameObject.AddComponent<BehaviorTree>();
+            bt.SetBehaviorSource(source);
+            bt.EnableBehavior();
+            bt.DisableBehavior(true);
+            task.AiInfo = ai.Aiinfo;
+            task.TargetList = ai.m_pTeam.GetTargetList();
+            task.OnStart();
+            // The most hated hero stands beyond the aim distance (15), so the most hated one inside it wins.
+            Assert.Same(hated, task.OnNewGetTartget());
+
+            // An emptied list gives no target (and reads no entry).
+            ai.m_pTeam.OnClearData("test");
+            Assert.Empty(task.OnGetTartget());
+        }
+
+        [Fact]
+        public void MonsterNoticesChasesCastsThenGoesFree()
+        {
+            Monster monster = Monster(10001, Vector3.zero);
+            Frames(2);
+            Assert.NotNull(monster.GetComponent<BehaviorTree>());
+            Assert.Equal(AI_State.Free, monster.AITree.Aiinfo.m_nState);
+
+            // In front of the monster, inside its 12 m, 120 degree sight.
+            TargetableObj hero = Hero(new Vector3(0f, 0f, 8f));
+            Frames(60);
+            Assert.Equal(AI_State.Fight, monster.AITree.Aiinfo.m_nState);
+            Assert.Same(hero, monster.AITree.GetTargetEntity());
+
+            // It runs up to its reach (2 m) and casts its skill.
+            bool cast = false;
+            for (int i = 0; i < 300 && !cast; i++)
+            {
+                Frames(1);
+                cast = monster.AITree.Aiinfo.m_pSelectSkill != null && monster.AITree.Aiinfo.m_pSelectSkill.m_nRunState != 0;
+            }
+            Assert.True(cast);
+            Assert.InRange(Vector3.Distance(monster.transform.position, hero.transform.position), 0f, 2.5f);
+
+            Object.Destroy(hero.gameObject);
+            Frames(30);
+            Assert.Equal(AI_State.Free, monster.AITree.Aiinfo.m_nState);
+            Assert.Empty(monster.AITree.m_pTeam.GetTargetList());
+        }
+
+        [Fact]
+        public void BossSwitchesPhaseAtHalfHp()
+        {
+            Monster boss = Monster(10002, Vector3.zero);
+            MonsterAIPhaseCtrl phase = boss.m_MonsterData.m_phaseCtrl;
+            Frames(5);
+            Assert.Equal(0, phase.CurrentPhaseIndex);
+
+            boss.m_MonsterData.m_pAttr.m_nHp = boss.m_MonsterData.m_pAttr.m_nMaxHp * 4 / 10;
+            Frames(60);
+            Assert.Equal(1, phase.CurrentPhaseIndex);
+            Assert.Equal(phase.CurrentAIID, boss.AITree.Aiinfo.AIData.m_nKey);
+        }
+    }
+}
