@@ -38,9 +38,10 @@ public class AIBehaviorTreeCon : MonoBehaviour
     AiData.AiMoveState m_nMoveState;
 
     /// <summary>
-    /// Makes the unit an AI of the row pAIData in team nTeamId and starts loading its tree.
+    /// Makes the unit an AI of the row pAIData in team nTeamId, patrolling the PatrolPath row nPatrolPathId (0: none),
+    /// and starts loading its tree.
     /// </summary>
-    public void OnInit(TargetableObj pOwner, DRCPNAI pAIData, int nTeamId, int nHatredCfgId = 1)
+    public void OnInit(TargetableObj pOwner, DRCPNAI pAIData, int nTeamId, int nPatrolPathId = 0, int nHatredCfgId = 1)
     {
         pMe = pOwner;
         AiAction = GetComponent<AIActionBaseCon>() ?? gameObject.AddComponent<AIActionBaseCon>();
@@ -52,6 +53,8 @@ public class AIBehaviorTreeCon : MonoBehaviour
         Aiinfo = new AIInfo(pMe, pAIData, nTeamId, nLockId, nHatredCfgId);
         Aiinfo.m_pHatredList = gamePlay.m_hatredListMgr.OnGetHatredDataList(pMe, nLockId, false);
         m_pTeam = gamePlay.m_aiManager.OnGetTeamData(nTeamId);
+        if (nPatrolPathId != 0 && DRCPNPatrolPath.m_szDict.TryGetValue(nPatrolPathId, out DRCPNPatrolPath pPath))
+            Aiinfo.m_BaseData.OnSetPatrolPath(pPath);
         LockStepAgent.speed = Aiinfo.m_BaseData.m_fWalkSpeed;
         LockStepAgent.acceleration = Aiinfo.m_BaseData.m_fAcceleration;
         m_pLoadMgr.OnInit(Aiinfo, this, gameObject);
