@@ -233,6 +233,7 @@ public class AIBehaviorTreeCon : MonoBehaviour
 
     void OnDestroy()
     {
-        m_pLoadMgr.OnFreeExtBt();
+        // A room already gone has no AI manager to give the tree back to.
+        if (GamePlay.GetOwner(gameObject) != null) m_pLoadMgr.OnFreeExtBt();
     }
 }
