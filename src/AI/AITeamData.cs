@@ -33,7 +33,8 @@ public class AITeamData
 
     public void OnRemoveTarget(TargetableObj pTarget)
     {
-        if (pTarget == null) return;
+        // A destroyed unit (== null) is still taken off the list.
+        if (ReferenceEquals(pTarget, null)) return;
         m_szTargetList.Remove(pTarget);
         if (pTarget.m_TargetableObjectData != null) m_szLastPos.Remove(pTarget.m_TargetableObjectData.m_nLockId);
     }

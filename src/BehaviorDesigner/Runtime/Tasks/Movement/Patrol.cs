@@ -57,6 +57,8 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
 
         public override void OnStart()
         {
+            // Read before base.OnStart, which fetches the tree.
+            bool bNewOwner = !AITree || Fun.IsDestroy(AITree.pMe);
             if (m_AiInfo == null)
             {
                 AIFun.LogError("巡逻AiInfo = ");
@@ -76,7 +78,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
             nOldWaypointIndex = -99;
             // State is rebuilt only when there is no tree or its owner is destroyed. Otherwise
             // progress carries over a restart.
-            if (!AITree || Fun.IsDestroy(AITree.pMe))
+            if (bNewOwner)
             {
                 m_UpdateSpeedTime = 0;
                 CurPathData = null;
