@@ -45,6 +45,16 @@ public class AIBaseData
     public DRCPNPatrolPath DRCPNPatrolData;
 
     /// <summary>
+    /// Takes the attack band the AI row sets (its zero values keep the defaults).
+    /// </summary>
+    public void OnSetAIData(DRCPNAI pAIData)
+    {
+        if (pAIData == null) return;
+        if (pAIData.m_fAttackMinDis > 0f) m_fAttackMinDis = pAIData.m_fAttackMinDis;
+        if (pAIData.m_fAttackMaxDis > 0f) m_fAttackMaxDis = pAIData.m_fAttackMaxDis;
+    }
+
+    /// <summary>
     /// Patrol along the path row's points ([x, y, z, ...] each; index 7 the move state, 8 the arrive distance).
     /// </summary>
     public void OnSetPatrolPath(DRCPNPatrolPath pPath)

@@ -67,6 +67,8 @@ public class AIBehaviorTreeCon : MonoBehaviour
     public void OnSetBehaviorData(BehaviorTree bt)
     {
         m_BT = bt;
+        // A swapped-in tree runs as the load manager says (freeing the old one switched the behaviour off).
+        Aiinfo.m_bEnableBehavior = m_pLoadMgr.BT_Enabled;
         bt.SetVariable("AiInfo", (SharedAIInfoData)Aiinfo);
         bt.SetVariable("TargetList", (SharedTargetEntityList)m_pTeam.GetTargetList());
         m_pTarget = bt.GetVariable("Target") as SharedEntity;
@@ -95,6 +97,7 @@ public class AIBehaviorTreeCon : MonoBehaviour
             return;
         }
         Aiinfo.AIData = pAIData;
+        Aiinfo.m_BaseData.OnSetAIData(pAIData);
         Aiinfo.m_pSelectSkill = null;
         m_CheckTargetChangeState = true;
         m_pLoadMgr.OnChangeAI(Aiinfo);
@@ -103,7 +106,11 @@ public class AIBehaviorTreeCon : MonoBehaviour
     public void OnSetMonsterAIData(DRCPNMonster pMonster, DRCPNAI pAIData, Dictionary<int, int> szUseSkill)
     {
         if (pMonster != null) m_nMonseterID = pMonster.m_nMonsterID;
-        if (pAIData != null) Aiinfo.AIData = pAIData;
+        if (pAIData != null)
+        {
+            Aiinfo.AIData = pAIData;
+            Aiinfo.m_BaseData.OnSetAIData(pAIData);
+        }
         m_AIUseSkillDict = szUseSkill ?? new Dictionary<int, int>();
         m_CheckTargetChangeState = true;
     }

@@ -45,6 +45,7 @@ public class AIInfo
         m_nTeamId = nTeamId;
         m_nHatredListId = nHatredListId;
         m_BattleData = new AIBattleData(this);
+        m_BaseData.OnSetAIData(pAIData);
         m_CfgHatredData = DRCPNHatredData.GetConfig(nHatredCfgId) ?? new DRCPNHatredData();
         if (pMe != null)
         {

@@ -18,6 +18,7 @@ public class AIManager
     readonly Dictionary<int, AITeamData> m_szTeam = new Dictionary<int, AITeamData>();
     readonly List<TargetableObj> m_szAiTarget = new List<TargetableObj>();
     readonly Dictionary<string, string> m_szTreeJson = new Dictionary<string, string>();
+    readonly Dictionary<string, int> m_szTreeUse = new Dictionary<string, int>();
 
     public AIManager(GamePlay gamePlay)
     {
@@ -108,15 +109,24 @@ public class AIManager
             onErr?.Invoke(sName, LoadResourceStatus.AssetError, e.Message, null);
             return;
         }
+        m_szTreeUse.TryGetValue(sName, out int nUse);
+        m_szTreeUse[sName] = nUse + 1;
         onOk?.Invoke(sName, source, Time.realtimeSinceStartup - fStart, null);
     }
 
     /// <summary>
-    /// A unit gave its tree back: its tasks are dropped (each unit gets its own), the text stays cached.
+    /// A unit gave its tree back; the tree's text is dropped from the cache when no unit uses it any more.
     /// </summary>
     public void OnFreeBehaviorSource(string sName, BehaviorSource source)
     {
-        if (source != null) source.RootTask = null;
+        if (source == null || !m_szTreeUse.TryGetValue(sName, out int nUse)) return;
+        if (--nUse > 0)
+        {
+            m_szTreeUse[sName] = nUse;
+            return;
+        }
+        m_szTreeUse.Remove(sName);
+        m_szTreeJson.Remove(sName);
     }
 
     public Vector3 GetSampleNavMeshPosition(Vector3 vPos, float fDis, int nAreaMask)

@@ -22,6 +22,8 @@ namespace JalveDex
         public int m_nPhaseSwitchType = 0;
         public int[] m_szPhaseSwitchBuff = Array.Empty<int>();
         public int m_nDelPhaseSwitchBuff = 0;
+        public float m_fAttackMinDis = 0;	// the band a skill is cast in, in metres (0: the AI's default)
+        public float m_fAttackMaxDis = 0;
 
         public static Dictionary<int, DRCPNAI> m_szDict = new Dictionary<int, DRCPNAI>();
 
