@@ -15,6 +15,7 @@ namespace JalveDex
         public int m_nAIID = 0;
         public int m_nAttrID = 0;	// DRCPNMonsterAttrInfo
         public int[] m_szPOrder = Array.Empty<int>();	// spawn point orders it may take
+        public int[] m_szPhaseAIList = Array.Empty<int>();	// a boss's AI rows, one per phase (empty: one phase, m_nAIID)
         public bool ClearWhenChangeRoom = false;
 
         public static Dictionary<int, DRCPNMonster> m_szDict = new Dictionary<int, DRCPNMonster>();
