@@ -106,7 +106,8 @@ namespace Game.Tests
 
             // In front of the monster, inside its 12 m, 120 degree sight.
             TargetableObj hero = Hero(new Vector3(0f, 0f, 8f));
-            Frames(60);
+            // Sight is checked every 0.33-1.53 s and a unit must stay in view up to a second before it counts.
+            Frames(120);
             Assert.Equal(AI_State.Fight, monster.AITree.Aiinfo.m_nState);
             Assert.Same(hero, monster.AITree.GetTargetEntity());
 
