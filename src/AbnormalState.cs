@@ -1,6 +1,5 @@
 using System;
 using JalveDex;
-using static UnityEngine.GraphicsBuffer;
 using UnityEngine;
 
 /// <summary>
@@ -256,9 +255,8 @@ public partial class AbnormalState
         int nTime = m_pCfg.m_nControlTimeLong + m_pCfg.m_nControlTimeLong * nExtraTimeRate / 10000;
         if (nTime > 0) m_nControlTimerID = m_pOwner.m_pTargetableObj.m_GamePlay.m_timer.DelayMilliseconds(nTime, ControlTimerEnd);
 
-        // The effect time is the configured length added to itself, and the time rate does not
-        // apply to it.
-        int nEffectTime = m_pCfg.m_nEffectTimeLong + m_pCfg.m_nEffectTimeLong;
+        // The effect time takes the same extra time rate as the control time.
+        int nEffectTime = m_pCfg.m_nEffectTimeLong + m_pCfg.m_nEffectTimeLong * nExtraTimeRate / 10000;
         if (nEffectTime > 0) m_nEffectTimerID  = m_pOwner.m_pTargetableObj.m_GamePlay.m_timer.DelayMilliseconds(nEffectTime, EffectTimerEnd);
 
         // Only one repeat loop ever runs. Restarts do not start another loop, and the loop keeps
@@ -297,6 +295,12 @@ public partial class AbnormalState
         if (m_nControlTimerID != -1 && !m_pOwner.m_pTargetableObj.m_GamePlay.m_timer.Cancel(m_nControlTimerID))
         {
             Fun.LNErr("状态重新计时时，删除老的倒计时失败");
+        }
+        // The old effect timer goes too, or its callback would end the new effect buffs early.
+        if (m_nEffectTimerID != -1)
+        {
+            m_pOwner.m_pTargetableObj.m_GamePlay.m_timer.Cancel(m_nEffectTimerID);
+            m_nEffectTimerID = -1;
         }
 
         m_pFrom = pFrom;

@@ -9,7 +9,6 @@ using JalveDex;
 /// 
 /// 属于单个 TargetAbleObj 的状态管理
 /// </summary>
-[SerializeField]
 public class AbnormalStateCtrl
 {
     TargetableObjectData m_pOwner;
@@ -337,8 +336,8 @@ public class AbnormalStateCtrl
         int nLength = m_szState.Count;
         for (int i = nLength - 1; i >= 0; i--)
         {
-            // m_nDelByState is a bitmask over state IDs, so only IDs below 31 can be matched.
-            if ((m_szState[i].m_pCfg.m_nDelByState & (1 << nStateID)) > 0)
+            // m_nDelByState is a bitmask over state IDs, so only IDs 0..31 can be matched.
+            if (nStateID >= 0 && nStateID < 32 && (m_szState[i].m_pCfg.m_nDelByState & (1 << nStateID)) != 0)
             {
                 m_szState[i].Break();   //让状态主动结束
                 // Break changes m_szState through the end callback, so the search starts over

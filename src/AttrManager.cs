@@ -30,17 +30,12 @@ public class TempAttrData
     }
 
     /// <summary>
-    /// Zeroes values but keeps the list length, so the entries stay until the list itself is
-    /// cleared and later AddTempAttrs calls append after them.
+    /// Empties the list and zeroes the states, so later AddTempAttrs calls start from nothing.
     /// </summary>
     public void CleanAttr()
     {
         int i;
-        int j = m_szAttr.Count;
-        for (i = 0; i < j; i++)
-        {
-            m_szAttr[i] = 0;
-        }
+        m_szAttr.Clear();
         for (i = 0; i < m_szState.Length; i++)
         {
             m_szState[i] = 0;

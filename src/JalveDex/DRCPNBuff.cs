@@ -11,8 +11,15 @@ namespace JalveDex
     public class DRCPNBuff : BasicCfg
     {
         public int m_nBuffID = 0;
-        public int m_nType = 0;
+        public BuffType m_nType = BuffType.None;
         public int[] m_szBuffParameters = Array.Empty<int>();
+        public string[] m_keywords = Array.Empty<string>();
+        /// <summary>Duration in ms (0: until deleted), effect interval in ms (0: once), highest stack count.</summary>
+        public int m_nTime = 0;
+        public int m_nInterval = 0;
+        public int m_nMaxAdd = 1;
+        public int m_nBuffGroup = 0;
+        public int m_nNoReuseEffID = 0;
 
         public static Dictionary<int, DRCPNBuff> m_szDict = new Dictionary<int, DRCPNBuff>();
 
