@@ -1,6 +1,5 @@
 using System;
 using GHGameKit;
-using GHGameKit.BattleCore;
 
 namespace JalveDex.Buff
 {

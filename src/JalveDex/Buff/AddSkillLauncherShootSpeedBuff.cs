@@ -1,5 +1,4 @@
 using GHGameKit;
-using GHGameKit.BattleCore;
 namespace JalveDex.Buff
 {
     /// <summary>

@@ -42,6 +42,26 @@ namespace JalveDex
             States(data).Remove(nState);
         }
 
+        /// <summary>
+        /// Entry states: every buff of the kind adds its parameters as one entry per stack (ListIntStateValue of
+        /// int[]), and the code the kind changes reads them here.
+        /// </summary>
+        public static List<int[]> GetEntries(TargetableObjectData data, int nState)
+        {
+            return (GetValue(data, nState) as EntryStateValue)?.value ?? new List<int[]>();
+        }
+
+        /// <summary>The sum of entry[nValueIndex] over the entries whose entry[0] is nKey.</summary>
+        public static int SumEntry(TargetableObjectData data, int nState, int nKey, int nValueIndex = 1)
+        {
+            int nSum = 0;
+            foreach (var entry in GetEntries(data, nState))
+            {
+                if (entry.Length > nValueIndex && entry[0] == nKey) nSum += entry[nValueIndex];
+            }
+            return nSum;
+        }
+
         public static void ClearState(TargetableObjectData data)
         {
             if (data == null) return;
@@ -65,6 +85,11 @@ namespace JalveDex
         public List<int> value;
         public int FromType;
         public object FromData;
+    }
+
+    public class EntryStateValue : StateValue
+    {
+        public List<int[]> value = new List<int[]>();
     }
 
     /// <summary>States whose value is shared by several buffs.</summary>
@@ -103,5 +128,28 @@ namespace JalveDex
         public const int ChangePlayerMoveRange = 38;
         public const int RangeDamage = 39;
         public const int ConvertAttr = 40;
+        public const int ChangeAttrBySlash = 141;
+        public const int ChangeSkillTime = 50;
+        public const int ChangeSkillRange = 51;
+        public const int ChangeSkillWeaponAttr = 52;
+        public const int ChangeClipCapacity = 53;
+        public const int ChangeRefractAttr = 54;
+        public const int ChangeScatterMuzzleProjectileAttr = 55;
+        public const int ReturnBullet = 56;
+        public const int ChangeScatter = 57;
+        public const int ChangeSkillAttr = 58;
+        public const int ChangeBulletCast = 59;
+        public const int DescSkillInterval = 60;
+        public const int IncreaseSkillConsume = 61;
+        public const int ChangeWeaponLevel = 62;
+        public const int ChangeSplitTriggerExecuteCount = 63;
+        public const int ChangeSkillLauncherBullet = 64;
+        public const int ChangeWeaponSkill = 65;
+        public const int ChangeWeaponDestroySkill = 66;
+        public const int ChangeWeaponShootSkill = 67;
+        public const int ChangeProjectileActionExecuteCount = 68;
+        public const int ChangeAttractionAreaAttr = 69;
+        public const int ReplaceSkill = 70;
+        public const int ReturnGrenadeNum = 71;
     }
 }
