@@ -138,7 +138,7 @@ public class BobmMgr
         else
         {
             pOwner.m_GamePlay.m_timer.Cancel(hTimerHandle);
-            hTimerHandle = pOwner.m_GamePlay.m_timer.DelayMilliseconds((double)m_pBobmData.dRCPNExplodeData.m_nWait, () =>
+            hTimerHandle = pOwner.m_GamePlay.m_timer.DelayMilliseconds(m_pBobmData.dRCPNExplodeData.m_nWait, () =>
             {
                 Bomb(pOwner, m_pBobmData);
             });

@@ -6,9 +6,9 @@ using UnityEngine;
 namespace TrueSync
 {
     /// <summary>
-    /// Hits become damage: the attacker's attack (or the hit's own value) with its damage bonus against the
-    /// target's damage reduction, the part hit, a crit roll, the target's immunities, then armor before HP.
-    /// All rates are ten-thousandths (FightAttrIndex attributes). At zero HP the target falls: it revives when a
+    /// Hits become damage: the attacker's attack (EAttribute.AttackPower, or the hit's own value) with its damage
+    /// bonus against the target's damage reduction, the part hit, a crit roll, the target's immunities, then armor
+    /// before HP. All rates are ten-thousandths (the FightAttrIndex attributes). At zero HP the target falls: it revives when a
     /// ReviveBuff has a revive left, else it dies.
     /// </summary>
     public static class BattleCtrl
@@ -138,7 +138,7 @@ namespace TrueSync
             long nBase = pCfg != null && pCfg.m_nValue > 0 ? pCfg.m_nValue : 0;
             if (nBase == 0 && pAttacker != null)
             {
-                long nAtk = pAttacker.GetAttrValue(FightAttrIndex.BAT_IX_GUNATK);
+                long nAtk = pAttacker.GetAttrValue((int)EAttribute.AttackPower);
                 nBase = nAtk * (BattleDefine.R_10000 + pAttacker.GetAttrValue(FightAttrIndex.BAT_IX_GUNATK_PER)) / BattleDefine.R_10000;
             }
             info.attack_value = (int)nBase;
@@ -258,9 +258,19 @@ namespace TrueSync
         /// </summary>
         public static void ApplyDamage(TargetableObjectData pAttacker, TargetableObjectData pTarget, DamageInfo_C info)
         {
+            // A boss's phase lock can hold its HP at a threshold.
+            if (pTarget.m_pTargetableObj is Monster monster && monster.m_MonsterData?.m_phaseCtrl != null)
+            {
+                long nDamage = info.damage;
+                info.damage = info.nSubHP;
+                monster.m_MonsterData.m_phaseCtrl.TryClampDamage(pTarget, ref info);
+                info.nSubHP = System.Math.Min(info.nSubHP, info.damage);
+                info.damage = nDamage;
+            }
+
             var pAttr = pTarget.m_pAttr;
-            pAttr.m_nArmor -= info.nSubArmor;
-            pAttr.m_nHp -= info.nSubHP;
+            pAttr.AddArmor(-info.nSubArmor);
+            pAttr.AddHp(-info.nSubHP, "damage", info.m_nShowHurtUI != 0);
 
             uint nAttackNetID = pAttacker != null ? (uint)pAttacker.m_nNetID : 0;
             if (pTarget.m_pTargetableObj is Partner partner && partner.playerNetworkEntity != null)
@@ -313,8 +323,10 @@ namespace TrueSync
         public static void Revive(TargetableObjectData pTarget, ReviveData pRevive)
         {
             var pAttr = pTarget.m_pAttr;
-            pAttr.m_nHp = System.Math.Max(1, pAttr.m_nMaxHp * pRevive.hpPer / BattleDefine.R_10000);
-            pAttr.m_nArmor = pAttr.m_nMaxArmor * pRevive.arrmorPer / BattleDefine.R_10000;
+            pAttr.CoverAttrs((int)EAttribute.Hp, System.Math.Max(1, pAttr.m_nMaxHp * pRevive.hpPer / BattleDefine.R_10000));
+            pAttr.CoverAttrs((int)EAttribute.Armor, pAttr.m_nMaxArmor * pRevive.arrmorPer / BattleDefine.R_10000);
+            pTarget.m_nFightState = FightState.Normal;
+            if (pTarget.m_pTargetableObj != null) pTarget.m_pTargetableObj.m_nState = ActorState.Common;
 
             if (pRevive.remainCount <= 0 && pRevive.sourceBuff != null)
                 BuffMgr.Inst.DelBuff(pRevive.sourceBuff);
@@ -326,8 +338,8 @@ namespace TrueSync
         }
 
         /// <summary>
-        /// Death: its buffs and states go, the death events fire (on the target and on its room), the clients are
-        /// told, and the object runs its own death.
+        /// Death: its buffs and states go, the death events fire (on the target and on its room), and the object
+        /// runs its own death (a partner tells its clients, a monster drops its loot and leaves).
         /// </summary>
         public static void OnDeath(TargetableObjectData pAttacker, TargetableObjectData pTarget, DamageInfo_C info)
         {
@@ -342,11 +354,12 @@ namespace TrueSync
             if (pAttacker != null)
                 SynEventHandler.ExecuteEvent(pAttacker, FightEventHelper.GetEventName(EventType.ActorKill), pEvent);
 
-            uint nAttackNetID = pAttacker != null ? (uint)pAttacker.m_nNetID : 0;
-            if (pObj is Partner partner && partner.playerNetworkEntity != null)
-                partner.playerNetworkEntity.RpcOnDeath(nAttackNetID, pAttacker == pTarget);
-
-            if (pObj != null) pObj.OnDeath(pAttacker != null ? pAttacker.m_pTargetableObj : null);
+            if (pObj is Partner partner)
+                partner.OnDeath(pAttacker);
+            else if (pObj is Monster monster)
+                monster.OnMonsterDeath();
+            else
+                pTarget.m_nFightState = FightState.Death;
         }
     }
 }

@@ -16,10 +16,15 @@ public class TeamBuffCtrl
 
     /// <summary>
     /// Gives the team buff szParam (0: TeamBuffHelper.TeamType, 1..: buff ids) to every team member among the
-    /// candidates (the room's units); nFrom names the giver. Nothing is made when no candidate is a member.
+    /// room's units; nFrom names the giver. Nothing is made when no unit is a member.
     /// </summary>
-    public FAETeamBuff AddTeamBuff(int[] szParam, IEnumerable<TargetableObjectData> szCandidate, int nFrom)
+    public FAETeamBuff AddTeamBuff(int[] szParam, int nFrom)
     {
+        var szCandidate = new List<TargetableObjectData>();
+        foreach (var pObj in m_pData.m_pTargetableObj.m_GamePlay.m_szTargetableObjs)
+        {
+            if (pObj != null && pObj.m_TargetableObjectData != null) szCandidate.Add(pObj.m_TargetableObjectData);
+        }
         var pFae = FAETeamBuff.Create(this, szParam, szCandidate, nFrom);
         if (pFae != null) m_szTeamBuff.Add(pFae);
         return pFae;
