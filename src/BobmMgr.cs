@@ -228,7 +228,7 @@ public class BobmMgr
                 if (damageTarget == null || damageTarget.damagePart == DamagePart.None)
                     continue;
 
-                TargetableObj tobj = hitCollider.gameObject.GetTargetableObj();
+                TargetableObj tobj = Fun.GetTargetableObj(hitCollider.gameObject);
                 if (Fun.IsDeath(tobj))
                 {
                     continue;
@@ -251,7 +251,7 @@ public class BobmMgr
                 if (m_pBobmData.dRCPNExplodeData.m_nImmuno > 0)
                 {
                     //排除带有无敌buff的目标
-                    if (tobj.m_pFightStateCtrl.HasState(m_pBobmData.dRCPNExplodeData.m_nImmuno))
+                    if (BuffMgr.Inst.GetBuffController(tobj.m_TargetableObjectData).GetBuffsByID(m_pBobmData.dRCPNExplodeData.m_nImmuno).Count > 0)
                         continue;
                 }
 

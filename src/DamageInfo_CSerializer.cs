@@ -1,3 +1,4 @@
+using JalveDex;
 using Mirror;
 
 public static class DamageInfo_CSerializer

@@ -44,6 +44,20 @@ namespace TrueSync
             return OnDamage(pFromData, pTarget.m_TargetableObjectData, pCfg, pBomb, DamagePart.Body, pBomb.m_v3, nRate, nHurtAdd);
         }
 
+        /// <summary>
+        /// A weapon's bullet hits: the bullet's attack (its ammo attributes, else the shooter's), on the part it hit;
+        /// a shot whose temporary state says crit always crits.
+        /// </summary>
+        public static DamageInfo_C OnBulletAttAck(TargetableObj pAttacker, TargetableObj pTarget, ProjectileInfo pInfo, BulletAttr pAttr)
+        {
+            if (pTarget == null || pInfo == null) return null;
+            var pCfg = new DamageCfgParam { m_nDamageType = DamageType.NORMAL, m_pDamagePos = pInfo.m_HitPoint };
+            if (pAttr != null) pCfg.m_nValue = pAttr.GetAttrValue((int)EAttribute.AttackPower);
+            bool bCrit = pInfo.m_TempAttrData != null && pInfo.m_TempAttrData.m_szState[TempAttrData.m_Index_BaoJi] > 0;
+            var pFromData = pAttacker != null ? pAttacker.m_TargetableObjectData : null;
+            return OnDamage(pFromData, pTarget.m_TargetableObjectData, pCfg, pInfo, pInfo.nBodyPart, pInfo.m_HitPoint, bForceCrit: bCrit);
+        }
+
         /// <summary>A scene entity (damage field, hook...) hits each target; it returns the HP each lost.</summary>
         public static long[] OnSceneEntityDamageTag(DamageCfgParam pCfg, TargetableObjectData pOwner, List<TargetableObj> szTag, DamageFromData pFrom)
         {
@@ -69,12 +83,12 @@ namespace TrueSync
         /// It returns what was sent to the clients, or null when the target could not be hit.
         /// </summary>
         public static DamageInfo_C OnDamage(TargetableObjectData pAttacker, TargetableObjectData pTarget, DamageCfgParam pCfg,
-            DamageFromData pFrom, DamagePart part, Vector3 hitPoint, int nRate = BattleDefine.R_10000, int nHurtAdd = 0)
+            DamageFromData pFrom, DamagePart part, Vector3 hitPoint, int nRate = BattleDefine.R_10000, int nHurtAdd = 0, bool bForceCrit = false)
         {
             if (checkIfDead(pTarget)) return null;
             if (part == DamagePart.None) return null;
 
-            DamageInfo_C info = CalcDamage(pAttacker, pTarget, pCfg, pFrom, part, hitPoint, nRate, nHurtAdd);
+            DamageInfo_C info = CalcDamage(pAttacker, pTarget, pCfg, pFrom, part, hitPoint, nRate, nHurtAdd, bForceCrit);
             ApplyDamage(pAttacker, pTarget, info);
             return info;
         }
@@ -83,7 +97,7 @@ namespace TrueSync
         /// The formula, without touching the target: what the hit takes off armor and HP.
         /// </summary>
         public static DamageInfo_C CalcDamage(TargetableObjectData pAttacker, TargetableObjectData pTarget, DamageCfgParam pCfg,
-            DamageFromData pFrom, DamagePart part, Vector3 hitPoint, int nRate = BattleDefine.R_10000, int nHurtAdd = 0)
+            DamageFromData pFrom, DamagePart part, Vector3 hitPoint, int nRate = BattleDefine.R_10000, int nHurtAdd = 0, bool bForceCrit = false)
         {
             DamageType nType = pCfg != null ? pCfg.m_nDamageType : DamageType.NONE;
             var info = new DamageInfo_C
@@ -175,7 +189,7 @@ namespace TrueSync
             if (pAttacker != null)
             {
                 long nCritChance = pAttacker.GetAttrValue(FightAttrIndex.BAT_IX_CRIT) - pTarget.GetAttrValue(FightAttrIndex.BAT_IX_CRIT_NOT);
-                if (nCritChance > 0 && m_pRandom.Next(BattleDefine.R_10000) < nCritChance)
+                if (bForceCrit || nCritChance > 0 && m_pRandom.Next(BattleDefine.R_10000) < nCritChance)
                 {
                     nCritRate = CRIT_BASE_RATE + pAttacker.GetAttrValue(FightAttrIndex.BAT_IX_CRIT_HURT);
                     info.crit = 1;
