@@ -35,6 +35,14 @@ namespace JalveDex
         }
 
         /// <summary>
+        /// Skills raise the highest stack count: the row's count plus nExtra (stacks already on stay).
+        /// </summary>
+        public void OnChangeMaxElement(int nExtra)
+        {
+            m_nMaxAdd = System.Math.Max(1, (m_pData.m_nMaxAdd > 0 ? m_pData.m_nMaxAdd : 1) + nExtra);
+        }
+
+        /// <summary>
         /// The buff's parameters, the row's copy.
         /// </summary>
         public int[] GetBuffAttr()
