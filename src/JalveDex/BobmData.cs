@@ -25,6 +25,7 @@ namespace JalveDex
             m_nID = nBobmID;
             m_pOwnerObj = pOwner;
             m_pOwnerData = pOwner != null ? pOwner.m_TargetableObjectData : null;
+            Forcetype = pOwner != null ? pOwner.GetForceType() : ForceType.Force0;
             m_v3 = szPos;
             m_pSkillDamage = pSkillDamage;
             m_pBackFunc = func;

@@ -29,7 +29,7 @@ namespace TrueSync
 
         public static bool checkIfDead(TargetableObjectData pData)
         {
-            return pData == null || pData.m_pAttr == null || pData.m_pAttr.m_nHp <= 0;
+            return pData == null || pData.m_pAttr == null || pData.m_nFightState != FightState.Normal || pData.m_pAttr.m_nHp <= 0;
         }
 
         /// <summary>A bomb's blast hits one target: the bomb's damage (or the owner's attack) at its hit ratio.</summary>
