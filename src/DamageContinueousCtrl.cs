@@ -57,15 +57,11 @@ public class DamageContinueousCtrl : ObjectEntityCtrl
         m_pData.m_pPosition = transform.position;
         int nTagRadius;
         int nTagParam;
-        if (m_pData.m_szBuff != null && m_pData.m_szBuff.Length > 0)
+        // Buffs go on every buff interval; the damage tick below keeps its own interval. Time is in
+        // seconds and the intervals are in milliseconds, hence the factor of 1000.
+        if (m_pData.m_szBuff != null && m_pData.m_szBuff.Length > 0
+            && (m_gamePlay.m_time - m_fLastAddBuffTime) * 1000.0f >= m_pData.m_nAddBuffInterval)
         {
-            // This early return also skips the damage tick. While buffs are configured, damage can
-            // only run on frames where the buff interval has elapsed. Time is in seconds and the
-            // intervals are in milliseconds, hence the factor of 1000.
-            if ((m_gamePlay.m_time - m_fLastAddBuffTime) * 1000.0f < m_pData.m_nAddBuffInterval)
-            {
-                return;
-            }
             m_pData.GetSnapshotRangeBonus(out nTagRadius, out nTagParam);
             m_pSkillTagCenter    = new SkillTagCenter().SetData(m_pData.m_pPosition,this.transform.forward,this.transform.right,this.transform.rotation);
             // The radius is stored in units of 1/10000. For example, a value of 25000 gives a

@@ -208,6 +208,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TeamBuffReachesEveryMemberOfTheSide()
+        {
+            var owner = Actor(ForceType.Force0, Vector3.zero).m_TargetableObjectData;
+            var mate = Actor(ForceType.Force0, new Vector3(0, 0, 3)).m_TargetableObjectData;
+            var enemy = Actor(ForceType.Force1, new Vector3(3, 0, 0)).m_TargetableObjectData;
+            var ctrl = m_gamePlay.GetTeamBuffCtrl(owner);
+
+            var fae = ctrl.AddTeamBuff(new[] { (int)TeamBuffHelper.TeamType.All, 1 }, 1); // +100 attack
+            Assert.Equal(200, owner.GetAttrValue((int)EAttribute.AttackPower));
+            Assert.Equal(200, mate.GetAttrValue((int)EAttribute.AttackPower));
+            Assert.Equal(100, enemy.GetAttrValue((int)EAttribute.AttackPower));
+
+            ctrl.DelTeamBuff(fae);
+            Assert.Equal(100, mate.GetAttrValue((int)EAttribute.AttackPower));
+        }
+
+        [Fact]
         public void BombHitsEnemiesInItsRadiusAndSetsOffAttachedBombs()
         {
             var owner = Actor<TargetableObj>(ForceType.Force0, Vector3.zero);
