@@ -1,5 +1,6 @@
 using Battle;
 using Battle.ConfMgr;
+using Battle.RpcService;
 using JalveDex;
 using TrueSync;
 using UnityEngine;
