@@ -54,6 +54,7 @@ public class LianGouCtrl : ObjectEntityCtrl
         m_fMaxDis = m_pData.m_fMaxDis;
         m_nMoveState = 1;
         vStartPos = transform.position;
+        gouPos = vStartPos;
         velocity = GetMoveToDir();
         m_pNetEntity.OnMoveStart(vTargetPos);
     }
@@ -64,7 +65,7 @@ public class LianGouCtrl : ObjectEntityCtrl
     /// </summary>
     Vector3 GetMoveToDir()
     {
-        if (m_pData.m_pSkillAction != null)
+        if (m_pData.m_pSkillAction != null && m_pData.m_pSkillAction.m_sReceiveParam != null && m_pData.m_pSkillAction.m_sReceiveParam.m_bHasPos)
         {
             vTargetPos = m_pData.m_pSkillAction.m_sReceiveParam.Pos;
             vTargetPos.y += fOffSetY;

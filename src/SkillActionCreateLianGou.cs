@@ -18,6 +18,7 @@ public class SkillActionCreateLianGou : SkillActionBase
         // Attach to the owner at the configured attach point.
         objectEntityData.SetParentObj(m_pOwner.m_TargetableObjectData, m_pActionCfg.m_nAttachId);
         objectEntityData.SetSkillAction(this);
+        objectEntityData.SetExtraParam(m_pActionCfg.m_szEntityParam);
         objectEntityData.Scale = m_sParam.m_pEntityScale;
 
         ActionLianGouNetEntity entity = CreateEntity(m_pOwner);

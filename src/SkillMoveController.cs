@@ -5,23 +5,6 @@ using UnityEngine.AI;
 using JalveDex;
 using Object = UnityEngine.Object;
 
-/// <summary>
-/// Why a skill move stopped; None means it is still running or never started.
-/// </summary>
-public enum SkillMoveStopReason
-{
-    None = 0,
-    Finished = 1,
-    Cancelled = 2,
-    TargetLost = 3,
-    InvalidParam = 4,
-    InterruptedByHit = 5,
-    InterruptedByDead = 6,
-    NavigationPathMissing = 7,
-    MoveBlocked = 8,
-    SkillDisabled = 9
-}
-
 public interface ISkillMoveController
 {
     bool Begin(SkillMoveStartRequest request);

@@ -14,6 +14,7 @@ namespace JalveDex
         public int m_EntityId = 0;
         public int maxRange = 0;
         public int maxFlyRange = 0;
+        public int speed = 0;	// flight speed in cm per second
 
         public static Dictionary<int, DRCPNProjectile> m_szDict = new Dictionary<int, DRCPNProjectile>();
 

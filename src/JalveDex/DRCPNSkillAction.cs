@@ -35,8 +35,8 @@ namespace JalveDex
         public int m_nJumpEndNoGround = 0;
         public int m_nMoveType = 0;
         public int m_nStartAni = 0;
-        public bool hitTargetEnd = false;
-        public bool reFindOnLost = false;
+        public int hitTargetEnd = 0;
+        public int reFindOnLost = 0;
         public int reFindTargetId = 0;
         public int speed = 0;	// value or expression id
         public int m_nMoveDis = 0;
@@ -51,7 +51,7 @@ namespace JalveDex
         public int m_nReGetTarget = 0;
         public int[] m_pShootTimes = Array.Empty<int>();
         public int m_nProjectileLayerType = 0;
-        public bool skipEndActionAfterHit = false;
+        public int skipEndActionAfterHit = 0;
         public int m_nMaxCount = 0;
         public int m_nSpeed = 0;
         public int m_nOnceRefractCount = 0;
@@ -68,6 +68,7 @@ namespace JalveDex
         public int penetration_layer = 0;
         public int[] m_szBuffId = Array.Empty<int>();
         public int m_nBuffIntervalTime = 0;
+        public int[][] m_szEntityParam = Array.Empty<int[]>();	// the spawned entity's own settings (ObjectEntityData.SetExtraParam)
         public Dictionary<string, long> m_szPrivateParam = new Dictionary<string, long>();	// the action class's own settings by name
 
         public static Dictionary<int, DRCPNSkillAction> m_szDict = new Dictionary<int, DRCPNSkillAction>();

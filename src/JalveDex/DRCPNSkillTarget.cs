@@ -13,6 +13,12 @@ namespace JalveDex
         public int m_nTargetId = 0;
         public int m_nOrderType = 0;
         public int m_nExtentHeight = 0;
+        public int m_nTagType = 0;	// 1 enemy, 2 friend, 3 self, 4 friend but not self, 0 all
+        public int m_nShape = 0;	// 0 circle, 1 sector, 2 rectangle
+        public int m_nDis = 0;	// range in cm
+        public int m_nAngle = 0;	// sector angle in degrees
+        public int m_nWidth = 0;	// rectangle width in cm
+        public int m_nMaxNum = 0;	// 0: no limit
 
         public static Dictionary<int, DRCPNSkillTarget> m_szDict = new Dictionary<int, DRCPNSkillTarget>();
 
