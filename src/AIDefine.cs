@@ -44,6 +44,7 @@ public enum ActionParamFromType
     FightEvent = 2,
     AITransfer = 3,
     SkillInitBeiDong = 4,
+    Action = 5,
 }
 
 public enum ActionScopeType

@@ -131,7 +131,7 @@ public class GuangZiHeiDongCtrl : ObjectEntityCtrl
             {
                 pair.Value.vDropPos = pair.Key.GetTSPos();
             }
-            if (pair.Key.m_nLifeType == (int)LifeType.living)
+            if (pair.Key.m_nLifeType == (int)EntityLifeType.E_Live)
             {
                 // Living targets get a box sized from half their capsule. This assumes a
                 // CapsuleCollider exists in the children; other targets use a fixed box.

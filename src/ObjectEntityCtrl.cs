@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Battle;
 using TrueSync;

@@ -21,4 +21,5 @@ public class ProjectileInfo : DamageFromData
     public bool IsTrack;
     public bool IsThrough;
     public TempAttrData m_TempAttrData;
+    public DRCPNWeapon WeaponCfg;
 }

@@ -175,7 +175,7 @@ public class SkillActionChangeSkillCD : SkillActionBase
         if (targetSkillType == TargetSkillTypeRoll)
             return true;
 
-        return IsRollEvent(m_pActionCfg.m_nEventType);
+        return IsRollEvent((EventType)m_pActionCfg.m_nEventType);
     }
 
     private bool IsRollEvent(EventType eventType)
