@@ -23,7 +23,7 @@ public class LauncherLaser : LauncherNormal
         // With an empty array, entityID stays 0.
         if (pram.Length<1)
         {
-            GHLog.Error("策划：随机散射枪口需要配置区域半径");
+            GHLog.Error("策划：激光枪口需要配置激光实体ID");
             return;
         }
         pramClass.entityID = pram[0];

@@ -28,7 +28,7 @@ public class LauncherProjectileLaser : LauncherNormal
 
         if (pram.Length < 1)
         {
-            GHLog.Error("策划：随机散射枪口需要配置区域半径");
+            GHLog.Error("策划：弹道激光枪口需要配置激光实体ID");
             return;
         }
 

@@ -38,7 +38,7 @@ public class LauncherRandom : LauncherNormal
     public override Vector3 GetGunTargetPos(BaseLauncher launcher)
     {
         // 就是一个超远距离的坐标 纯粹为了方向
-        var targetPos = launcher.GetLauncherPos() + launcher.GetBulletParm<BulletParm>().rangeMax * Vector3.down;
+        var targetPos = launcher.GetLauncherPos() + launcher.GetBulletParm<BulletParm>().rangeMax * launcher.GetBulletParm<BulletParm>().owner.transform.forward;
         return GetRandomPointOnHorizontalCircle(targetPos, GetRadius(launcher));
     }
 

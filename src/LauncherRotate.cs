@@ -23,7 +23,7 @@ public class LauncherRotate : LauncherNormal
         }
         else
         {
-            rotatePram.angle = pram[0];
+            rotatePram.angle = pram[0] * Mathf.Deg2Rad;
             rotatePram.radius = pram[1] * 0.01f;
         }
     }
@@ -56,8 +56,8 @@ public class LauncherRotate : LauncherNormal
         Vector3 u = Vector3.Cross(up, dir).normalized;
         Vector3 v = Vector3.Cross(dir, u).normalized; // 构造第二个正交基
 
-        // Angle is passed straight to Cos and Sin, so it is used as radians; shot N sits N steps
-        // around the circle, e.g. step 0.5 puts the third shot (N=2) at 1.0.
+        // Angle is the configured degrees in radians; shot N sits N steps around the circle, e.g.
+        // a 30 degree step puts the third shot (N=2) at 60 degrees.
         var realAngle = N * angle; // 同时枪口比较多时带偏移
         float cos = Mathf.Cos(-realAngle); // 顺时针
         float sin = Mathf.Sin(-realAngle);

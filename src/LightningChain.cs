@@ -253,6 +253,8 @@ public class LightningChainCtrl : MonoBehaviour
         nRate *= 100;
         m_pDoSkillDamageParam.nHitCountRate = nRate;
         m_pData.m_pSkill.DOSkillDamge(m_pDoSkillDamageParam, pTag);
+        var pTagChar = pTag as Character;
+        m_pObj.AddTag(pTagChar != null ? pTagChar.GetAttachPoint(6) : pTag.transform);
         pLastTag = pTag;
         m_nDamageTime++;
 

@@ -134,6 +134,9 @@ public class LightningChainGandianCtrl : MonoBehaviour
     private List<TargetableObj> szTag;
 
     private int m_nTagIndex = 0;
+    private int m_nDamageCount = 0;
+    private readonly List<TargetableObj> m_szLinked = new List<TargetableObj>();
+    private readonly DoSkillDamageParam m_pDoSkillDamageParam = new DoSkillDamageParam();
 
     public void Init(LightningChainGandian pObj, LightningChainGandianData pData)
     {
@@ -178,11 +181,36 @@ public class LightningChainGandianCtrl : MonoBehaviour
                 pTag = szTag[m_nTagIndex];
                 // Assumes each linked target is a Character; any other type throws here.
                 m_pObj.AddTag((pTag as Character).GetAttachPoint(6));
+                m_szLinked.Add(pTag);
             }
 
             m_nTagIndex++;
         }
-        ToEnd();
+        DoDamage();
+    }
+
+    /// <summary>
+    /// Hits every linked target once per damage time, 100 ms apart, then ends.
+    /// </summary>
+    private void DoDamage()
+    {
+        m_szLinked.RemoveAll(t => Fun.IsDeath(t));
+        if (m_szLinked.Count == 0 || m_pData.m_pSkillDamage == null || m_pData.m_pSkill == null)
+        {
+            ToEnd();
+            return;
+        }
+        m_pDoSkillDamageParam.Clear();
+        m_pDoSkillDamageParam.skillDamage = m_pData.m_pSkillDamage;
+        m_pDoSkillDamageParam.sFrom = m_pData.m_sFrom;
+        m_pDoSkillDamageParam.nSkillActionID = m_pData.m_nFromData;
+        m_pDoSkillDamageParam.pDamageCenterPos = m_pObj.transform.position;
+        m_pData.m_pSkill.DOSkillDamge(m_pDoSkillDamageParam, m_szLinked);
+        m_nDamageCount++;
+        if (m_nDamageCount < m_pData.m_nDamageTime)
+            gameObject.GetGamePlay().m_timer.DelayMilliseconds(100, DoDamage);
+        else
+            ToEnd();
     }
 
     public void ToEnd()

@@ -235,13 +235,14 @@ internal class PosHelper
     /// <returns></returns>
     static Vector3[] GetPosCenterRandomAround(Vector3 nCenterPos, Vector3 nCenterForward, int[] szParam, PhysicsScene physicsScene, Partner partner)
     {
+        if (szParam[1] <= 0) return new Vector3[0];
 
         Vector3[] szPos = new Vector3[szParam[1]];
         Vector3 forward = nCenterForward.normalized;
         float range_min = szParam[2] * 0.01f;
         float range_max = szParam[3] * 0.01f;
         // Integer division, so with 7 points each sector is 51 degrees and the last 3 degrees are
-        // never used; a count of 0 divides by zero.
+        // never used.
         float AngleBetween = 360 / szParam[1];
 
         //创建点
@@ -275,6 +276,7 @@ internal class PosHelper
     /// <returns></returns>
     static Vector3[] GetPosCenterDengFenAround(Vector3 nCenterPos, Vector3 nCenterForward, int[] szParam, PhysicsScene physicsScene, Partner partner)
     {
+        if (szParam[1] <= 0) return new Vector3[0];
 
         Vector3[] szPos = new Vector3[szParam[1]];
         Vector3 forward = nCenterForward.normalized;
@@ -338,7 +340,7 @@ internal class PosHelper
         Partner tNpc = partner;
         if (tNpc == null)
         {
-            return GetPosCenterOffset(nCenterPos, nCenterForward, szParam, partner.gameObject.scene.GetPhysicsScene(), partner);
+            return GetPosCenterOffset(nCenterPos, nCenterForward, szParam, default(PhysicsScene), partner);
         }
         //多人
         return GetPosCenterOffset(tNpc.GetTSPos(), tNpc.TSForward, szParam, partner.gameObject.scene.GetPhysicsScene(), partner);
@@ -1444,5 +1446,5 @@ internal class PosHelper
     }
 
     private static ViewTagDataCompare m_ViewTagDataCompare = new ViewTagDataCompare();
-    static ViewTagData[] szSortTag = new ViewTagData[200];
+    static ViewTagData[] szSortTag = new ViewTagData[1000];
 }

@@ -327,7 +327,7 @@ public class SkillActionProjectileCount : SkillActionBase
         // 180 per minute; against a launcher shootSpeed of 90 that is a multiplier of 2.
         if (m_nTotalTimes > 0 && m_nSustaintime > 0 && m_bWaitAllShoot) {
             var bulletSpeed = Mathf.FloorToInt(m_nTotalTimes / (m_nSustaintime * 0.001f) * 60);
-            bulletParam.shootSpeedPer = bulletSpeed * 1.0f / m_launcher.launcherXml.shootSpeed;
+            bulletParam.shootSpeedPer = m_launcher.launcherXml.shootSpeed > 0 ? bulletSpeed * 1.0f / m_launcher.launcherXml.shootSpeed : 1f;
         } else if (m_nTotalTimes == -1) {
             var shootSpeedAdd = 0;
             if (m_pOwner is Partner owner) {

@@ -142,7 +142,7 @@ public class SkillBase
     public long[] DOSkillDamge(DoSkillDamageParam param, TargetableObj target)
     {
         if (target == null || param?.skillDamage == null) return new long[3];
-        return BattleCtrl.OnSceneEntityDamageTag(param.skillDamage, m_pOwner.m_TargetableObjectData, target.m_TargetableObjectData, GetDamageFrom());
+        return BattleCtrl.OnSceneEntityDamageTag(GetDamage(param), m_pOwner.m_TargetableObjectData, target.m_TargetableObjectData, GetDamageFrom());
     }
 
     /// <summary>
@@ -151,7 +151,22 @@ public class SkillBase
     public long[] DOSkillDamge(DoSkillDamageParam param, List<TargetableObj> szTarget)
     {
         if (szTarget == null || szTarget.Count == 0 || param?.skillDamage == null) return new long[3];
-        return BattleCtrl.OnSceneEntityDamageTag(param.skillDamage, m_pOwner.m_TargetableObjectData, szTarget, GetDamageFrom());
+        return BattleCtrl.OnSceneEntityDamageTag(GetDamage(param), m_pOwner.m_TargetableObjectData, szTarget, GetDamageFrom());
+    }
+
+    /// <summary>
+    /// 按命中几率(万分比，衰减的连锁伤害用)缩放伤害，记下伤害中心
+    /// </summary>
+    private static DamageCfgParam GetDamage(DoSkillDamageParam param)
+    {
+        var damage = param.skillDamage;
+        if (param.nHitCountRate != 10000)
+        {
+            damage = damage.Clone();
+            damage.m_nValue = (int)((long)damage.m_nValue * param.nHitCountRate / 10000);
+        }
+        if (param.pDamageCenterPos != Vector3.zero) damage.m_pDamagePos = param.pDamageCenterPos;
+        return damage;
     }
 
     private DamageFromData GetDamageFrom()
