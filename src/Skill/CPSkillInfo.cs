@@ -94,7 +94,7 @@ public class CPSkillInfo
     public int m_nCurrentCastHitCount;
     public SkillCDData m_pCDData = new SkillCDData();
     public SkillChargData m_pChargData;
-    public AttrData m_pAttr = new AttrData();
+    public AttrData m_pAttr;
     public SyncSkillInfoData syncSkillInfo = new SyncSkillInfoData();
     public List<ObjectEntityData> m_szEntity = new List<ObjectEntityData>();
     private readonly Dictionary<int, BulletAttr> m_szZiDanAttr = new Dictionary<int, BulletAttr>();
@@ -104,6 +104,7 @@ public class CPSkillInfo
         m_nSkillId = nSkillId;
         sourceUniqueID = nUniqueID;
         m_nCd = nCd;
+        m_pAttr = new AttrData(nSkillId);
         syncSkillInfo.m_nUniqueID = nUniqueID;
     }
 

@@ -2,13 +2,12 @@ using UnityEngine;
 using JalveDex;
 
 /// <summary>
-/// 技能实体（网络实体上挂的实体组件）：指向控制器；Visible 表示由实体加载器显示
+/// 技能实体（网络实体上挂的实体组件）：指向控制器；由实体加载器显示时 Visible
 /// </summary>
 public class ObjectEntity : GameEntity
 {
     private GamePlay m_pGamePlay;
     public ObjectEntityCtrl m_pCtrl;
-    public bool Visible;
 
     public GamePlay m_GamePlay
     {

@@ -118,7 +118,7 @@ public class SkillBase
     }
 
     /// <summary>
-    /// 打断技能和它的所有行为
+    /// 打断技能和它的所有行为（动作在客户端随技能结束打断）
     /// </summary>
     public void OnBreakSkillAndAction(int nReason, bool bBreakAni)
     {
@@ -130,7 +130,6 @@ public class SkillBase
             action.OnBreak();
             SkillActionPoolMgr.Release(action);
         }
-        if (bBreakAni && m_pOwner != null && m_pOwner.m_pCPlayAni != null) m_pOwner.m_pCPlayAni.AniBreak(nReason);
         Finish();
     }
 

@@ -130,22 +130,22 @@ public class SkillTargetMgr
     public const int SHAPE_SECTOR = 1;
     public const int SHAPE_RECT = 2;
 
+    private readonly GamePlay m_gamePlay;
     private readonly List<TargetableObj> m_szAllTag = new List<TargetableObj>();
     private readonly List<KeyValuePair<float, TargetableObj>> m_szSort = new List<KeyValuePair<float, TargetableObj>>();
 
-    public void AddTag(TargetableObj obj)
+    public SkillTargetMgr(GamePlay gamePlay)
     {
-        if (obj != null && !m_szAllTag.Contains(obj)) m_szAllTag.Add(obj);
+        m_gamePlay = gamePlay;
     }
 
-    public void DelTag(TargetableObj obj)
-    {
-        m_szAllTag.Remove(obj);
-    }
-
+    /// <summary>
+    /// 房间里的所有单位
+    /// </summary>
     public List<TargetableObj> GetAllTag()
     {
-        m_szAllTag.RemoveAll(t => t == null);
+        m_szAllTag.Clear();
+        m_szAllTag.AddRange(TargetableObj.GetAll(m_gamePlay));
         return m_szAllTag;
     }
 
