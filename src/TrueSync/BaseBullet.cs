@@ -83,7 +83,7 @@ namespace TrueSync
             data.projectileXmlData = projectileXml;
             data.bornPoint = startPos;
             data.flyDir = dir;
-            data.projectileSpeed = projectileXml.speed * 0.01f * data.pathRate * 0.01f * m_pram.speedPercent;
+            data.projectileSpeed = projectileXml.speed * 0.01f * data.pathRate * 0.01f;
             foreach (var kv in projectilePram.featureDic)
                 data.featureDic[kv.Key] = kv.Value;
             data.flyListener = m_pram.flyListener;

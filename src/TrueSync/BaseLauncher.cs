@@ -117,7 +117,6 @@ namespace TrueSync
             else
                 tagPos = GetLauncherPos() + pram.owner.transform.forward * pram.rangeMax;
             Vector3 startPos = m_muzzle.GetFirePos(this, tagPos);
-            pram.speedPercent = GetShootSpeedPer();
             m_bullet.Shoot(startPos, tagPos, target, GetBulletBreak(), GetBulletExtra());
             m_muzzle.Fire(this, startPos, tagPos);
         }

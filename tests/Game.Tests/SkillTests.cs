@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+using System.Linq;
+using Battle;
+using Battle.ConfMgr;
+using JalveDex;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Skills in a room without players: characters are cast against each other through their
+    /// skill controller (the path of the player's skill command and of the monster AI), with the
+    /// skill rows 4001-4004 of Data/Skill.json.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class SkillTests
+    {
+        readonly GamePlay m_gamePlay;
+
+        public SkillTests()
+        {
+            MonoSingleton<ConfigManager>.Instance.LoadJsonConfig();
+            var room = new GameObject("room").AddComponent<BattleRoom>();
+            room.scene = SceneManager.CreateScene("skill" + System.Guid.NewGuid().ToString("N"));
+            SceneManager.MoveGameObjectToScene(room.gameObject, room.scene);
+            room.roomData = new BattleRoomData { roomId = "skill" };
+            m_gamePlay = new GamePlay(room);
+        }
+
+        Character Actor(ForceType force, Vector3 pos, long hp = 1000) => Actor<Character>(force, pos, hp);
+
+        T Actor<T>(ForceType force, Vector3 pos, long hp = 1000) where T : Character
+        {
+            var go = new GameObject(force + "@" + pos);
+            SceneManager.MoveGameObjectToScene(go, m_gamePlay.scene);
+            go.transform.position = pos;
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<HurtCheck>();
+            var actor = go.AddComponent<T>();
+            var data = new TargetableObjectData(go.GetInstanceID()) { Forcetype = force };
+            data.m_pAttr.m_nHp = data.m_pAttr.m_nMaxHp = hp;
+            actor.InitTargetable(data, m_gamePlay);
+            go.GetComponent<HurtCheck>().targetableObj = actor;
+            return actor;
+        }
+
+        void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                m_gamePlay.m_time += 1f / 60f;
+                PlayerLoop.Run(1, 1f / 60f);
+            }
+        }
+
+        [Fact]
+        public void TargetSelectionTakesTheNearestEnemyInRange()
+        {
+            var caster = Actor(ForceType.Force0, Vector3.zero);
+            var far = Actor(ForceType.Force1, new Vector3(0, 0, 12));
+            var near = Actor(ForceType.Force1, new Vector3(4, 0, 0));
+            Actor(ForceType.Force1, new Vector3(0, 0, 30));
+            var friend = Actor(ForceType.Force0, new Vector3(0, 0, 2));
+            var behindFriend = Actor(ForceType.Force0, new Vector3(0, 0, -2));
+            var mgr = m_gamePlay.m_skillTargetMgr;
+
+            Assert.Equal(new[] { near }, mgr.GetTag(m_gamePlay.m_skillTagFrom.SetData(caster), 40));
+            Assert.Equal(new[] { near, far }, mgr.GetTag(m_gamePlay.m_skillTagFrom.SetData(caster), 40, 5));
+            // the 90 degree friendly sector in front: the caster itself but not the friend behind
+            var sector = mgr.GetTag(m_gamePlay.m_skillTagFrom.SetData(caster), 42);
+            Assert.Contains(friend, sector);
+            Assert.DoesNotContain(behindFriend, sector);
+            // a ring around another centre
+            var ring = mgr.GetTag(m_gamePlay.m_skillTagFrom.SetData(caster), 41, new SkillTagCenter().SetData(new Vector3(0, 0, 11)));
+            Assert.Equal(new[] { far }, ring);
+        }
+
+        [Fact]
+        public void ProjectileSkillHitsTheTargetAndGoesOnCooldown()
+        {
+            var caster = Actor(ForceType.Force0, Vector3.zero);
+            caster.m_pSkillCon.AddSkill(4001);
+            var target = Actor(ForceType.Force1, new Vector3(0, 0, 6));
+
+            Assert.True(caster.SkillDo(4001));
+            Assert.False(caster.SkillDo(4001));
+            Frames(30);
+
+            Assert.True(target.m_TargetableObjectData.m_pAttr.m_nHp < 1000);
+            Assert.False(caster.m_pSkillCon.IsRunningSkill());
+        }
+
+        [Fact]
+        public void ContinuousDamageFieldTicksUntilItEnds()
+        {
+            var caster = Actor(ForceType.Force0, Vector3.zero);
+            caster.m_pSkillCon.AddSkill(4002);
+            var target = Actor(ForceType.Force1, new Vector3(2, 0, 0));
+
+            Assert.True(caster.SkillDo(4002));
+            Frames(40);
+            long afterFirst = target.m_TargetableObjectData.m_pAttr.m_nHp;
+            Frames(60);
+            long afterMore = target.m_TargetableObjectData.m_pAttr.m_nHp;
+            Frames(120);
+            long atEnd = target.m_TargetableObjectData.m_pAttr.m_nHp;
+            Frames(60);
+
+            Assert.True(afterFirst < 1000);
+            Assert.True(afterMore < afterFirst);
+            Assert.Equal(atEnd, target.m_TargetableObjectData.m_pAttr.m_nHp);
+        }
+
+        [Fact]
+        public void HookPullsItsTargetBackToTheCaster()
+        {
+            var caster = Actor(ForceType.Force0, Vector3.zero);
+            caster.m_pSkillCon.AddSkill(4003);
+            // a monster, moved under the hook's move-control token of its AI
+            var target = Actor<Monster>(ForceType.Force1, new Vector3(0, 0, 8));
+
+            Assert.True(caster.SkillDo(4003));
+            Frames(120);
+
+            Assert.True(target.transform.position.z < 4f);
+            Assert.True(target.m_TargetableObjectData.m_pAttr.m_nHp < 1000);
+        }
+    }
+}
