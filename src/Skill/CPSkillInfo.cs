@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using JalveDex;
+using RougeSkill;
 
 /// <summary>
 /// 技能冷却数据，时间单位毫秒（房间时间 gamePlay.m_time*1000）
