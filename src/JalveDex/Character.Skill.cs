@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace JalveDex
 {
     /// <summary>
@@ -28,41 +26,5 @@ namespace JalveDex
         {
             return m_pSkillCon.SkillDo(nSkillId, param);
         }
-    }
-
-    public partial class TargetableObj
-    {
-        /// <summary>
-        /// Casts a skill; only characters have skills.
-        /// </summary>
-        public virtual bool SkillDo(int nSkillId, SActionParam param = null)
-        {
-            return false;
-        }
-    }
-
-    public partial class TargetableObjectData
-    {
-        /// <summary>
-        /// The unit's skills by key (filled by its skill controller).
-        /// </summary>
-        public System.Collections.Generic.Dictionary<SkillKey, SkillBase> skillEffectDict = new System.Collections.Generic.Dictionary<SkillKey, SkillBase>();
-
-        public CPSkillInfo GetOneSkillData(SkillKey key)
-        {
-            return skillEffectDict.TryGetValue(key, out var skill) ? skill.m_pSkillData : null;
-        }
-    }
-
-    public partial class GamePlay
-    {
-        private SkillTargetMgr m_pSkillTargetMgr;
-        private TSRayCast m_pTSRayCast;
-        public SkillTagFrom m_skillTagFrom = new SkillTagFrom();
-        public SkillTagCenter m_skillTagCenter = new SkillTagCenter();
-
-        public SkillTargetMgr m_skillTargetMgr => m_pSkillTargetMgr ??= new SkillTargetMgr(this);
-
-        public TSRayCast m_tsRayCast => m_pTSRayCast ??= new TSRayCast();
     }
 }
