@@ -1,5 +1,4 @@
 using ExcelConfig;
-using Ghost.EX;
 using UnityEngine;
 using JalveDex;
 
