@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Battle;
 using Battle.ConfMgr;
+using Battle.RpcService;
 using JalveDex;
 using UnityEngine;
 using UnityEngine.SceneManagement;
