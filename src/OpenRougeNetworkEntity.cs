@@ -48,6 +48,7 @@ public class OpenRougeNetworkEntity : NetworkBehaviour
         {
             this.m_pOwner.m_rougeSkillMgr.OnSelectWord(wordEntryID);
         }
+        this.m_bSelectFinished = true;
     }
 
     private void OnSelectResultChanged(bool oldValue, bool newValue)

@@ -58,6 +58,15 @@ public class OrangeGrenadeSystem : MonoBehaviour
         OnGrenadeGained?.Invoke(m_nSkill.m_nSkillID, currentGrenades);
     }
 
+    /// <summary>
+    /// Sets the grenade skill whose charges this system counts; it must be set before the first
+    /// recharge reports the skill id.
+    /// </summary>
+    public void SetSkill(int skillId)
+    {
+        m_nSkill = DRCPNSkill.m_szDict.GetValueOrDefault(skillId);
+    }
+
     // Method to use a grenade (decrement count)
     public bool UseGrenade()
     {

@@ -382,6 +382,17 @@ public class WeaponManager
         return 1;
     }
 
+    /// <summary>
+    /// One shot of the weapon in hand, from the player's fire command; the weapon system keeps the clip
+    /// and starts a reload when it runs dry.
+    /// </summary>
+    public bool Fire()
+    {
+        if (m_bUnUseWeapon || m_curUseWeapon == null)
+            return false;
+        return m_pWeaponSystem.Fire();
+    }
+
     public void ReloadStop()
     {
         if (m_pWeaponSystem.reloading == false)

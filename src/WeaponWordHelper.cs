@@ -248,7 +248,7 @@ public static class WeaponWordHelper
                 if (lexicon.m_nPurple > 0)
                     nWordQualityArr[(int)JalveDex.CSWeaponLevel.RED] = lexicon.m_nPurple;
                 if (lexicon.m_nOrange > 0)
-                    nWordQualityArr[(int)JalveDex.CSWeaponLevel.YELLOW] = lexicon.m_nOrange;
+                    nWordQualityArr[(int)JalveDex.CSWeaponLevel.GOLD] = lexicon.m_nOrange;
                 break;
             }
         }
@@ -285,7 +285,7 @@ public static class WeaponWordHelper
                     case (int)JalveDex.CSWeaponLevel.RED:
                         nWordAttr = ExtractWord(ref purpleLexiconDic, ref purpleTotalWeight);
                         break;
-                    case (int)JalveDex.CSWeaponLevel.YELLOW:
+                    case (int)JalveDex.CSWeaponLevel.GOLD:
                         nWordAttr = ExtractWord(ref orangeLexiconDic, ref orangeTotalWeight);
                         break;
                 }

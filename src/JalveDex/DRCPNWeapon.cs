@@ -20,6 +20,12 @@ namespace JalveDex
         public int shootSkill = -1;
         public int m_nEndSkillId = 0;
         public int m_nBaseRougeID = 0;
+        public int fireCountLimit = 1;      // shots between two runs of the shoot skill
+        public int m_nLauncherId = 0;       // launcher row the weapon fires through
+        public int m_nReloadTime = 0;       // ms
+        public int m_nFireRate = 1000;      // shots per second x 1000
+        public int m_nShootRangeMax = 0;    // cm
+        public int m_nShootFlyRangeMax = 0; // cm
         public int[] m_szLockRougeID = Array.Empty<int>();
         public int[] m_szOwnerHeroID = Array.Empty<int>();
         public int[][] m_bannedVocabGroups = Array.Empty<int[]>();
@@ -44,6 +50,7 @@ namespace JalveDex
         public static Dictionary<int, DRCPNWeapon> m_szDict = new Dictionary<int, DRCPNWeapon>();
 
         public override int Id => m_nWeaponId;
+        public long MaxClips() => m_nClips;
 
         public override bool ParseDataRow(string json)
         {

@@ -226,27 +226,27 @@ private int _skillActionState;
                 switch (fieldIndex)
                 {
                     case SyncSkillBaseData_FieldIndex.E_nSkillID:
-                        var _nSkillID_new_value = NetworkReaderExtensions.ReadInt(reader);
+                        var _nSkillID_new_value = NetworkReaderExtensions.ReadVarInt(reader);
                         _nSkillID = _nSkillID_new_value;
                         break;
                     case SyncSkillBaseData_FieldIndex.E_nUniqueID:
-                        var _nUniqueID_new_value = NetworkReaderExtensions.ReadInt(reader);
+                        var _nUniqueID_new_value = NetworkReaderExtensions.ReadVarInt(reader);
                         _nUniqueID = _nUniqueID_new_value;
                         break;
                     case SyncSkillBaseData_FieldIndex.E_state:
-                        var _state_new_value = NetworkReaderExtensions.ReadInt(reader);
+                        var _state_new_value = NetworkReaderExtensions.ReadVarInt(reader);
                         _state = _state_new_value;
                         break;
                     case SyncSkillBaseData_FieldIndex.E_sustaintime:
-                        var _sustaintime_new_value = NetworkReaderExtensions.ReadInt(reader);
+                        var _sustaintime_new_value = NetworkReaderExtensions.ReadVarInt(reader);
                         _sustaintime = _sustaintime_new_value;
                         break;
                     case SyncSkillBaseData_FieldIndex.E_moveType:
-                        var _moveType_new_value = NetworkReaderExtensions.ReadInt(reader);
+                        var _moveType_new_value = NetworkReaderExtensions.ReadVarInt(reader);
                         _moveType = _moveType_new_value;
                         break;
                     case SyncSkillBaseData_FieldIndex.E_skillActionState:
-                        var _skillActionState_new_value = NetworkReaderExtensions.ReadInt(reader);
+                        var _skillActionState_new_value = NetworkReaderExtensions.ReadVarInt(reader);
                         _skillActionState = _skillActionState_new_value;
                         break;
                 }
