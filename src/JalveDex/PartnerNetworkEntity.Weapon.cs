@@ -1,0 +1,38 @@
+using Mirror;
+
+namespace JalveDex
+{
+    /// <summary>
+    /// The player's weapon commands: fire, reload and switch to the other slot.
+    /// </summary>
+    public partial class PartnerNetworkEntity
+    {
+        [Command]
+        public void CmdWeaponFire()
+        {
+            m_partner?.m_pWeaponManager?.Fire();
+        }
+
+        [Command]
+        public void CmdWeaponReload()
+        {
+            m_partner?.m_pWeaponManager?.Reload();
+        }
+
+        /// <summary>
+        /// Makes the other slot the main weapon and equips it; refused when that slot is empty.
+        /// </summary>
+        [Command]
+        public void CmdSwitchWeapon()
+        {
+            var up = m_partner?.partnerNetworkEntityUp;
+            if (up == null || m_partner.m_pData == null)
+                return;
+            int secPos = up.GetSecWeaponPos();
+            if (!m_partner.m_pData.weaponDic.TryGetValue(secPos, out var weapon) || weapon == null)
+                return;
+            up.mainWeaponPos = secPos;
+            m_partner.m_pWeaponManager.EquipWeapon(weapon);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace JalveDex
+{
+    /// <summary>The two weapon slots of a player.</summary>
+    public enum WeaponPos
+    {
+        weaponOne = 0,
+        weaponTwo = 1,
+    }
+
+    /// <summary>Which slot holds the main weapon.</summary>
+    public enum MainWeaponPos
+    {
+        weaponOne = WeaponPos.weaponOne,
+        weaponTwo = WeaponPos.weaponTwo,
+    }
+}
