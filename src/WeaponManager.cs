@@ -5,9 +5,7 @@ using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using TrueSync;
 using UnityEngine;
-using UnityTimer;
 using JalveDex;
-using Timer = UnityTimer.Timer;
 
 /// <summary>
 /// Equips and switches one of a partner's weapons, keeps magazine counts in step with the weapon

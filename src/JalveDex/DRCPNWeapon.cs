@@ -50,7 +50,6 @@ namespace JalveDex
         public static Dictionary<int, DRCPNWeapon> m_szDict = new Dictionary<int, DRCPNWeapon>();
 
         public override int Id => m_nWeaponId;
-        public long MaxClips() => m_nClips;
 
         public override bool ParseDataRow(string json)
         {
