@@ -1,7 +1,5 @@
 using System.Reflection;
-using GG;
 using Mirror;
-using Sirenix.Utilities;
 using UnityEngine;
 using JalveDex;
 using YooAsset;

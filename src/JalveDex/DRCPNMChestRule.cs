@@ -11,6 +11,8 @@ namespace JalveDex
     public class DRCPNMChestRule : BasicCfg
     {
         public int m_nId = 0;
+        public int m_nRefreshTimes = 0;                     // rerolls a chest allows
+        public int[] m_szGroup = Array.Empty<int>();        // chest groups: group id, weight, ...
 
         public static Dictionary<int, DRCPNMChestRule> m_szDict = new Dictionary<int, DRCPNMChestRule>();
 
@@ -20,6 +22,11 @@ namespace JalveDex
         {
             m_szDict = JsonU.LoadU<int, DRCPNMChestRule>(json);
             return true;
+        }
+
+        public static DRCPNMChestRule GetConfig(int id)
+        {
+            return m_szDict.TryGetValue(id, out var data) ? data : null;
         }
     }
 }

@@ -11,6 +11,7 @@ namespace JalveDex
     public class DRCPNSelectWeapon : BasicCfg
     {
         public int m_nId = 0;
+        public int[] m_szWeaponId = Array.Empty<int>();    // the weapons offered
 
         public static Dictionary<int, DRCPNSelectWeapon> m_szDict = new Dictionary<int, DRCPNSelectWeapon>();
 

@@ -3,7 +3,8 @@ using Mirror;
 namespace JalveDex
 {
     /// <summary>
-    /// The player's weapon commands: fire, reload and switch to the other slot.
+    /// The player's weapon and pick-up commands: fire, reload, switch to the other slot, pick a drop,
+    /// pick all drops.
     /// </summary>
     public partial class PartnerNetworkEntity
     {
@@ -33,6 +34,18 @@ namespace JalveDex
                 return;
             up.mainWeaponPos = secPos;
             m_partner.m_pWeaponManager.EquipWeapon(weapon);
+        }
+
+        [Command]
+        public void CmdPickDropItem(uint dropUId)
+        {
+            m_partner?.m_dropItemMgr?.PickItem(dropUId);
+        }
+
+        [Command]
+        public void CmdPickAllDrop()
+        {
+            m_partner?.m_dropItemMgr?.PickAll(false);
         }
     }
 }

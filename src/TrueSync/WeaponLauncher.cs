@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GameLogic;
-using Google.Protobuf.GameLogicProtocol;
 using TrueSync;
 using JalveDex;
 using Object = UnityEngine.Object;
