@@ -90,10 +90,10 @@ namespace TrueSync
 
         public int GetNeedReloadClip() => currentWeapon == null ? 0 : Mathf.Max(0, GetRemainClipMax() - currentWeapon.clipSize);
 
-        public DRCPNWeapon GetCurrentWeaponXml() => currentWeapon?.weaponData;
+        public DRCPNWeapon GetCurrentWeaponXml() => currentWeapon?.weaponXml;
 
         /// <summary>Reload time in milliseconds.</summary>
-        public int GetReloadTime() => currentWeapon?.weaponData.m_nReloadTime ?? 0;
+        public int GetReloadTime() => currentWeapon?.weaponXml.m_nReloadTime ?? 0;
 
         public bool IsAutoLocked() => m_pAutoLockTarget != null;
 

@@ -1,7 +1,8 @@
 namespace JalveDex
 {
     /// <summary>
-    /// What the entity loader needs to show a weapon model for its owner.
+    /// A weapon's data as its holders read it: the row (m_pWeaponCfg) and the values taken from it,
+    /// plus, for a shown model, its serial id, model and owner.
     /// </summary>
     public class WeaponData
     {
@@ -19,5 +20,10 @@ namespace JalveDex
             m_nWeaponId = weaponId;
             m_pWeaponCfg = DRCPNWeapon.GetConfig(weaponId);
         }
+
+        public int Id => m_nWeaponId;
+        public Weapon_Type m_nWeaponType => (Weapon_Type)(m_pWeaponCfg?.m_nWeaponType ?? 0);
+        public int fireCountLimit => m_pWeaponCfg?.fireCountLimit ?? 1;
+        public int shootSkill => m_pWeaponCfg?.shootSkill ?? -1;
     }
 }

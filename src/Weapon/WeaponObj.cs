@@ -10,7 +10,8 @@ namespace TrueSync
     public class WeaponObj
     {
         public PlayerWeapon weaponSystem;
-        public DRCPNWeapon weaponData;
+        public DRCPNWeapon weaponXml;
+        public WeaponData weaponData;
         public WeaponLauncher launcher;
         public int clipSize;
         public int damageLayer;
@@ -21,7 +22,8 @@ namespace TrueSync
         public WeaponObj(PlayerWeapon system, DRCPNWeapon xml)
         {
             weaponSystem = system;
-            weaponData = xml;
+            weaponXml = xml;
+            weaponData = new WeaponData(0, xml.m_nModelID, system.owner != null ? system.owner.Id : 0, xml.m_nWeaponId);
             launcher = new WeaponLauncher(xml.m_nLauncherId, this);
             RefreshClipMaxCache();
         }
@@ -51,16 +53,16 @@ namespace TrueSync
 
         public void RefreshClipMaxCache()
         {
-            m_nClipMaxCache = (int)weaponData.MaxClips();
+            m_nClipMaxCache = (int)weaponXml.MaxClips();
         }
 
         public int GetRemainClipMax() => m_nClipMaxCache;
 
         /// <summary>Shots per second.</summary>
-        public float GetFireRate() => weaponData.m_nFireRate * 0.001f;
+        public float GetFireRate() => weaponXml.m_nFireRate * 0.001f;
 
-        public float GetShootRangeMax() => weaponData.m_nShootRangeMax * 0.01f;
+        public float GetShootRangeMax() => weaponXml.m_nShootRangeMax * 0.01f;
 
-        public float GetShootFlyRangeMax() => weaponData.m_nShootFlyRangeMax * 0.01f;
+        public float GetShootFlyRangeMax() => weaponXml.m_nShootFlyRangeMax * 0.01f;
     }
 }

@@ -14,3 +14,14 @@ namespace JalveDex
         weaponTwo = WeaponPos.weaponTwo,
     }
 }
+
+namespace JalveDex
+{
+    /// <summary>Weapon kinds (Weapon.m_nWeaponType).</summary>
+    public enum Weapon_Type
+    {
+        None = 0,
+        Gun = 1,
+        Grenade = 2,
+    }
+}
