@@ -4,7 +4,7 @@ namespace JalveDex
 {
     /// <summary>
     /// The player's weapon and pick-up commands: fire, reload, switch to the other slot, pick a drop,
-    /// pick all drops.
+    /// pick all drops, and the smith's enhance (the rules are in TryApplySmithEnhance).
     /// </summary>
     public partial class PartnerNetworkEntity
     {
@@ -46,6 +46,23 @@ namespace JalveDex
         public void CmdPickAllDrop()
         {
             m_partner?.m_dropItemMgr?.PickAll(false);
+        }
+
+        /// <summary>
+        /// Enhances one of the player's weapons at a smith; the slot holding it is synced again so the
+        /// client sees the new level.
+        /// </summary>
+        [Command]
+        public void CmdSmithEnhanceWeapon(int npcId, int smithId, int weaponUniqueId)
+        {
+            if (m_partner == null || !TryApplySmithEnhance(npcId, smithId, weaponUniqueId, out _))
+                return;
+            var up = m_partner.partnerNetworkEntityUp;
+            foreach (var slot in up != null ? new[] { up.weaponOne, up.weaponTow } : new SyncWeaponData[0])
+            {
+                if (slot.m_weaponItemData?.m_nUniqueID == weaponUniqueId)
+                    slot.MarkItemChanged();
+            }
         }
     }
 }

@@ -19,6 +19,9 @@ public class SyncWeaponData : SyncObject
     public WeaponItemData m_weaponItemData { get => _weaponItemData; set { if (_weaponItemData == value) return; _weaponItemData = value; SetDirty(); } }
     public int m_clipSize { get => _clipSize; set { if (_clipSize == value) return; _clipSize = value; SetDirty(); } }
 
+    /// <summary>The weapon item changed inside (a smith's work): sent again with the next delta.</summary>
+    public void MarkItemChanged() => SetDirty();
+
     void SetDirty()
     {
         if (!IsRecording())
