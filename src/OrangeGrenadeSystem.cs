@@ -64,7 +64,7 @@ public class OrangeGrenadeSystem : MonoBehaviour
     /// </summary>
     public void SetSkill(int skillId)
     {
-        m_nSkill = DRCPNSkill.m_szDict.GetValueOrDefault(skillId);
+        DRCPNSkill.m_szDict.TryGetValue(skillId, out m_nSkill);
     }
 
     // Method to use a grenade (decrement count)

@@ -378,7 +378,7 @@ public class WeaponMgr
         // null if either lookup fails.
         JalveDex.DRCPNWeapon.m_szDict.TryGetValue(dataBullet.m_szAbility[0], out dataWeaponXml);
 
-        return dataWeaponXml?.m_szWeaponAttr;
+        return dataWeaponXml == null ? null : Fun.ConvertAttrList(dataWeaponXml.m_szWeaponAttr).ToArray();
     }
     public static bool HadEquipBullet(int nWeaponID, JalveDex.PartnerData partData)
     {

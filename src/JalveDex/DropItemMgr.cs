@@ -193,7 +193,7 @@ namespace JalveDex
             var cfg = DRCPNSelectWeapon.GetConfig(nSelectId);
             if (cfg == null)
                 return null;
-            var weaponMgr = new WeaponMgr();
+            var weaponMgr = new WeaponMgr(m_pPartner);
             var mode = m_pPartner.m_GamePlay?.m_game as FAUnitMode;
             var list = new List<WeaponItemData>();
             foreach (var weaponId in cfg.m_szWeaponId)
