@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator: keeps the triggers set and the playback speed.
+// Stand-in for UnityEngine.Animator: keeps the triggers set, the float parameters and the playback speed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,5 +9,22 @@ namespace UnityEngine
         public string lastTrigger;
 
         public void SetTrigger(string name) => lastTrigger = name;
+
+        static readonly Dictionary<int, string> s_names = new Dictionary<int, string>();
+        readonly Dictionary<int, float> m_floats = new Dictionary<int, float>();
+
+        /// <summary>A parameter's id: the same name always gives the same id.</summary>
+        public static int StringToHash(string name)
+        {
+            int hash = 17;
+            foreach (char c in name)
+                hash = unchecked(hash * 31 + c);
+            s_names[hash] = name;
+            return hash;
+        }
+
+        public void SetTrigger(int id) => lastTrigger = s_names.TryGetValue(id, out var name) ? name : id.ToString();
+
+        public void SetFloat(int id, float value) => m_floats[id] = value;
     }
 }
