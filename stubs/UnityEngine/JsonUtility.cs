@@ -29,7 +29,7 @@ namespace UnityEngine
 
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, s_Options);
 
-        public static string ToJson(object obj, bool prettyPrint) =>
+        public static string ToJson(object obj, bool prettyPrint = false) =>
             JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_Pretty : s_Options);
     }
 }
