@@ -383,12 +383,11 @@ public class WeaponMgr
     public static bool HadEquipBullet(int nWeaponID, JalveDex.PartnerData partData)
     {
         if (partData.weaponDic == null) return false;
-        // Walks slot keys 0 to Count-1, which assumes the keys are contiguous from zero.
-        for (int i = 0; i < partData.weaponDic.Count; i++)
+        foreach (var weapon in partData.weaponDic.Values)
         {
-            if (partData.weaponDic[i] == null)
+            if (weapon == null)
                 continue;
-            if (partData.weaponDic[i].weaponXml.m_nWeaponId == nWeaponID)
+            if (weapon.weaponXml.m_nWeaponId == nWeaponID)
                 return true;
         }
         return false;

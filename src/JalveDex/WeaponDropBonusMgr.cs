@@ -29,11 +29,11 @@ namespace JalveDex
 
         public void SubWordQuaWeight(int qua, int weight)
         {
-            // On a new key the given weight is stored as is; otherwise the result is the integer
-            // division weight / stored, which throws if stored is zero.
+            // On a new key the given weight is stored as is; otherwise the stored weight is divided
+            // by it, undoing an Add of the same weight.
             if (!m_wordQuaWeightDic.TryAdd(qua, weight))
             {
-                m_wordQuaWeightDic[qua] = weight / m_wordQuaWeightDic[qua];
+                m_wordQuaWeightDic[qua] = m_wordQuaWeightDic[qua] / weight;
             }
         }
         

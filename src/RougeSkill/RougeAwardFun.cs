@@ -84,7 +84,7 @@ namespace RougeSkill
 
 
             nRandom = Random.Range(0, nWeightSum); // 随机
-            for (; nStartIndex < nCount; nStartIndex += 2)
+            for (; nStartIndex + 1 < nCount; nStartIndex += 2)
             {
                 nSum += szIdList[nStartIndex + 1];
                 if (nSum <= nRandom)
@@ -99,13 +99,13 @@ namespace RougeSkill
 
 
         /// <summary>
-        /// Adds up only the odd slots, which hold the weights. An odd length makes the last pair
-        /// read past the end of the array.
+        /// Adds up only the odd slots, which hold the weights. A trailing id without a weight is
+        /// left out.
         /// </summary>
         public static int GetTotalWeight(int[] szIdList)
         {
             int nSum = 0;
-            for (int nStartIndex = 0, nCount = szIdList.Length; nStartIndex < nCount; nStartIndex += 2)
+            for (int nStartIndex = 0, nCount = szIdList.Length; nStartIndex + 1 < nCount; nStartIndex += 2)
             {
                 nSum += szIdList[nStartIndex + 1];
             }

@@ -79,13 +79,12 @@ private readonly SyncObjectList<SyncSkillBaseData> _skillEffectDict = new SyncOb
         private void On_szSkillListDataDirty()
         {
             _szSkillListData_dirtyMark = true;
-            // Assumes OnDirty has been set before any list changes; a null handler throws here.
-            OnDirty.Invoke(); // 触发字段脏标记，确保 SyncSkillData 被标记为脏
+            OnDirty?.Invoke(); // 触发字段脏标记，确保 SyncSkillData 被标记为脏
         }
         private void On_skillEffectDictDirty()
         {
             _skillEffectDict_dirtyMark = true;
-            OnDirty.Invoke(); // 触发字段脏标记，确保 SyncSkillData 被标记为脏
+            OnDirty?.Invoke(); // 触发字段脏标记，确保 SyncSkillData 被标记为脏
         }
 
         public override void OnSerializeAll(NetworkWriter writer)

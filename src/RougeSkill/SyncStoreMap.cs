@@ -92,6 +92,14 @@ namespace RougeSkill
         public override void OnDeserializeAll(NetworkReader reader)
         {
             _storeDataMap.OnDeserializeAll(reader);
+            RebuildLookup();
+        }
+
+        void RebuildLookup()
+        {
+            m_storeDatas.Clear();
+            foreach (var data in _storeDataMap)
+                m_storeDatas[data.m_nStoreId] = data;
         }
 
         public override void OnDeserializeDelta(NetworkReader reader)
@@ -114,6 +122,7 @@ namespace RougeSkill
             {
                 hasChange = true;
                 _storeDataMap.OnDeserializeDelta(reader);
+                RebuildLookup();
             }
             if (hasChange)
             {
@@ -134,8 +143,8 @@ namespace RougeSkill
         #region member
         private List<JalveDex.BaseChange> _changes = new List<JalveDex.BaseChange>();
         /// <summary>
-        /// Only filled by AddStoreData and RemoveStoreData, so data that arrives through
-        /// deserialization is not in it and the lookups miss it.
+        /// Filled by AddStoreData and RemoveStoreData, and rebuilt from the list when data arrives
+        /// through deserialization.
         /// </summary>
         private Dictionary<int, SyncStoreData> m_storeDatas = new Dictionary<int, SyncStoreData>();
         #endregion

@@ -136,7 +136,7 @@ namespace TrueSync
             // Move_Accuracy_Decline milliseconds; for a floor of 60000 and 500 ms this is 40000 *
             // 1000 / 500 = 80000 per second.
             moveDownDelta = (m_BaseJz - jz_Move_Min) * 1000f / m_WXml.Move_Accuracy_Decline;
-            jumpDownDelta = (m_BaseJz - m_WXml.Jump_Accuracy_Floor) * 1000 / m_WXml.Jump_Accuracy_Decline;
+            jumpDownDelta = (m_BaseJz - m_WXml.Jump_Accuracy_Floor) * 1000f / m_WXml.Jump_Accuracy_Decline;
             Shoot_Accuracy_Cease = m_WXml.Shoot_Accuracy_Cease;
 
             // Always true here since this method only runs while initd is false.
