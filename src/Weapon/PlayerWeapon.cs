@@ -21,7 +21,6 @@ namespace TrueSync
         public int m_nAutoLockLockPart;
 
         WeaponManager m_pManager;
-        WeaponObj m_pNextWeapon;
         int m_nFireCount;
         long m_nReloadTaskId;
         readonly Dictionary<int, WeaponObj> m_szWeapons = new Dictionary<int, WeaponObj>();
@@ -36,7 +35,7 @@ namespace TrueSync
             m_pManager = manager;
         }
 
-        /// <summary>Readies the weapon of this row; ChooseWeapon puts it in hand.</summary>
+        /// <summary>Puts the weapon of this row in hand; ChooseWeapon readies it to fire.</summary>
         public WeaponObj AddWeapon(DRCPNWeapon weaponXml, object extData)
         {
             if (!m_szWeapons.TryGetValue(weaponXml.m_nWeaponId, out var weapon))
@@ -44,7 +43,8 @@ namespace TrueSync
                 weapon = new WeaponObj(this, weaponXml);
                 m_szWeapons.Add(weaponXml.m_nWeaponId, weapon);
             }
-            m_pNextWeapon = weapon;
+            currentWeapon = weapon;
+            m_nFireCount = 0;
             return weapon;
         }
 
@@ -56,13 +56,10 @@ namespace TrueSync
                 syncWeaponData = partner.partnerNetworkEntityUp.GetWeaponSyncDataByPos(partner.m_pData.GetWeaponPosition(itemData));
         }
 
+        /// <summary>Readies the weapon in hand to fire for the weapon item it now holds.</summary>
         public void ChooseWeapon()
         {
-            if (m_pNextWeapon == null)
-                return;
-            currentWeapon = m_pNextWeapon;
-            m_nFireCount = 0;
-            currentWeapon.launcher.InitData(m_curUseWeapon?.m_nUniqueID ?? 0);
+            currentWeapon?.launcher.InitData(m_curUseWeapon?.m_nUniqueID ?? 0);
         }
 
         public void SetClip(int clip, bool sync)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Battle.ConfMgr;
+using Battle.RpcService;
 using JalveDex;
 using Mirror;
 using RougeSkill;
@@ -39,6 +40,7 @@ namespace Game.Tests
             partner.m_pPlayerWeapon = new PlayerWeapon(partner);
             partner.m_pWeaponManager = new WeaponManager();
             partner.m_pWeaponManager.Init(partner, partner.m_pPlayerWeapon, null);
+            partner.playerNetworkEntity.OnInitialize(partner);
             return partner;
         }
 
