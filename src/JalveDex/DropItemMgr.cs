@@ -23,7 +23,10 @@ namespace JalveDex
             m_pPartner = partner;
         }
 
-        DropItemHelper Helper => m_pPartner.m_GamePlay.m_dropItemHelper;
+        DropItemHelper m_pHelper;
+
+        /// <summary>The room's drop helper; a player outside a room rolls with its own.</summary>
+        DropItemHelper Helper => m_pPartner.m_GamePlay?.m_dropItemHelper ?? (m_pHelper ??= new DropItemHelper(m_pPartner.m_GamePlay));
 
         public List<int[]> GetItemByDropCfg(int nDropId, int nExitDropIndex, List<int> szUnLockID, DropItemHelper.Reason nReason)
         {
@@ -35,16 +38,20 @@ namespace JalveDex
             return DroppedItems(nDropId, pos, Vector3.forward, nExitDropIndex, nReason);
         }
 
-        /// <summary>Rolls the drop config and lays each item (id, count, ...) around pos.</summary>
+        /// <summary>
+        /// Rolls the drop config and lays each item around pos; each rolled entry is (drop unique id,
+        /// item id, count[, delay]).
+        /// </summary>
         public List<DropItemData> DroppedItems(int nDropId, Vector3 pos, Vector3 dir, int nExitDropIndex, DropItemHelper.Reason nReason)
         {
             var result = new List<DropItemData>();
             foreach (var item in GetItemByDropCfg(nDropId, nExitDropIndex, new List<int>(), nReason))
             {
-                var data = CreateDropItemData(item[DropItemHelper.DROP_DATA_ITEMID], item.Length > 1 ? item[1] : 1);
+                var data = CreateDropItemData(item[1], item[2]);
                 if (data == null)
                     continue;
-                data.m_nDropId = nDropId;
+                data.m_nDropId = item[0];
+                data.m_nDelayTime = item.Length > 3 ? item[3] : 0;
                 data.m_pCreatePos = pos;
                 data.m_pMovePos = pos + dir.normalized * (0.5f * result.Count);
                 AddDrop(data);

@@ -112,6 +112,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AKilledMonstersDropIsPickedUp()
+        {
+            var partner = NewPartner();
+            var drops = partner.m_dropItemMgr.DroppedItems(1, new Vector3(2, 0, 3), 0, DropItemHelper.Reason.MONSTER_DEATH);
+            // The fixed 5 money, then one roll of the list (an item, or 4 more money).
+            Assert.InRange(drops.Count, 2, 2);
+            Assert.Equal(2, new HashSet<int>(drops.ConvertAll(d => d.m_nDropId)).Count);
+            partner.playerNetworkEntity.CmdPickAllDrop();
+            Assert.Empty(partner.m_dropItemMgr.m_dropItems);
+            int money = partner.m_moneyMgr.GetGameMoney(Money);
+            Assert.True(money == 9 || (money == 5 && partner.m_dropItemMgr.m_szPickedItems[3001] == 1));
+        }
+
+        [Fact]
         public void WeaponSelectOffersTheConfiguredWeapons()
         {
             var partner = NewPartner();
