@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Mirror;
 using RougeSkill;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace JalveDex
 {
@@ -128,7 +129,7 @@ namespace JalveDex
             if (m_pPartner.m_GamePlay?.m_room == null)
                 return;
             var go = new GameObject("MapItem_" + data.m_uid);
-            go.transform.SetParent(m_pPartner.transform.parent, false);
+            SceneManager.MoveGameObjectToScene(go, m_pPartner.gameObject.scene);
             go.transform.position = data.m_pMovePos;
             go.AddComponent<NetworkIdentity>();
             var entity = go.AddComponent<MapItemNetworkEntity>();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using JalveDex;
 using Mirror;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace RougeSkill
 {
@@ -109,7 +110,7 @@ namespace RougeSkill
             if (m_pOwner.m_GamePlay?.m_room == null || m_pOwner.playerNetworkEntity == null)
                 return;
             var go = new GameObject("OpenRouge");
-            go.transform.SetParent(m_pOwner.transform.parent, false);
+            SceneManager.MoveGameObjectToScene(go, m_pOwner.gameObject.scene);
             go.AddComponent<NetworkIdentity>();
             m_pOfferEntity = go.AddComponent<OpenRougeNetworkEntity>();
             m_pOfferEntity.OnInitialize(m_nDrawId, new List<WordEntryData>(m_szOffer), m_pOwner);
