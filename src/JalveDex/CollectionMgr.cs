@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Battle.Grpc;
 
 namespace JalveDex
 {
@@ -11,11 +12,12 @@ namespace JalveDex
         readonly Partner m_pPartner;
         readonly HashSet<int> m_szCollected = new HashSet<int>();
 
-        public CollectionMgr(Partner partner, IEnumerable<int> collected)
+        /// <summary>collected: the player's collection as the battle manager sent it (id to entry).</summary>
+        public CollectionMgr(Partner partner, Dictionary<int, SSCollectionsInfo> collected)
         {
             m_pPartner = partner;
             if (collected != null)
-                m_szCollected.UnionWith(collected);
+                m_szCollected.UnionWith(collected.Keys);
         }
 
         /// <summary>True unless the id needs collecting and is not collected (bLog: report a lock).</summary>
