@@ -35,6 +35,18 @@ namespace YooAsset
             return Build(doc.RootElement, parent, text.name);
         }
 
+        /// <summary>As InstantiateSync(parent), placed at position and rotation (a drop on the ground).</summary>
+        public UnityEngine.GameObject InstantiateSync(UnityEngine.Vector3 position, UnityEngine.Quaternion rotation, UnityEngine.Transform parent = null)
+        {
+            var go = InstantiateSync(parent);
+            if (go != null)
+            {
+                go.transform.position = position;
+                go.transform.rotation = rotation;
+            }
+            return go;
+        }
+
         static readonly System.Text.Json.JsonSerializerOptions s_FieldOptions = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
 
         static UnityEngine.GameObject Build(System.Text.Json.JsonElement node, UnityEngine.Transform parent, string defaultName)
