@@ -1,7 +1,6 @@
 using Google.Protobuf.Collections;
 using UnityEngine;
 using GHGameKit;
-using Skill_ConfigModule;
 using JalveDex;
 using BehaviorDesigner.Runtime.Tasks;
 using BehaviorDesigner.Runtime;
@@ -37,7 +36,8 @@ public class AIBehaviorTreeLoadMgr
 
     public void SetMainSyn(bool value)
     {
-        if (AiTree.pMe.m_nLifeType == 1) return;//服务器不加载行为树
+        BT_Enabled = value;
+        if (!value || AiTree.pMe.m_nLifeType == 1) return;//服务器不加载行为树
 
         OnLoadTree();
     }
@@ -77,7 +77,7 @@ public class AIBehaviorTreeLoadMgr
         else
         {
             _LoadProgress = 1;
-            GamePlay.GetOwner(gameObject).m_aiManager.OnGetBehaviorTree(sTree, OnLoadTreeOk);
+            GamePlay.GetOwner(gameObject).m_aiManager.OnGetBehaviorTree(sTree, OnLoadTreeOk, OnLoadTreeErr);
         }
 
     }
@@ -106,6 +106,7 @@ public class AIBehaviorTreeLoadMgr
         {
             Debug.LogError("===OnFreeExtBt====2=== ");
             m_BT.OnDestroy();
+            Object.Destroy(m_BT);
         }
 
 

@@ -5,9 +5,7 @@ using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using TrueSync;
 using UnityEngine;
-using UnityTimer;
 using JalveDex;
-using Timer = UnityTimer.Timer;
 
 /// <summary>
 /// Equips and switches one of a partner's weapons, keeps magazine counts in step with the weapon
@@ -380,6 +378,17 @@ public class WeaponManager
         if (!m_pPartner.CanReload)
             return -11;
         return 1;
+    }
+
+    /// <summary>
+    /// One shot of the weapon in hand, from the player's fire command; the weapon system keeps the clip
+    /// and starts a reload when it runs dry.
+    /// </summary>
+    public bool Fire()
+    {
+        if (m_bUnUseWeapon || m_curUseWeapon == null)
+            return false;
+        return m_pWeaponSystem.Fire();
     }
 
     public void ReloadStop()

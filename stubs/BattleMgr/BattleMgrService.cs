@@ -1,6 +1,6 @@
 // Stands in for the battle manager: the pb.BattleMgrApi server a battle server registers with (each call it gets is
-// printed, the saves it receives are kept), and the typed commands that call the registered battle server's
-// pb.BattleApi: ping, create, info, remove.
+// printed, the saves it receives are kept and handed back with the next room created for that player), and the typed
+// commands that call the registered battle server's pb.BattleApi: ping, create, info, remove.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -109,6 +109,8 @@ namespace BattleMgrStandIn
                         else create.Players.Add(new RoomPlayer { Uid = long.Parse(words[i]) });
                     }
                     if (create.Players.Count > 0) create.Creator = create.Players[0].Uid;
+                    // The creator's last save goes back with the room, which continues the run from it.
+                    if (create.Players.Count > 0 && Saves.TryGetValue(create.Creator, out var save)) create.BattleStoreData = save.StoreData;
                     res = await m_battle.SSCreateRoomAsync(create, deadline: deadline);
                     break;
                 case "info":
