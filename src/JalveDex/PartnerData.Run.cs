@@ -6,7 +6,7 @@ namespace JalveDex
 {
     /// <summary>
     /// A partner's weapons by slot and the run's changes to them: launcher bonuses its words give,
-    /// hit skills buffs add, the shoot and destroy skills buffs swap in, and its extra skills.
+    /// hit skills buffs add, the shoot and destroy skills buffs swap in.
     /// </summary>
     public partial class PartnerData
     {
@@ -17,9 +17,6 @@ namespace JalveDex
         public Dictionary<WeaponBuffKey, int> shootExtraTimes = new Dictionary<WeaponBuffKey, int>();
         public Dictionary<WeaponBuffKey, int> shootTimes = new Dictionary<WeaponBuffKey, int>();
         public Dictionary<WeaponBuffKey, int> shootSpeed = new Dictionary<WeaponBuffKey, int>();
-
-        /// <summary>Extra skills the partner holds (weapons, words, buffs), by key.</summary>
-        public Dictionary<SkillKey, SkillFromType> m_szSkillListData = new Dictionary<SkillKey, SkillFromType>();
 
         /// <summary>Hit skills buffs added, by the weapon (unique id) they ride on.</summary>
         private readonly Dictionary<int, List<int>> m_szHitSkill = new Dictionary<int, List<int>>();
@@ -144,72 +141,6 @@ namespace JalveDex
                 if (entry.Length >= 2 && entry[0] == nWeaponId) return entry[1];
             }
             return 0;
-        }
-
-        #endregion
-
-        #region Skills
-
-        /// <summary>
-        /// Gives the partner extra skills (from a weapon, a word or a buff) through its skill
-        /// controller, each keyed by the source's unique id.
-        /// </summary>
-        public void OnAddExtraSkill(List<int> szSkillId, int nFromId, SkillFromType eFromType, object pOwner, int nParam1, int nParam2, object pExtra, int nParam3, RougeComParmData parm)
-        {
-            SkillController skillCon = pPartner?.m_pSkillCon;
-            if (skillCon == null) return;
-            int uniqueId = parm?.m_FromUiD ?? nFromId;
-            foreach (int skillId in szSkillId)
-            {
-                if (skillId <= 0) continue;
-                var key = new SkillKey(skillId, uniqueId);
-                if (m_szSkillListData.ContainsKey(key)) continue;
-                if (skillCon.AddSkill(skillId, uniqueId, eFromType) != null) m_szSkillListData[key] = eFromType;
-            }
-        }
-
-        public void OnDeleteExtraSkill(List<int> szSkillId, int nFromId, SkillFromType eFromType, int nUniqueID)
-        {
-            SkillController skillCon = pPartner?.m_pSkillCon;
-            foreach (int skillId in szSkillId)
-            {
-                var key = new SkillKey(skillId, nUniqueID);
-                if (!m_szSkillListData.Remove(key)) continue;
-                skillCon?.RemoveSkill(key);
-            }
-        }
-
-        /// <summary>The partner's skills of one kind (big, small, ...).</summary>
-        public List<CPSkillInfo> GetSkillInfoByType(SkillFromType eFromType)
-        {
-            var list = new List<CPSkillInfo>();
-            SkillController skillCon = pPartner?.m_pSkillCon;
-            if (skillCon == null) return list;
-            foreach (var pair in m_szSkillListData)
-            {
-                if (pair.Value == eFromType && skillCon.skillsDict.TryGetValue(pair.Key, out CPSkillInfo info)) list.Add(info);
-            }
-            CPSkillInfo main = skillCon.GetSkillInfo(eFromType);
-            if (main != null && !list.Contains(main)) list.Add(main);
-            return list;
-        }
-
-        /// <summary>
-        /// A reconnecting player's skills: the room's clock stood still while the player was away,
-        /// so each cool-down and charge goes to the new connection as it stands.
-        /// </summary>
-        public void RefreshSkillTime()
-        {
-            SkillController skillCon = pPartner?.m_pSkillCon;
-            SkillControllerNetworkEntity net = pPartner?.skillControllerNetwork;
-            if (skillCon == null || net == null || gamePlay == null) return;
-            float now = gamePlay.m_time * 1000f;
-            foreach (var pair in skillCon.skillsDict)
-            {
-                CPSkillInfo info = pair.Value;
-                float left = System.Math.Max(0, info.m_pCDData.m_nBeginTime - now);
-                net.TargetRefreshSkillCD(pair.Key, left, info.m_pChargData?.m_nChargCount ?? 0, info.m_pChargData?.GetFristChargTimeLong() ?? 0);
-            }
         }
 
         #endregion

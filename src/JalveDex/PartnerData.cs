@@ -8,7 +8,7 @@ namespace JalveDex
     /// The data of a player's partner: its owner and player record, its config row, weapons by
     /// slot, the launcher bonuses its words give, its skills and its revives.
     /// </summary>
-    public partial class PartnerData : TargetableObjectData
+    public partial class PartnerData : CharacterData
     {
         /// <summary>The owning player's uid.</summary>
         public long nOwnerCID;
