@@ -30,7 +30,7 @@ public static partial class Fun
     public static float GetDisSqr(float fDis) => fDis * fDis;
 
     /// <summary>The angle (0..180) between two directions on the ground plane.</summary>
-    public static float Angle2(Vector3 from, Vector3 to)
+    public static float Angle2(this Vector3 from, Vector3 to)
     {
         from.y = 0;
         to.y = 0;
@@ -38,7 +38,7 @@ public static partial class Fun
     }
 
     /// <summary>The ground (layer mask) a sphere cast down from above pos meets.</summary>
-    public static bool GetSpherecastHit(PhysicsScene scene, Vector3 pos, int layerMask, out RaycastHit hit, float fHeight)
+    public static bool GetSpherecastHit(PhysicsScene scene, Vector3 pos, int layerMask, out RaycastHit hit, float fHeight = 15f)
     {
         return scene.SphereCast(pos + Vector3.up * fHeight, 0.1f, Vector3.down, out hit, fHeight * 2, layerMask);
     }
@@ -55,7 +55,7 @@ public static partial class Fun
         return new Vector3((float)Math.Round(v.x, 2), (float)Math.Round(v.y, 2), (float)Math.Round(v.z, 2));
     }
 
-    public static Vector3 ChangeV3toFloat2TSVector(Vector3 v) => ChangeV3toFloat2Vector3(v);
+    public static Vector3 ChangeV3toFloat2TSVector(this Vector3 v) => ChangeV3toFloat2Vector3(v);
 
     /// <summary>"1,2,3" (or "1|2|3") to ints; null when empty.</summary>
     public static int[] StringToArray(string s)
@@ -115,6 +115,18 @@ public static partial class Fun
         {
             int j = UnityEngine.Random.Range(i, array.Length);
             (array[i], array[j]) = (array[j], array[i]);
+        }
+    }
+
+    /// <summary>The button behaviours by button kind (from the ButtonBehaviour table).</summary>
+    public static Dictionary<int, DRCPNButtonBehaviour> m_szBtnData = new Dictionary<int, DRCPNButtonBehaviour>();
+
+    public static void InitBtnData()
+    {
+        m_szBtnData.Clear();
+        foreach (DRCPNButtonBehaviour row in DRCPNButtonBehaviour.m_szDict.Values)
+        {
+            m_szBtnData[row.m_nButtonType] = row;
         }
     }
 }

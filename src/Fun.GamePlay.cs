@@ -5,7 +5,7 @@ using UnityEngine;
 public static partial class Fun
 {
     /// <summary>The game of the room whose scene holds the object.</summary>
-    public static GamePlay GetGamePlay(GameObject go)
+    public static GamePlay GetGamePlay(this GameObject go)
     {
         return GamePlay.GetOwner(go);
     }

@@ -692,7 +692,7 @@ public class NpcManager
         npcData.Rotation = Quaternion.Euler(0, nRot, 0);
         createData.m_nSvrValue = Value;
         npcData.SetNpcDataInfo(EntityExtension.GenerateSerialId(GameManager.Entity), nNpcID, createData);
-        EntityExtension.ShowNpc(GameManager.Entity, npcData);
+        this.m_gamePlay.m_entityManager.SpawnNpc(npcData, null);
         return npcData;
     }
     public NpcData CreateNpc_Room(int nNpcID, Vector3 pos, Vector3 pRot, int value ,object userData=null)
@@ -770,7 +770,7 @@ public class NpcManager
         createData.m_nRot = (int)bornPosData[3];
         npcData.SetNpcDataInfo(nNpcBornID, xmlNpcBornInfo.m_nNpcId, createData);
 
-        EntityExtension.ShowNpc(GameManager.Entity, npcData);
+        this.m_gamePlay.m_entityManager.SpawnNpc(npcData, null);
     }
     /// <summary>
     /// The first NPC registered for a born id is kept, and later duplicates are ignored.

@@ -363,10 +363,10 @@ public class WeaponMgr
 
     static void RemoveBuff(JalveDex.PartnerData partData,int uniqueID)
     {
-        BuffMgr.Inst.DeleteBuffByUniqueID(partData, uniqueID);
+        JalveDex.BuffMgr.Inst.DeleteBuffByUniqueID(partData, uniqueID);
     }
 
-    public static JalveDex.AttrItem[] GetWeaponAttr(int nBulletID)
+    public static int[] GetWeaponAttr(int nBulletID)
     {
         JalveDex.DRCPNItem dataBullet;
         JalveDex.DRCPNItem.m_szDict.TryGetValue(nBulletID, out dataBullet);

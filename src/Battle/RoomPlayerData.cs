@@ -8,7 +8,7 @@ using UnityEngine;
 /// One player of a battle room: what the battle manager sent at room creation and what the run
 /// adds to it (RoomPlayerMapper copies it to and from the gRPC RoomPlayer).
 /// </summary>
-public class RoomPlayerData
+public partial class RoomPlayerData
 {
     public long uid;
     public string roomId;

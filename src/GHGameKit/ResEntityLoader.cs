@@ -42,8 +42,11 @@ namespace GHGameKit
     }
 }
 
-/// <summary>The entity loader's helpers as the game calls them.</summary>
-public static class EntityExtension
+namespace JalveDex
 {
-    public static int GenerateSerialId(this GHGameKit.ResEntityLoader loader) => loader.GenerateSerialId();
+    /// <summary>The entity loader's helpers as the game calls them.</summary>
+    public static class EntityExtension
+    {
+        public static int GenerateSerialId(this GHGameKit.ResEntityLoader loader) => loader.GenerateSerialId();
+    }
 }

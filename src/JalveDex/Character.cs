@@ -23,7 +23,11 @@ namespace JalveDex
         {
             base.InitTargetable(data, gamePlay);
             if (characterNetworkEntity == null) characterNetworkEntity = GetComponent<CharacterNetworkEntity>();
-            if (characterNetworkEntity != null) data.m_nNetID = characterNetworkEntity.netId;
+            if (characterNetworkEntity != null)
+            {
+                characterNetworkEntity.OnInitTargetable(this);
+                data.m_nNetID = characterNetworkEntity.netId;
+            }
             m_pBuffController = new BuffController(data);
         }
 

@@ -11,7 +11,7 @@ namespace JalveDex
     public class DRCPNSkill : BasicCfg
     {
         public int m_nSkillID = 0;
-        public int m_nCmdType = 0;
+        public SkillCmdType m_nCmdType = SkillCmdType.None;
         public int[] m_szActionList = Array.Empty<int>();	// actions run when the skill is cast
         public int m_nCD = 0;	// cooldown in ms
         public bool m_bLock = false;	// the caster is busy until the skill ends

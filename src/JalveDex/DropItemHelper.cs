@@ -433,6 +433,8 @@ namespace JalveDex
 			MChestReward = 22,
 			SelectWeapon = 23,
 			SaveData = 24,
+			EnFightWin = 25,
+			EnFightLose = 26,
         }
 	}
 }

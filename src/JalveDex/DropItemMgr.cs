@@ -74,6 +74,13 @@ namespace JalveDex
             return data;
         }
 
+        /// <summary>A saved drop of an item row, back in the world.</summary>
+        public void RestoreDroppedItem(DRCPNItem cfg, int nItemNum, Vector3 pos, int nRot, int nShowLevel, string detail)
+        {
+            DropItemData data = cfg != null ? CreateDropItemData(cfg.m_nItemID, nItemNum) : null;
+            if (data != null) RestoreDroppedItem(data, nItemNum, pos, nRot, nShowLevel, detail);
+        }
+
         public void RestoreDroppedItem(DropItemData data, int nItemNum, Vector3 pos, int nRot, int nShowLevel, string detail)
         {
             data.m_nItemNum = nItemNum;

@@ -114,7 +114,8 @@ namespace JalveDex
             {
                 if (go.GetComponent(type) == null) go.AddComponent(type);
             }
-            if (go.TryGetComponent(out NetworkIdentity identity)) identity.assetId = assetId;
+            NetworkIdentity identity = go.GetComponent<NetworkIdentity>();
+            if (identity != null) identity.assetId = assetId;
             return go;
         }
 

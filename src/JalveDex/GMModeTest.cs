@@ -78,7 +78,7 @@ namespace JalveDex
 			}
 			// Waits until the count of ready partners equals the player count. In GMMode, by
 			// contrast, the first call is enough.
-			if(m_nUserPartnerOKNum != LockData.inst.GetGamePlayerNum()) { return; }
+			if(m_nUserPartnerOKNum != m_gamePlay.m_room.roomData.players.Count) { return; }
 
 			LockStepReady();
 		}

@@ -5,22 +5,10 @@ using DG.Tweening;
 using GHGameKit;
 using System;
 using Mirror;
-using Script.Map;
 using UnityEngine.SceneManagement;
 using System.Linq;
-using Battle.BattleEvents;
 using Battle.ConfMgr;
-using Battle.Context;
-using Battle.Const;
-using Battle.Logger;
-using Battle.Lua;
-using Battle.Mirror;
 using Battle.Server;
-using ET.Game.Scripts.Mirror;
-using Script.EntityComponents;
-using Script.GameLogic;
-using Script.Network;
-using JalveDex.Data;
 
 namespace JalveDex
 {

@@ -1,6 +1,3 @@
-using GHGame.Async;
-using GHGame.EX;
-using SimpleJSON;
 using UnityEngine;
 using JalveDex;
 

@@ -13,15 +13,20 @@ namespace JalveDex
         public MonsterData m_MonsterData;
         public GamePlay m_gamePlay;
         public bool m_bDeathDone { get; private set; }
+        public CapsuleCollider capsule;
+        public GameObject m_pModel;
+        public MonsterCtr MonserCtr = new MonsterCtr();
 
         public void InitMonster(GamePlay pGamePlay, MonsterData pData)
         {
             m_gamePlay = pGamePlay;
             m_MonsterData = pData;
-            pData.m_pTargetableObj = this;
-            m_TargetableObjectData = pData;
+            m_pModel = gameObject;
+            capsule = GetComponent<CapsuleCollider>();
+            MonserCtr.animator = GetComponentInChildren<Animator>();
             transform.position = pData.Position;
             transform.rotation = pData.Rotation;
+            InitTargetable(pData, pGamePlay);
             if (pData.MonsterAICfgData != null && pData.MonsterAICfgData.m_szPhaseEnterCond.Length > 0)
             {
                 pData.m_phaseCtrl = gameObject.AddComponent<MonsterAIPhaseCtrl>();
@@ -50,11 +55,10 @@ namespace JalveDex
             OnDestroyEntity();
         }
 
-        public void OnDestroyEntity()
+        public override void OnDestroyEntity()
         {
             m_gamePlay?.m_npcManager?.OnMonsterRemoved(this);
-            if (NetworkServer.active && GetComponent<NetworkIdentity>() != null) NetworkServer.Destroy(gameObject);
-            else Destroy(gameObject);
+            base.OnDestroyEntity();
         }
     }
 }

@@ -13,7 +13,7 @@ namespace TrueSync
     {
         public GamePlay gamePlay;
         public DRCPNMonster MonsterCfgData { get; private set; }
-        public DRCPNAI MonsterAICfgData { get; private set; }
+        public DRCPNAI MonsterAICfgData { get; set; }
         public MonsterCreateData_Base m_pCreateData;
         public SkillMonsterData m_pSkillMonsterData;
         public int m_nLevel;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Mirror;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -56,16 +57,23 @@ namespace JalveDex
         }
 
         /// <summary>
-        /// What a save keeps of the NPC's service: whether its action is open and its once-only
-        /// service is over.
+        /// What a save keeps of the NPC's services: for each service of its row, its type and (as
+        /// JSON) whether its action is open and its once-only service is over.
         /// </summary>
-        public string GetNpcServiceDataJson()
+        public List<SaveNpcSvrInfo> GetNpcServiceDataJson()
         {
-            return JsonConvert.SerializeObject(new
+            string data = JsonConvert.SerializeObject(new
             {
                 acOpen = m_pNpcNetworkEntity != null && m_pNpcNetworkEntity.m_bAcOpen,
                 over = m_pNpcCon?.m_pNpcExtraConBase.IsOver() ?? false,
             });
+            var list = new List<SaveNpcSvrInfo>();
+            foreach (int svrId in m_NpcData?.m_pCfgData?.m_szNpcSvr ?? new int[0])
+            {
+                DRCPNNpcService svr = DRCPNNpcService.GetCfgData(svrId);
+                if (svr != null) list.Add(new SaveNpcSvrInfo { svrType = svr.m_nTypeID, svrData = data });
+            }
+            return list;
         }
     }
 }

@@ -56,6 +56,7 @@ namespace TrueSync
             if (pGamePlay.m_root != null) pObj.transform.SetParent(pGamePlay.m_root, false);
             pObj.AddComponent<NetworkIdentity>();
             var pMonster = pObj.AddComponent<Monster>();
+            pObj.AddComponent<MonsterNetworkEntity>().m_pMonster = pMonster;
             pMonster.InitMonster(pGamePlay, pData);
             m_szMonsters.Add(pMonster);
             if (NetworkServer.active)

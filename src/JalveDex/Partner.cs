@@ -29,8 +29,8 @@ namespace JalveDex
         public RougeMgr m_rougeMgr => m_pData?.m_rougeMgr;
         public PartnerCtrl m_pPartnerCtrl;
         public PartnerSkillCtrl m_pPartnerSkillCtrl;
-        /// <summary>The weapon in the other hand (a second weapon manager), when the partner holds one.</summary>
-        public WeaponManager m_pSecWeapon => m_pSecWPMgr;
+        /// <summary>The weapon system of the other hand's weapon, when the partner holds one.</summary>
+        public TrueSync.PlayerWeapon m_pSecWeapon;
         public GameObject m_pModel;
         public float ModeWidth = 0.5f;
         /// <summary>The body's stance: above 0 while the partner can hold its weapons.</summary>
@@ -38,7 +38,7 @@ namespace JalveDex
         /// <summary>The skill move (dash, jump) under way, if any.</summary>
         public SkillActionPlayerMove m_pPlayerActionMove;
         /// <summary>The model's gun mount (the weapon's node).</summary>
-        public WeaponNode m_pGunGuaDian;
+        public Transform m_pGunGuaDian;
         private readonly Dictionary<SkillKey, SaveSkill> m_szSkillSave = new Dictionary<SkillKey, SaveSkill>();
         public List<ReviveData> m_szReviveBuffDatas = new List<ReviveData>();
 
@@ -118,7 +118,7 @@ namespace JalveDex
             if (m_pPlayerActionMove == move) m_pPlayerActionMove = null;
         }
 
-        public void SetGunGuaDian(WeaponNode node)
+        public void SetGunGuaDian(Transform node)
         {
             m_pGunGuaDian = node;
         }

@@ -1,7 +1,5 @@
 using GHGame;
 using UnityEngine;
-using UnityEngine.Profiling;
-using JalveDex.GameLogic;
 
 namespace JalveDex
 {

@@ -93,9 +93,9 @@ namespace JalveDex
             transform.position = pos;
         }
 
-        public virtual void OnSetRot(Vector3 euler)
+        public virtual void OnSetRot(Quaternion rot)
         {
-            transform.rotation = Quaternion.Euler(euler);
+            transform.rotation = rot;
         }
 
         public void AddOwnedObj(ObjectEntity obj)

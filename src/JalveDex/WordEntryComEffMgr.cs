@@ -92,11 +92,12 @@ namespace JalveDex
             return list;
         }
 
-        public int GetSaveRougeSelectAllSourceCount() => m_nSelectAllSourceCount;
+        /// <summary>The select-all count as the save keeps it (a list of one).</summary>
+        public List<int> GetSaveRougeSelectAllSourceCount() => new List<int> { m_nSelectAllSourceCount };
 
         public void OnSelectAllSource() => m_nSelectAllSourceCount++;
 
-        public void LoadRougeComEffIndex(List<int> comEffIndex, int selectAllSourceCount)
+        public void LoadRougeComEffIndex(List<int> comEffIndex, List<int> selectAllSourceCount)
         {
             m_szValue.Clear();
             if (comEffIndex != null)
@@ -104,7 +105,7 @@ namespace JalveDex
                 for (int i = 0; i + 1 < comEffIndex.Count; i += 2)
                     m_szValue[comEffIndex[i]] = comEffIndex[i + 1];
             }
-            m_nSelectAllSourceCount = selectAllSourceCount;
+            m_nSelectAllSourceCount = selectAllSourceCount != null && selectAllSourceCount.Count > 0 ? selectAllSourceCount[0] : 0;
         }
     }
 }

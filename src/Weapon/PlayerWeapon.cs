@@ -17,6 +17,8 @@ namespace TrueSync
         public WeaponObj currentWeapon;
         public bool reloading;
         public bool firing;
+        /// <summary>The client's shot time past the fire interval (ms), as it last reported it.</summary>
+        public int lastShootOverFlowTime;
         public TargetableObj m_pAutoLockTarget;
         public int m_nAutoLockLockPart;
 

@@ -45,4 +45,18 @@ public class WeaponLibraryMgr
     {
         return !string.IsNullOrEmpty(wid) && weaponLibraryInfoList.Exists(info => info.outWeaponLibraryWid == wid);
     }
+
+    /// <summary>
+    /// The game-over record's pending library weapons follow the partner's library (one candidate a
+    /// weapon; the battle manager's message carries no more).
+    /// </summary>
+    public static void RefreshPending(JalveDex.Partner partner, Battle.Grpc.GameOverPlayerInfo info, string sFrom)
+    {
+        info.PendingWeaponLibrary.Clear();
+        foreach (WeaponLibraryInfo lib in partner.m_pData.weaponLibraryMgr.weaponLibraryInfoList)
+        {
+            info.PendingWeaponLibrary.Add(new Battle.Grpc.SSWeaponLibraryCandidate());
+        }
+        DebugLog(sFrom, () => $"pending={info.PendingWeaponLibrary.Count}");
+    }
 }

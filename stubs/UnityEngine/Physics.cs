@@ -3,6 +3,11 @@ namespace UnityEngine
 {
     public static partial class Physics
     {
+        /// <summary>Steps the physics by step seconds: nothing here is moved by physics (no rigidbodies), so the colliders stay as they are.</summary>
+        public static void Simulate(float step)
+        {
+        }
+
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
         {
             hitInfo = default;

@@ -81,6 +81,11 @@ namespace UnityEngine
             int layerMask = Physics.DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
             => Fill(Cast((point1 + point2) * 0.5f, direction, CapsuleGrow(point1, point2, radius), maxDistance, layerMask), results);
 
+        /// <summary>A box (half extents; its rotation is not used: the cast grows the colliders' boxes) swept along direction.</summary>
+        public int BoxCast(Vector3 center, Vector3 halfExtents, Vector3 direction, RaycastHit[] results, Quaternion orientation, float maxDistance = float.PositiveInfinity,
+            int layerMask = Physics.DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+            => Fill(Cast(center, direction, halfExtents, maxDistance, layerMask), results);
+
         static float DistanceToBox(Vector3 p, Bounds b)
         {
             Vector3 lo = b.center - b.extents, hi = b.center + b.extents;

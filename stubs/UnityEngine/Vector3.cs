@@ -24,6 +24,8 @@ namespace UnityEngine
         public float sqrMagnitude => x * x + y * y + z * z;
         public Vector3 normalized => Normalize(this);
 
+        public void Normalize() => this = Normalize(this);
+
         public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
 
         static Vector3 Normalize(Vector3 value)
