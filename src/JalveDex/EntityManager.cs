@@ -12,13 +12,14 @@ namespace JalveDex
     /// <summary>
     /// Spawns a room's networked objects in its scene: the players' objects (given to their
     /// connections), NPCs and treasures. An object's parts come from its prefab, which ships as
-    /// data: Data/Prefabs/&lt;name&gt;.prefab, a line "assetId: N" (what a client builds it from)
-    /// and a line ". : Component Component ...".
+    /// data: Data/Prefabs/&lt;name&gt;.prefab, a line "assetId: N" (what a client builds it from),
+    /// a line ". : Component Component ..." and, for state the owning client writes, a line
+    /// "clientToServer: Component ..." (those components' sync direction).
     /// </summary>
     public class EntityManager
     {
         private readonly GamePlay m_gamePlay;
-        private static readonly Dictionary<string, (uint assetId, Type[] parts)> s_prefabs = new Dictionary<string, (uint, Type[])>();
+        private static readonly Dictionary<string, (uint assetId, Type[] parts, Type[] clientToServer)> s_prefabs = new Dictionary<string, (uint, Type[], Type[])>();
 
         public EntityManager(GamePlay gamePlay)
         {
@@ -40,11 +41,10 @@ namespace JalveDex
             }
 
             GameObject go = Instantiate("Player", $"Player_{uid}", room.scene);
-            go.GetComponent<PartnerNetworkEntityUp>().syncDirection = SyncDirection.ClientToServer;
             int nPos = room.playerAgents?.Count ?? 0;
             Vector3 pos = m_gamePlay.m_game != null ? m_gamePlay.m_game.GetPlayerPartnerPos(nPos, (int)uid) : Vector3.zero;
             float rot = m_gamePlay.m_game != null ? m_gamePlay.m_game.GetPlayerPartnerRot(nPos, (int)uid) : 0;
-            go.transform.SetPositionAndRotation(pos + Vector3.up * room.m_deltaY, Quaternion.Euler(0, rot, 0));
+            go.transform.SetPositionAndRotation(pos, Quaternion.Euler(0, rot, 0));
 
             Partner partner = go.GetComponent<Partner>();
             partner.InitPartner(m_gamePlay, uid, playerData);
@@ -55,26 +55,14 @@ namespace JalveDex
                 return null;
             }
             partner.m_pData.m_nNetID = go.GetComponent<NetworkIdentity>().netId;
-            if (room.m_pOwnedIdentitys.TryGetValue(uid, out HashSet<NetworkIdentity> owned))
-            {
-                owned.Add(go.GetComponent<NetworkIdentity>());
-            }
             return partner;
         }
 
-        /// <summary>
-        /// An NPC of the room (its data placed and turned in the room's band), spawned to the
-        /// room's players.
-        /// </summary>
+        /// <summary>An NPC of the room, spawned to the room's players (Npc.Spawn); its data keeps its net id.</summary>
         public Npc SpawnNpc(NpcData npcData, object userData)
         {
-            BattleRoom room = m_gamePlay.m_room;
-            GameObject go = Instantiate("Npc", $"Npc_{npcData.Id}", room.scene);
-            go.transform.SetPositionAndRotation(npcData.Position + Vector3.up * room.m_deltaY, npcData.Rotation);
-            Npc npc = go.GetComponent<Npc>();
-            go.GetComponent<NpcNetworkEntity>().OnInitialize(npc, npcData, userData);
-            if (NetworkServer.active) NetworkServer.Spawn(go);
-            npcData.m_nNetID = go.GetComponent<NetworkIdentity>().netId;
+            Npc npc = Npc.Spawn(m_gamePlay, npcData, userData);
+            npcData.m_nNetID = npc.GetComponent<NetworkIdentity>().netId;
             return npc;
         }
 
@@ -109,18 +97,22 @@ namespace JalveDex
         {
             var go = new GameObject(name);
             if (scene.IsValid()) SceneManager.MoveGameObjectToScene(go, scene);
-            var (assetId, parts) = Prefab(prefab);
+            var (assetId, parts, clientToServer) = Prefab(prefab);
             foreach (Type type in parts)
             {
                 if (go.GetComponent(type) == null) go.AddComponent(type);
+            }
+            foreach (Type type in clientToServer)
+            {
+                ((NetworkBehaviour)go.GetComponent(type)).syncDirection = SyncDirection.ClientToServer;
             }
             NetworkIdentity identity = go.GetComponent<NetworkIdentity>();
             if (identity != null) identity.assetId = assetId;
             return go;
         }
 
-        /// <summary>A prefab's asset id and component types (Data/Prefabs/&lt;prefab&gt;.prefab).</summary>
-        public static (uint assetId, Type[] parts) Prefab(string prefab)
+        /// <summary>A prefab's asset id, component types and client-to-server components (Data/Prefabs/&lt;prefab&gt;.prefab).</summary>
+        public static (uint assetId, Type[] parts, Type[] clientToServer) Prefab(string prefab)
         {
             if (s_prefabs.TryGetValue(prefab, out var found)) return found;
             string file = Path.Combine(AppContext.BaseDirectory, "Data", "Prefabs", prefab + ".prefab");
@@ -133,7 +125,10 @@ namespace JalveDex
             uint assetId = idLine != null ? uint.Parse(idLine.Substring(8).Trim()) : 0;
             Type[] parts = lines.First(l => l.StartsWith(". :")).Substring(3)
                 .Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(FindType).ToArray();
-            return s_prefabs[prefab] = (assetId, parts);
+            string c2sLine = lines.FirstOrDefault(l => l.StartsWith("clientToServer:"));
+            Type[] clientToServer = c2sLine == null ? Array.Empty<Type>() : c2sLine.Substring(15)
+                .Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(FindType).ToArray();
+            return s_prefabs[prefab] = (assetId, parts, clientToServer);
         }
 
         private static Type FindType(string name)

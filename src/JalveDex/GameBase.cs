@@ -135,7 +135,8 @@ namespace JalveDex
 
         #region Positions and monsters
 
-        public virtual Vector3 GetPlayerPartnerPos(int nPos, int nPlayerCid) => Vector3.zero;
+        /// <summary>Where a player's partner enters: the room's root (the origin of its band) unless a mode says otherwise.</summary>
+        public virtual Vector3 GetPlayerPartnerPos(int nPos, int nPlayerCid) => m_gamePlay.m_root != null ? m_gamePlay.m_root.position : Vector3.zero;
         public virtual float GetPlayerPartnerRot(int nPos, int nPlayerCid) => 0;
 
         public virtual int[] BuildSkillCallMonsterStageWaveAttr(TargetableObjectData ownerData, int monsterId, int skillId, int actionId) => null;

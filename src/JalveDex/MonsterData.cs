@@ -65,6 +65,7 @@ namespace TrueSync
             m_nCfgID = nMonsterID;
             m_nLevel = nLevel;
             m_eForce = eForce;
+            Forcetype = eForce;
             m_pCreateData = pCreateData ?? new MonsterCreateData_Base();
             Position = pPos;
             m_nRot = nRot;

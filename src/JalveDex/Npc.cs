@@ -12,7 +12,7 @@ namespace JalveDex
     public class Npc : MonoBehaviour
     {
         /// <summary>The asset id clients build an NPC's object from.</summary>
-        public const uint AssetId = 20;
+        public const uint AssetId = 3;
 
         public NpcData m_NpcData;
         public GamePlay m_GamePlay;

@@ -24,6 +24,10 @@ namespace JalveDex
         public RougeMgr m_rougeMgr;
         public PartnerRollEnergy m_pRollEnergy = new PartnerRollEnergy();
 
+        public PartnerData()
+        {
+        }
+
         public PartnerData(long uid, RoomPlayerData playerData) : base(playerData?.partnerID ?? 0)
         {
             nOwnerCID = uid;

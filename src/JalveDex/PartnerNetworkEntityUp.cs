@@ -112,6 +112,8 @@ public class PartnerNetworkEntityUp : NetworkBehaviour,INetworkClientState
 	void OnClientStateChange(NetworkClientState oldState, NetworkClientState newState)
 	{
 		isClientStateDirty = true;
+		// The client writes the state; the room acts on it on the server only.
+		if (!isServer) return;
 
 		// 根据状态执行特定操作
 		switch (m_clientState)

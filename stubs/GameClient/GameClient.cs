@@ -14,12 +14,31 @@ namespace GameClientStandIn
 {
     public class GameClient
     {
-        /// <summary>The objects a spawn message can name (its assetId) and the components they carry.</summary>
-        static readonly Dictionary<uint, string[]> s_prefabs = new Dictionary<uint, string[]>
+        /// <summary>
+        /// The objects a spawn message can name (its assetId) and the components they carry: the room
+        /// object, and the prefabs the server spawns from (Data/Prefabs, as JalveDex.EntityManager reads
+        /// them: the player object, NPCs (Npc.AssetId), chests, skill entities).
+        /// </summary>
+        static readonly Dictionary<uint, Type[]> s_prefabs = new Dictionary<uint, Type[]>
         {
-            { 1, new[] { "BattleRoomNetworkEntity" } }, // BattleRoomManager.RoomAssetId
-            { 20, new[] { "NpcNetworkEntity" } }, // JalveDex.Npc.AssetId
+            { 1, new[] { typeof(BattleRoomNetworkEntity) } }, // BattleRoomManager.RoomAssetId
         };
+
+        /// <summary>The components whose state the owning client writes, by asset id.</summary>
+        static readonly Dictionary<uint, Type[]> s_clientToServer = new Dictionary<uint, Type[]>();
+
+        static GameClient()
+        {
+            string dir = Path.Combine(AppContext.BaseDirectory, "Data", "Prefabs");
+            if (!Directory.Exists(dir)) return;
+            foreach (string file in Directory.GetFiles(dir, "*.prefab"))
+            {
+                var (assetId, parts, clientToServer) = JalveDex.EntityManager.Prefab(Path.GetFileNameWithoutExtension(file));
+                if (assetId == 0) continue;
+                s_prefabs[assetId] = parts.Where(t => t != typeof(NetworkIdentity)).ToArray();
+                s_clientToServer[assetId] = clientToServer;
+            }
+        }
 
         static readonly MethodInfo s_invoke = typeof(NetworkBehaviour).GetMethod("Invoke", BindingFlags.Instance | BindingFlags.NonPublic);
 
@@ -86,11 +105,9 @@ namespace GameClientStandIn
         {
             var go = new GameObject($"asset{assetId}");
             go.AddComponent<NetworkIdentity>().assetId = assetId;
-            foreach (string typeName in s_prefabs[assetId])
-            {
-                Type type = typeof(ServerMatchMessage).Assembly.GetType(typeName);
-                if (type != null) go.AddComponent(type);
-            }
+            foreach (Type type in s_prefabs[assetId]) go.AddComponent(type);
+            if (s_clientToServer.TryGetValue(assetId, out Type[] clientToServer))
+                foreach (Type type in clientToServer) ((NetworkBehaviour)go.GetComponent(type)).syncDirection = SyncDirection.ClientToServer;
             return go;
         }
 

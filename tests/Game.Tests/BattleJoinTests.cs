@@ -27,6 +27,11 @@ namespace Game.Tests
         {
             string[] addr = MonoSingleton<ConfigManager>.Instance.Config.battleMgrAddr.Split(':');
             BattleMgr.Start(addr[0], int.Parse(addr[1]));
+            // the game clients' port: a free one (as the command line's -port would set it)
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            MonoSingleton<ConfigManager>.Instance.Config.m_port = (ushort)((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
             m_server = new GameObject("BattleServer");
             m_server.AddComponent<BattleServer>();
             for (int i = 0; i < 400 && !BattleMgr.Registered.IsCompleted; i++)
@@ -99,7 +104,7 @@ namespace Game.Tests
             {
                 Partner partner = room.playerAgents[71];
                 Assert.Equal(71, partner.m_pData.nOwnerCID);
-                Assert.Equal(partner.netId, NetworkClient.localPlayer.netId);
+                Assert.Equal(partner.playerNetworkEntity.netId, NetworkClient.localPlayer.netId);
                 Assert.NotNull(NetworkClient.localPlayer.GetComponent<PartnerNetworkEntityUp>());
 
                 await Handshake(client, NetworkClientState.CreatePartner, () => room.gamePlay.m_players.ContainsKey(71));
@@ -128,7 +133,7 @@ namespace Game.Tests
             client.Command("disconnect");
             await Until(() => room.gamePlay.m_game.IsPause);
             Assert.True(partner != null);
-            Assert.Null(partner.netIdentity.connectionToClient);
+            Assert.Null(partner.playerNetworkEntity.connectionToClient);
             float time = room.gamePlay.m_time;
             PlayerLoop.Run(10, 0.1f);
             Assert.Equal(time, room.gamePlay.m_time);
@@ -137,8 +142,8 @@ namespace Game.Tests
             try
             {
                 Assert.False(room.gamePlay.m_game.IsPause);
-                Assert.Equal(partner.netId, NetworkClient.localPlayer.netId);
-                Assert.NotNull(partner.netIdentity.connectionToClient);
+                Assert.Equal(partner.playerNetworkEntity.netId, NetworkClient.localPlayer.netId);
+                Assert.NotNull(partner.playerNetworkEntity.connectionToClient);
                 Assert.Equal(NetworkConnectType.Reconnect, partner.playerNetworkEntity.m_connectType);
             }
             finally

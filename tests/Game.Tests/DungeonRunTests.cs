@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Battle;
 using Battle.Grpc;
+using Battle.RpcService;
 using Battle.Server;
 using JalveDex;
 using TrueSync;

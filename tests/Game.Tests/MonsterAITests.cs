@@ -22,7 +22,7 @@ namespace Game.Tests
 
         public MonsterAITests()
         {
-            Battle.ConfMgr.ConfigManager.LoadAll();
+            _ = Battle.RpcService.MonoSingleton<Battle.ConfMgr.ConfigManager>.Instance;
             m_scene = SceneManager.CreateScene("ai-test-" + System.Guid.NewGuid());
             var roomObj = new GameObject("room");
             SceneManager.MoveGameObjectToScene(roomObj, m_scene);
@@ -37,7 +37,7 @@ namespace Game.Tests
         public void Dispose()
         {
             NavMesh.RemoveAllNavMeshData();
-            SceneManager.UnloadSceneAsync(m_scene);
+            SceneManager.UnloadScene(m_scene);
         }
 
         static void Frames(int count) => PlayerLoop.Run(count, 1f / 30f);
@@ -55,7 +55,8 @@ namespace Game.Tests
 
         Monster Monster(int nMonsterId, Vector3 pos)
         {
-            var data = new TrueSync.MonsterData(nMonsterId) { Position = pos, Rotation = Quaternion.identity };
+            var data = new TrueSync.MonsterData(nMonsterId);
+            data.LoadData(nMonsterId, 1, ForceType.Force0, null, pos, 0, 0, 0, null, 0);
             var go = new GameObject("monster");
             SceneManager.MoveGameObjectToScene(go, m_scene);
             go.layer = GameLayer.Monster;

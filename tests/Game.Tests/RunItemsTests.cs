@@ -27,6 +27,7 @@ namespace Game.Tests
             var partner = go.AddComponent<Partner>();
             partner.playerNetworkEntity = go.AddComponent<PartnerNetworkEntity>();
             partner.partnerNetworkEntityUp = go.AddComponent<PartnerNetworkEntityUp>();
+            go.AddComponent<SkillControllerNetworkEntity>();
             partner.partnerNetworkEntityUp.SetPartner(partner);
             partner.m_pData = new PartnerData { pPartner = partner, m_pTargetableObj = partner };
             partner.m_pData.m_rougeMgr = new RougeMgr(partner.m_pData);
