@@ -476,6 +476,7 @@ namespace GameHotfix.Game
                 {
                     _battleExp -= def.ExpNeed;
                     _battleLevel++;
+                    DispatchEvent("battleLevelChange");
                     return true;
                 }
             }

@@ -11,6 +11,7 @@ namespace GameHotfix.Game
         private UITouchListener _listener;
         protected override void ParseComponent()
         {
+            _listener = DisplayObject.AddComponent<UITouchListener>();
         }
 
         protected override void ParseComponentExt()
@@ -23,12 +24,14 @@ namespace GameHotfix.Game
         protected override void RegisterEvent()
         {
             base.RegisterEvent();
+            _listener.OnClick = OnClick;
             BattleModel.Instance.AddEventListener("battleRoundChange",OnRoundChange);
         }
 
         protected override void UnRegisterEvent()
         {
             base.UnRegisterEvent();
+            _listener.OnClick = null;
             BattleModel.Instance.RemoveEventListener("battleRoundChange",OnRoundChange);
         }
 

@@ -25,9 +25,8 @@ namespace GameHotfix.Game
 
         public virtual void Start(BuffData data)
         {
-            // Start only runs once per instance. Later calls do not replace the data.
-            if (_isInitialed) return;
-            OnInitialize();
+            // A later Start refreshes the buff: the new data replaces the old and its timing restarts.
+            if (!_isInitialed) OnInitialize();
             _buffData = data;
             _isCheckInterval = true;
             _interval = 0;

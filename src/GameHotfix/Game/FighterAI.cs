@@ -92,21 +92,21 @@ namespace GameHotfix.Game
             //击飞核心逻辑
             float move_sum = fbData.HitBackSpeed * Time.deltaTime;
             fbData.Self.SetPos(fbData.Self.Pos + _moveDirection * move_sum);
-            // Multiplying the position by the direction sign lets one < test work for moving
+            // Multiplying both sides by the direction sign lets one < test work for moving
             // either way.
             int xDir = _moveDirection.x > 0 ? 1 : -1;
             int yDir = _moveDirection.y > 0 ? 1 : -1;
             if (fbData.HitBackX == 0)
             {
-                return fbData.Self.Pos.y * yDir < _targetY ? RunningStatus.Running : RunningStatus.Success;
+                return fbData.Self.Pos.y * yDir < _targetY * yDir ? RunningStatus.Running : RunningStatus.Success;
             }
             else if (fbData.HitBackY == 0)
             {
-                return fbData.Self.Pos.x * xDir < _targetX ? RunningStatus.Running : RunningStatus.Success;
+                return fbData.Self.Pos.x * xDir < _targetX * xDir ? RunningStatus.Running : RunningStatus.Success;
             }
             else
             {
-                return fbData.Self.Pos.y * yDir < _targetY && fbData.Self.Pos.x * xDir < _targetX ?
+                return fbData.Self.Pos.y * yDir < _targetY * yDir && fbData.Self.Pos.x * xDir < _targetX * xDir ?
                     RunningStatus.Running : RunningStatus.Success;
             }
         }

@@ -85,8 +85,8 @@ namespace GameHotfix.Game
 
         public BuffData AddBuff(BuffDef cfg)
         {
-            // A buff already present is returned as it is; its timing is not refreshed and no new
-            // instance is made.
+            // A buff already present is returned as it is (no new instance); its action's Start
+            // restarts its timing.
             if (_buffData.TryGetValue(cfg.ID, out var data)) return data;
             
             data = BuffData.ConstructBuffData(cfg);

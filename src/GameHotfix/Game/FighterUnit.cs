@@ -247,8 +247,8 @@ namespace GameHotfix.Game
         #region Buff控制
         
         /// <summary>
-        /// A buff with the same id or the same effect reuses the existing action: its old data is
-        /// removed and Start runs again with the new buff.
+        /// A buff with the same id or the same effect reuses the existing action: an old buff of
+        /// another id is removed and Start runs again with the new buff, restarting its timing.
         /// </summary>
         public void AddBuff(BuffData buff)
         {
@@ -256,8 +256,8 @@ namespace GameHotfix.Game
             BuffActionBase buffAction = GetBuffAction(buff);
             if (buffAction != null)
             {
-                //移除id相同的buff
-                FighterData.RemoveBuff(buffAction.Data.BuffId);
+                //移除效果相同的旧buff (the same id is the same data, kept)
+                if (buffAction.Data.BuffId != buff.BuffId) FighterData.RemoveBuff(buffAction.Data.BuffId);
             }
             else
             {

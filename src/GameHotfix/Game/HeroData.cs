@@ -73,8 +73,9 @@ namespace GameHotfix.Game
         {
             //血量主键上限
             var maxHpAdd = GetAttributeAddition(15) / 100.0f * _baseHpMax;
-            HpMax += (int) maxHpAdd;
-            CurHp += (int) maxHpAdd;
+            var oldHpMax = HpMax;
+            HpMax = _baseHpMax + (int) maxHpAdd;
+            CurHp += HpMax - oldHpMax;
         }
 
         public override void AddCurrentHpByRate(float rate)

@@ -33,6 +33,9 @@ namespace GameHotfix.Game
 
         public void NextRound()
         {
+            // Only a cleared wave (all spawned, then all killed: CheckGameStatus raised _showIndex)
+            // starts the next; a pick in the middle of a wave, or after the last one, starts none.
+            if (_isRoundOver || _normalCreator == null || !_normalCreator.IsRoundTimeOver || _showIndex != _currentIndex) return;
             StartRoundMonster();
         }
 

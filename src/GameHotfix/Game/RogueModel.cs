@@ -116,19 +116,22 @@ namespace GameHotfix.Game
                     if (rogue.IsUltimateSkill())
                     {
                         // When this ultimate is the hero's own ultimate, the hero's skill is
-                        // switched and the method returns early. That rogue is then not stored and
-                        // no RogueSelect event is sent.
+                        // switched instead of cast; the rogue is still stored below.
                         if (BattleManager.Instance.Hero?.FighterData?.UltimateSkillID == rogue.ID)
                         {
                             BattleManager.Instance.Hero.FighterData.ChangeSkill(rogue.ID, rogue.Level);
                             _heroSkillId = rogue.ID;
-                            return;
                         }
-                        // An ultimate replaces its base skill, so the base skill's action is
-                        // removed before the ultimate is cast.
-                        SkillActionMgr.Instance.RemoveSkillAction(rogue.GetConfig().BaseSkillID);
+                        else
+                        {
+                            // An ultimate replaces its base skill, so the base skill's action is
+                            // removed before the ultimate is cast.
+                            SkillActionMgr.Instance.RemoveSkillAction(rogue.GetConfig().BaseSkillID);
+                            SkillActionMgr.Instance.CastSkill(rogue.ID, default, null, rogue.Level);
+                        }
                     }
-                    SkillActionMgr.Instance.CastSkill(rogue.ID, default, null, rogue.Level);
+                    else
+                        SkillActionMgr.Instance.CastSkill(rogue.ID, default, null, rogue.Level);
                 }
                 else
                 {
@@ -138,6 +141,8 @@ namespace GameHotfix.Game
 
             if (rogue.ID == HP_SKILL_ID)
             {
+                SkillActionMgr.Instance.CastSkill(rogue.ID);
+                DispatchEvent("RogueSelect", rogue);
                 return;
             }
             

@@ -176,7 +176,7 @@ namespace GameHotfix.Game
             DataModelBase<BattleModel>.Instance.AddEventListener("addBossToStage", OnBattleEvent);
             DataModelBase<BattleModel>.Instance.AddEventListener("battleGoldChange", OnBattleEvent);
             DataModelBase<BattleModel>.Instance.AddEventListener("battleExpChange", OnBattleEvent);
-            DataModelBase<BattleModel>.Instance.AddEventListener("battleLevelChange", UpdateLevel);
+            DataModelBase<BattleModel>.Instance.AddEventListener("battleLevelChange", OnBattleLevelChange);
             DataModelBase<BattleModel>.Instance.AddEventListener("heroBattleDamage", UpdateHeroHp);
             DataModelBase<BattleModel>.Instance.AddEventListener("BossBattleDamage", UpdateBossHp);
             DataModelBase<BattleModel>.Instance.AddEventListener("removeMonsterUnit", OnBattleEvent);
@@ -195,7 +195,7 @@ namespace GameHotfix.Game
             DataModelBase<BattleModel>.Instance.RemoveEventListener("addBossToStage", OnBattleEvent);
             DataModelBase<BattleModel>.Instance.RemoveEventListener("battleGoldChange", OnBattleEvent);
             DataModelBase<BattleModel>.Instance.RemoveEventListener("battleExpChange", OnBattleEvent);
-            DataModelBase<BattleModel>.Instance.RemoveEventListener("battleLevelChange", UpdateLevel);
+            DataModelBase<BattleModel>.Instance.RemoveEventListener("battleLevelChange", OnBattleLevelChange);
             DataModelBase<BattleModel>.Instance.RemoveEventListener("heroBattleDamage", UpdateHeroHp);
             DataModelBase<BattleModel>.Instance.RemoveEventListener("BossBattleDamage", UpdateBossHp);
             DataModelBase<BattleModel>.Instance.RemoveEventListener("removeMonsterUnit", OnBattleEvent);
@@ -301,6 +301,13 @@ namespace GameHotfix.Game
         private void UpdateLevel(BaseEvent a = null)
         {
             _battleLevel.text = DataModelBase<BattleModel>.Instance.GetBattleLevel().ToString();
+        }
+
+        private void OnBattleLevelChange(BaseEvent a)
+        {
+            UpdateLevel();
+            // Each battle level gained opens a rogue pick; its close checks for the next level.
+            DialogManager.ShowRogueSelectDialog();
         }
         #endregion
         public override void Hide()

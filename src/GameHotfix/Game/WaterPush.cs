@@ -12,9 +12,9 @@ namespace GameHotfix.Game
         /// </summary>
         protected override void SetHitBack(FighterUnit target, SkillData skillData)
         {
-            // Degrees to radians; the sign of the sine gives the push direction.
-            float angle = Rotation.eulerAngles.y / 180 * Mathf.PI;
-            float dis = Mathf.Sin(angle) * skillData.HitBackLen;
+            // Degrees to radians; bullets turn about z, so the facing's x (-sin z) gives the push direction.
+            float angle = Rotation.eulerAngles.z / 180 * Mathf.PI;
+            float dis = -Mathf.Sin(angle) * skillData.HitBackLen;
 
             if (dis > 0)
             {

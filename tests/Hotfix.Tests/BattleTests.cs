@@ -1,0 +1,143 @@
+using System;
+using GameHotfix.Game;
+using HotfixGame;
+using UnityEngine;
+using Xunit;
+
+namespace Hotfix.Tests
+{
+    /// <summary>
+    /// Chapter 1 from Home's Battle button: two waves (three slimes and a chest slime, then the golem boss).
+    /// </summary>
+    [Collection("game")]
+    public class BattleTests
+    {
+        private readonly HotfixGameFixture _game;
+
+        public BattleTests(HotfixGameFixture game)
+        {
+            _game = game;
+        }
+
+        private static bool Shown(string view) => HotfixGameFixture.View(view)?.gameObject.activeInHierarchy == true;
+
+        private void EnterBattle()
+        {
+            int energy = ItemModel.GetItemNum(209002);
+            Assert.True(TextScreen.Click("btnBattle"));
+            _game.Frames(30);
+            Assert.True(Shown("BottomRoot/uiBattle"));
+            Assert.Equal(energy - ConstantConfig.Get(1027).Value, ItemModel.GetItemNum(209002));
+        }
+
+        /// <summary>Runs the battle until done, taking the first offer of each rogue pick on the way.</summary>
+        private void RunUntil(Func<bool> done, bool pick = true)
+        {
+            for (int i = 0; i < 200 && !done(); i++)
+            {
+                if (pick && Shown("TopRoot/uiRogueSelectDialog")) TextScreen.Click("RogueSelectItem(Clone)/click");
+                _game.Frames(10);
+            }
+            Assert.True(done());
+        }
+
+        private void BackHome(string closeButton)
+        {
+            Assert.True(TextScreen.Click(closeButton));
+            _game.Frames(60);
+            Assert.True(Shown("BottomRoot/uiMain"));
+            Assert.False(BattleManager.Instance.IsFighting);
+        }
+
+        private static Transform FirstMonster()
+        {
+            foreach (Transform unit in GameObject.Find("BattleRoot/NPCRoot").transform)
+                if (unit.name.StartsWith("monster_")) return unit;
+            return null;
+        }
+
+        private static int RogueLevels()
+        {
+            int sum = 0;
+            foreach (var rogues in RogueModel.Instance.GetRogues().Values)
+                foreach (var rogue in rogues) sum += rogue.Level;
+            return sum;
+        }
+
+        [Fact]
+        public void FirstWaveSpawnsWalksDownAndIsCleared()
+        {
+            EnterBattle();
+            Transform slime = null;
+            RunUntil(() => (slime = FirstMonster()) != null);
+            float y = slime.position.y;
+            RunUntil(() => slime == null || slime.position.y < y - 1);
+
+            RunUntil(() => MonsterCreatorMgr.Instance.GetBattleLevel() == 1);
+            Assert.Equal("2/2", HotfixGameFixture.Text("BottomRoot/uiBattle", "top/timeText"));
+            Assert.True(BattleModel.Instance.BattleKill >= 4);
+            RunUntil(() => Shown("TopRoot/uiVictoryDialog"));
+            BackHome("bg/btnClose");
+        }
+
+        [Fact]
+        public void LevelUpOpensTheRoguePickWhoseChoiceLevelsTheSkill()
+        {
+            EnterBattle();
+            int level = BattleModel.Instance.GetBattleLevel();
+            RunUntil(() => Shown("TopRoot/uiRogueSelectDialog"), pick: false);
+            Assert.False(BattleManager.Instance.IsFighting);
+            Assert.Equal(level + 1, BattleModel.Instance.GetBattleLevel());
+            int levels = RogueLevels();
+
+            Assert.True(TextScreen.Click("RogueSelectItem(Clone)/click"));
+            _game.Frames(10);
+
+            Assert.False(Shown("TopRoot/uiRogueSelectDialog"));
+            Assert.True(BattleManager.Instance.IsFighting);
+            Assert.Equal(levels + 1, RogueLevels());
+            RunUntil(() => Shown("TopRoot/uiVictoryDialog"));
+            BackHome("bg/btnClose");
+        }
+
+        [Fact]
+        public void LastWaveWinsAndVictoryGrantsTheRewards()
+        {
+            int gold = ItemModel.GetItemNum(ItemID.Gold);
+            EnterBattle();
+            RunUntil(() => Shown("TopRoot/uiVictoryDialog"));
+
+            var reward = HotfixGameFixture.Text("TopRoot/uiVictoryDialog", "bg/Scroll/Viewport/scrollContent/rewards/uiItemIcon/num");
+            Assert.Equal(gold + int.Parse(reward.TrimStart('x')), ItemModel.GetItemNum(ItemID.Gold));
+            Assert.True(MapModel.Instance.GetTopMap() >= 2);
+            _game.Frames(30);
+            Assert.Equal(gold + int.Parse(reward.TrimStart('x')), ItemModel.GetItemNum(ItemID.Gold));
+            BackHome("bg/btnClose");
+        }
+
+        [Fact]
+        public void HeroDeathOffersReviveAndOtherwiseFails()
+        {
+            int topMap = LocalDataManager.PlayerData.topMap;
+            LocalDataManager.PlayerData.topMap = Math.Max(topMap, ConstantConfig.Get(1032).Value);
+            try
+            {
+                EnterBattle();
+                RunUntil(() => BattleManager.Instance.IsFighting && BattleManager.Instance.Hero != null);
+                Input.PressKey(KeyCode.D);
+                _game.Frames(10);
+                Assert.True(Shown("TopRoot/uiRecoverDialog"));
+                Assert.False(BattleManager.Instance.IsFighting);
+
+                _game.Frames(30 * 12);
+                Assert.False(Shown("TopRoot/uiRecoverDialog"));
+                Assert.True(Shown("TopRoot/uiFailDialog"));
+                BackHome("bg/btnClose");
+            }
+            finally
+            {
+                LocalDataManager.PlayerData.topMap = topMap;
+            }
+        }
+    }
+}
