@@ -645,6 +645,7 @@ namespace GameHotfix.Game
             _allMonsters.Add(monster);
             monster.SetParent(_unitRoot, data.Pos, Vector3.zero);
             BattleModel.Instance.DispatchEvent(new BattleEvent("addMonsterToStage", data.UnitUid));
+            if (data.IsBoss) BattleModel.Instance.DispatchEvent("addBossToStage");
         }
 
         private async void AddSkillItem(int skillId, Vector3 pos)

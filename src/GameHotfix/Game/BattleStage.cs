@@ -34,6 +34,7 @@ namespace GameHotfix.Game
         {
             Framework.Singleton<BattleManager>.Instance.Dispose();
             Framework.Singleton<SoundManager>.Instance.StopAllSound();
+            Framework.Singleton<Framework.WindowManager>.Instance.CloseWindow((uint) UIWindowId.UI_BATTLE_WINDOW);
         }
     }
 }

@@ -23,8 +23,9 @@ namespace GameHotfix.Game
             _bulletCount = 0;
             // Converts seconds to ms, e.g. 0.15 becomes 150.
             var bulletInterval = (int) (_skillData.BulletInterval * 1000f);
-            // A zero delay fires the first bullet straight away.
-            _bulletIntervalKey = FrameTimerHeap.AddTimer(0, bulletInterval, OnBulletTimer);
+            // A zero delay fires the first bullet straight away. An interval of 0 would make the timer
+            // one-shot (a single bullet), so a zero interval fires one bullet a frame.
+            _bulletIntervalKey = FrameTimerHeap.AddTimer(0, System.Math.Max(bulletInterval, 1), OnBulletTimer);
             
         }
 

@@ -30,6 +30,7 @@ namespace GameHotfix.Game
         {
             Framework.Singleton<SoundManager>.Instance.StopAllSound();
             Framework.Singleton<Framework.WindowManager>.Instance.CloseWindow((uint) UIWindowId.UI_MAIN_WINDOW);
+            Framework.Singleton<Framework.WindowManager>.Instance.CloseWindow((uint) UIWindowId.UI_LEVEL_BOX);
             Singleton<LoadingManager>.Instance.HideLoading(true, 0.5f);
         }
     }

@@ -44,6 +44,7 @@ namespace GameHotfix.Game
             // Captured by the timer closure; the first tick at time zero shows 10, and the tick
             // after 0 is shown fails the game.
             var deadline = 10;
+            TimerHeap.DelTimer(timerKey);
             timerKey = TimerHeap.AddTimer(0, 1000, () =>
             {
                 if (deadline <= 0)

@@ -69,8 +69,7 @@ namespace GameHotfix.Game
         public int RoundTriggerTimes => _skillLevelDef.RoundTriggerTimes;
 
         /// <summary>
-        /// Times are copied as snapshots. RefreshLevel and LevelUp do not call this, so the cached
-        /// times keep the level they had when the object was built.
+        /// Times are copied as snapshots of the current level; RefreshLevel and LevelUp copy them again.
         /// </summary>
         public void ParseSkillTime()
         {
@@ -286,7 +285,7 @@ namespace GameHotfix.Game
                 return;
 
             _level = level;
-            ParseSkillLevelConfig();
+            if (ParseSkillLevelConfig()) ParseSkillTime();
             
         }
 
@@ -303,6 +302,7 @@ namespace GameHotfix.Game
                 _level -= 1;
                 return false;
             }
+            ParseSkillTime();
 
             return true;
         }

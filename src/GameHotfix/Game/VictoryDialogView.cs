@@ -13,6 +13,7 @@ namespace GameHotfix.Game
     public class VictoryDialogView : AlertDialogView
     {
         private readonly List<UIItemIcon> _icons = new();
+        private bool _granted;
         private Text _chapterLevel;
         private Text _monsterKill;
         private Button _btnClose;
@@ -73,8 +74,9 @@ namespace GameHotfix.Game
                 rewards = GuideModel.Instance.GetGuideItems();
             }
             
-            // Rewards are granted each time the view refreshes; refreshing twice grants twice.
-            ItemModel.Instance.Add("LevelReward", rewards, true);
+            // Rewards are granted once, on the first refresh.
+            if (!_granted) ItemModel.Instance.Add("LevelReward", rewards, true);
+            _granted = true;
             
             _chapterLevel.text = LocationManager.FormatLanguage(1013, MapModel.Instance.WinMap);
             _monsterKill.text = BattleModel.Instance.BattleKill.ToString();
