@@ -19,6 +19,8 @@ namespace GameHotfix.Game
                 _attacker?.FighterData.AddAttributeAddition(attribute.Key,  attribute.Value);
             }
             _attacker?.FighterData.OnAttributeChange();
+            // Bullets in flight take up a changed bullet speed.
+            BattleModel.Instance.DispatchEvent(new BattleEvent(BattleEvent.GLOBAL_ATTRIBUTE_CHANGE));
         }
     }
 }

@@ -73,27 +73,23 @@ namespace GameHotfix.Game
             _reportGapTime += Math.Max(0,time - _lastTime);
             _lastTime = time;
             
-            // The first hit of a batch starts the summed report; a later hit within 500 ms is
-            // added in the else branch.
+            // The first hit of a batch starts the summed report; every hit is added to it.
             if (_heroDamageReport == null)
             {
                 _heroDamageReport = new DamageReport();
-                _heroDamageReport.SetData(eventData.DamageReport.Damage, true);
+                _heroDamageReport.SetData(0, true);
             }
-            // Once more than 500 ms of gaps has piled up, the summed report is shown and the batch
-            // restarts. The hit that crosses the line is not added, so it is never displayed.
+            // Hits are summed into one number, so three 100-point hits arriving 200 ms apart
+            // show as a single 300.
+            _heroDamageReport.SetData(_heroDamageReport.Damage + eventData.DamageReport.Damage, true);
+            // Once more than 500 ms of gaps has piled up, the summed report (with the hit that
+            // crosses the line) is shown and the batch restarts.
             if (_reportGapTime > 500)
             {
                 eventData.DamageReport = _heroDamageReport;
                 OnDamage(eventData);
                 _heroDamageReport = null;
                 _reportGapTime = 0;
-            }
-            else
-            {
-                // Hits are summed into one number, so three 100-point hits arriving 200 ms apart
-                // show as a single 300.
-                _heroDamageReport.SetData(_heroDamageReport.Damage + eventData.DamageReport.Damage, true);
             }
         }
 

@@ -633,8 +633,8 @@ namespace GameHotfix.Game
         {
             var count = 0;
             var rogues = GetRogues();
-            // The count relies on Weapon..Hand being a contiguous range of enum values.
-            for (var i = RogueType.Weapon; i <= RogueType.Hand; i++)
+            // The count relies on Weapon..Active being a contiguous range of enum values.
+            for (var i = RogueType.Weapon; i <= RogueType.Active; i++)
             {
                 count += rogues.ContainsKey(i) ? rogues[i].Count : 0;
             }
