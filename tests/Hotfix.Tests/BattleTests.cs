@@ -10,13 +10,28 @@ namespace Hotfix.Tests
     /// Chapter 1 from Home's Battle button: two waves (three slimes and a chest slime, then the golem boss).
     /// </summary>
     [Collection("game")]
-    public class BattleTests
+    public class BattleTests : IDisposable
     {
         private readonly HotfixGameFixture _game;
 
         public BattleTests(HotfixGameFixture game)
         {
             _game = game;
+        }
+
+        /// <summary>Puts the player's items and chapter back as the fixture booted them, for the other tests.</summary>
+        public void Dispose()
+        {
+            foreach (var (id, count) in new[] { (ItemID.Gold, 2500), (209002, 30), (209003, 120) })
+            {
+                int now = ItemModel.GetItemNum(id);
+                if (now > count) ItemModel.Instance.Cost(id, now - count, "Test", true);
+                if (now < count) ItemModel.Instance.Add("Test", id, count - now, true);
+            }
+            LocalDataManager.PlayerData.topMap = LocalDataManager.PlayerData.curMap = 1;
+            LocalDataManager.PlayerData.Save();
+            MapModel.Instance.DispatchEvent("MapChange");
+            _game.Frames(60);
         }
 
         private static bool Shown(string view) => HotfixGameFixture.View(view)?.gameObject.activeInHierarchy == true;
@@ -46,7 +61,7 @@ namespace Hotfix.Tests
             Assert.True(TextScreen.Click(closeButton));
             _game.Frames(60);
             Assert.True(Shown("BottomRoot/uiMain"));
-            Assert.False(BattleManager.Instance.IsFighting);
+            Assert.False(Shown("BottomRoot/uiBattle"));
         }
 
         private static Transform FirstMonster()
@@ -62,6 +77,53 @@ namespace Hotfix.Tests
             foreach (var rogues in RogueModel.Instance.GetRogues().Values)
                 foreach (var rogue in rogues) sum += rogue.Level;
             return sum;
+        }
+
+        private void ReturnHome()
+        {
+            Assert.True(TextScreen.Click("top/btnSetting"));
+            _game.Frames(10);
+            Assert.True(TextScreen.Click("bg/btnReturn"));
+            _game.Frames(10);
+            BackHome("uiReturnDialog/btnReturn");
+        }
+
+        [Fact]
+        public void PauseFreezesTheFieldAndContinueResumesIt()
+        {
+            EnterBattle();
+            Transform slime = null;
+            RunUntil(() => (slime = FirstMonster()) != null);
+            Assert.True(TextScreen.Click("top/btnSetting"));
+            _game.Frames(5);
+            float y = slime.position.y;
+            _game.Frames(30);
+            Assert.False(BattleManager.Instance.IsFighting);
+            Assert.Equal(y, slime.position.y);
+
+            Assert.True(TextScreen.Click("bg/btnContinue"));
+            _game.Frames(30);
+            Assert.True(BattleManager.Instance.IsFighting);
+            Assert.True(slime.position.y < y);
+            ReturnHome();
+        }
+
+        [Fact]
+        public void KnockBackStopsAtItsTargetEitherWay()
+        {
+            EnterBattle();
+            Monster slime = null;
+            RunUntil(() => (slime = BattleManager.Instance.FindNearestMonster(Vector3.zero, 100)) != null);
+            _game.Frames(5);
+            foreach (float push in new[] { -1.5f, 1.5f })
+            {
+                float x = slime.Pos.x;
+                slime.BehaviorData.SetHitBack(true, push, 0, 20);
+                _game.Frames(10);
+                Assert.False(slime.BehaviorData.IsHitBack);
+                Assert.InRange(Mathf.Abs(slime.Pos.x - (x + push)), 0f, 0.7f);
+            }
+            ReturnHome();
         }
 
         [Fact]

@@ -306,8 +306,14 @@ namespace GameHotfix.Game
         private void OnBattleLevelChange(BaseEvent a)
         {
             UpdateLevel();
-            // Each battle level gained opens a rogue pick; its close checks for the next level.
-            DialogManager.ShowRogueSelectDialog();
+            // Each battle level gained opens a rogue pick; its close checks for the next level
+            // (then the battle is paused). A level gained in the fight waits a frame, so the kill
+            // that wins or ends the battle opens none.
+            if (!BattleManager.Instance.IsFighting) DialogManager.ShowRogueSelectDialog();
+            else TimerHeap.AddTimer(0, 0, () =>
+            {
+                if (BattleManager.Instance.IsFighting) DialogManager.ShowRogueSelectDialog();
+            });
         }
         #endregion
         public override void Hide()
