@@ -21,6 +21,7 @@ namespace GameHotfix.Game
         private int _showIndex;
 
         private bool _isRoundOver;
+        private bool _isNextRoundWaiting;
         
         public void Init()
         {
@@ -34,9 +35,11 @@ namespace GameHotfix.Game
         public void NextRound()
         {
             // Only a cleared wave (all spawned, then all killed: CheckGameStatus raised _showIndex)
-            // starts the next; a pick in the middle of a wave, or after the last one, starts none.
-            if (_isRoundOver || _normalCreator == null || !_normalCreator.IsRoundTimeOver || _showIndex != _currentIndex) return;
-            StartRoundMonster();
+            // starts the next; a pick in the middle of a wave waits for the clear, one after the
+            // last wave starts none.
+            if (_isRoundOver || _normalCreator == null) return;
+            _isNextRoundWaiting = !_normalCreator.IsRoundTimeOver || _showIndex != _currentIndex;
+            if (!_isNextRoundWaiting) StartRoundMonster();
         }
 
         public string GetRoundShow()
@@ -84,6 +87,7 @@ namespace GameHotfix.Game
             _showIndex++;
             DataModelBase<MapModel>.Instance.ChangeTopLevel(_showIndex);
             DataModelBase<BattleModel>.Instance.DispatchEvent("battleRoundChange");
+            if (_isNextRoundWaiting) NextRound();
         }
         
         public int GetCurrentRound()
@@ -98,6 +102,7 @@ namespace GameHotfix.Game
         {
             _currentIndex = 0;
             _showIndex = 0;
+            _isNextRoundWaiting = false;
             DataModelBase<BattleModel>.Instance.DispatchEvent("battleRoundChange");
             StartRoundMonster();
 
