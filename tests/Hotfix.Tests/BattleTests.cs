@@ -127,6 +127,45 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void TheHpPickHealsAndClosesTheRoguePick()
+        {
+            EnterBattle();
+            RunUntil(() => BattleManager.Instance.IsFighting && BattleManager.Instance.Hero != null);
+            var hero = BattleModel.Instance.GetHeroData();
+            hero.DecCurHp(hero.HpMax / 2);
+            int hp = hero.CurHp;
+            DialogManager.ShowRogueSelectDialog();
+            _game.Frames(5);
+            Assert.True(Shown("TopRoot/uiRogueSelectDialog"));
+
+            RogueModel.Instance.AddRouge(new Rogue(RogueModel.HP_SKILL_ID));
+            _game.Frames(10);
+
+            Assert.False(Shown("TopRoot/uiRogueSelectDialog"));
+            Assert.True(BattleManager.Instance.IsFighting);
+            Assert.True(hero.CurHp > hp);
+            ReturnHome();
+        }
+
+        [Fact]
+        public void AReappliedBuffRunsItsFullTimeAgain()
+        {
+            EnterBattle();
+            Monster slime = null;
+            RunUntil(() => (slime = BattleManager.Instance.FindNearestMonster(Vector3.zero, 100)) != null);
+            long hero = BattleModel.Instance.GetHeroData().UnitUid, target = slime.FighterData.UnitUid;
+            BattleModel.Instance.AddBuff(new System.Collections.Generic.List<int> { 1001 }, hero, target);
+            _game.Frames(60);
+            BattleModel.Instance.AddBuff(new System.Collections.Generic.List<int> { 1001 }, hero, target);
+            _game.Frames(45);
+            int hp = slime.FighterData.CurHp;
+            _game.Frames(30);
+
+            Assert.True(slime.FighterData.CurHp < hp);
+            ReturnHome();
+        }
+
+        [Fact]
         public void FirstWaveSpawnsWalksDownAndIsCleared()
         {
             EnterBattle();
