@@ -27,6 +27,37 @@ namespace Hotfix.Tests
 
         public static Transform View(string layerAndName) => GameObject.Find("UIRoot/UICanvas/" + layerAndName)?.transform;
 
+        /// <summary>Claims the reward dialogs a test opened, as a player would, once their icons are shown.</summary>
+        public void ClaimRewards()
+        {
+            for (int i = 0; i < 100 && GameHotfix.Framework.AlertDialogView.OpenCount > 0; i++)
+            {
+                Frames(15);
+                TextScreen.Click("btnClaim");
+            }
+            Assert.Equal(0, GameHotfix.Framework.AlertDialogView.OpenCount);
+        }
+
+        /// <summary>Puts gold and diamonds back to what they were, for the tests that read the top bar.</summary>
+        public sealed class Purse : System.IDisposable
+        {
+            private readonly int _gold = GameHotfix.Game.ItemModel.GetItemNum(209001);
+            private readonly int _diamonds = GameHotfix.Game.ItemModel.GetItemNum(209003);
+
+            public void Dispose()
+            {
+                Set(209001, _gold);
+                Set(209003, _diamonds);
+            }
+
+            private static void Set(int id, int count)
+            {
+                int now = GameHotfix.Game.ItemModel.GetItemNum(id);
+                if (now > count) GameHotfix.Game.ItemModel.Instance.Cost(id, now - count, "Test");
+                else GameHotfix.Game.ItemModel.Instance.Add("Test", id, count - now);
+            }
+        }
+
         public static string Text(string layerAndName, string path) =>
             View(layerAndName)?.Find(path)?.GetComponent<UnityEngine.UI.Text>()?.text;
     }

@@ -86,7 +86,7 @@ namespace GameHotfix.Game
 
         private void ChangeGoldReward()
         {
-            // Goods other than 7, 8 and 9 fall through with num 0 and get a reward of 0.
+            // Only goods 7, 8 and 9 scale with the map; any other gold good keeps its configured reward.
             var num = 0;
             var goldBase = ConstantConfig.Get(1007).Value;
             var map = MapModel.Instance.GetTopMap();
@@ -104,6 +104,8 @@ namespace GameHotfix.Game
                 case 9:
                     num = (goldBase + goldBase / 10 * (map - 1)) * 24;
                     break;
+                default:
+                    return;
             }
 
             // Stored in the "209001|count" reward format.

@@ -1,0 +1,117 @@
+using System.Linq;
+using GameHotfix.Game;
+using HotfixGame;
+using Talsalix.SDK.Ads.Common;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace Hotfix.Tests
+{
+    [Collection("game")]
+    public class ShopTests : System.IDisposable
+    {
+        private readonly HotfixGameFixture _game;
+        private readonly HotfixGameFixture.Purse _purse = new HotfixGameFixture.Purse();
+
+        public ShopTests(HotfixGameFixture game)
+        {
+            _game = game;
+            Assert.True(TextScreen.Click("shop"));
+            _game.Frames(10);
+        }
+
+        public void Dispose()
+        {
+            _game.ClaimRewards();
+            _purse.Dispose();
+            TextScreen.Click("home");
+            _game.Frames(5);
+        }
+
+        private static int Owned(int tid) => LocalDataManager.EquipPackData.equips.Count(e => e.tid == tid);
+
+        [Fact]
+        public void DailyHeroBoughtWithGoldOrDiamondsIsAddedAndPaid()
+        {
+            ItemModel.Instance.Add("Test", ItemID.Gold, 1000);
+            ItemModel.Instance.Add("Test", 209003, 80);
+            int gold = ItemModel.GetItemNum(ItemID.Gold), diamonds = ItemModel.GetItemNum(209003);
+            int necklaces = Owned(101051), gloves = Owned(101351);
+
+            Assert.True(TextScreen.Click("ShopDailyItem/buyBtn"));
+            Assert.Equal(gold - 1000, ItemModel.GetItemNum(ItemID.Gold));
+            Assert.Equal(necklaces + 1, Owned(101051));
+
+            Assert.True(TextScreen.Click("ShopDailyItem(Clone)/buyBtn"));
+            Assert.Equal(diamonds - 80, ItemModel.GetItemNum(209003));
+            Assert.Equal(gloves + 1, Owned(101351));
+        }
+
+        [Fact]
+        public void LootBoxPityCounterIsSavedAndItsLastDrawIsRare()
+        {
+            LocalDataManager.ShopBuyData.lowDrawTimes = 0;
+            ItemModel.Instance.Add("Test", 209003, 9);
+            for (int i = 0; i < 9; i++)
+                Assert.True(TextScreen.Click("ShopRaffleGold/buyBtn"));
+
+            var restarted = LocalDataManager.Deserialize<ShopBuyData>(LocalDataType.ShopBuyData);
+            Assert.True(restarted.lowDrawTimes > 0);
+            LocalDataManager.ShopBuyData.lowDrawTimes = ConstantConfig.Get(1005).Value - 1;
+            Assert.Equal("101052|1", ShopModel.GetRaffleRewards(ShopRaffleType.Low));
+            Assert.Equal(0, LocalDataManager.Deserialize<ShopBuyData>(LocalDataType.ShopBuyData).lowDrawTimes);
+        }
+
+        [Fact]
+        public void LootBoxDrawsByTheWeights()
+        {
+            var counts = ShopRaffleConfig.GetDefDic().Values.Where(r => r.Type == 1).ToDictionary(r => r.Rewards, r => 0);
+            for (int i = 0; i < 2000; i++)
+            {
+                LocalDataManager.ShopBuyData.lowDrawTimes = 0;
+                counts[ShopModel.GetRaffleRewards(ShopRaffleType.Low)]++;
+            }
+
+            foreach (var row in ShopRaffleConfig.GetDefDic().Values.Where(r => r.Type == 1))
+                Assert.InRange(counts[row.Rewards] / 2000f, row.Weight / 100f - 0.05f, row.Weight / 100f + 0.05f);
+        }
+
+        [Fact]
+        public void IapPackIsGrantedOnlyWhenTheStorePays()
+        {
+            int diamonds = ItemModel.GetItemNum(209003);
+            Assert.True(TextScreen.Click("ShopDiamondItem/buyBtn"));
+            Assert.Equal(diamonds, ItemModel.GetItemNum(209003));
+
+            Store.ApprovePurchases = true;
+            try
+            {
+                Assert.True(TextScreen.Click("ShopDiamondItem/buyBtn"));
+            }
+            finally
+            {
+                Store.ApprovePurchases = false;
+            }
+            // the first pack of a kind is doubled
+            Assert.Equal(diamonds + 200, ItemModel.GetItemNum(209003));
+            Assert.Contains("com.hero.diamond100", LocalDataManager.ShopBuyData.buyDiamonds);
+        }
+
+        [Fact]
+        public void RewardedAdGrantsNothingWhenNoneIsShown()
+        {
+            int blueprints = WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Arms);
+            Assert.False(AdvertisingProxy.IsReadyRewardAd());
+            Assert.True(TextScreen.Click("ShopAdsItem/buyBtn"));
+            Assert.Equal(blueprints, WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Arms));
+            Assert.Equal(0, ShopModel.Instance.GetShopAdsTime(30));
+        }
+
+        [Fact]
+        public void GoldPackNotScaledByMapKeepsItsReward()
+        {
+            Assert.Equal("209001|10000", ShopGoodsConfig.Get(10).Rewards);
+            Assert.NotEqual("209001|0", ShopGoodsConfig.Get(7).Rewards);
+        }
+    }
+}
