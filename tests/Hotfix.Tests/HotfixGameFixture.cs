@@ -25,6 +25,16 @@ namespace Hotfix.Tests
 
         public void Frames(int n) => PlayerLoop.Run(n, 1f / 30f);
 
+        /// <summary>
+        /// Clicks as the example does, on the game's own thread: without xunit's synchronization context, the game's
+        /// awaits resume in the player loop rather than on the thread pool.
+        /// </summary>
+        public bool Click(string name)
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            return TextScreen.Click(name);
+        }
+
         public static Transform View(string layerAndName) => GameObject.Find("UIRoot/UICanvas/" + layerAndName)?.transform;
 
         /// <summary>Claims the reward dialogs a test opened, as a player would, once their icons are shown.</summary>
@@ -33,7 +43,7 @@ namespace Hotfix.Tests
             for (int i = 0; i < 100 && GameHotfix.Framework.AlertDialogView.OpenCount > 0; i++)
             {
                 Frames(15);
-                TextScreen.Click("btnClaim");
+                Click("btnClaim");
             }
             Assert.Equal(0, GameHotfix.Framework.AlertDialogView.OpenCount);
         }

@@ -16,7 +16,7 @@ namespace Hotfix.Tests
         public ShopTests(HotfixGameFixture game)
         {
             _game = game;
-            Assert.True(TextScreen.Click("shop"));
+            Assert.True(_game.Click("shop"));
             _game.Frames(10);
         }
 
@@ -24,7 +24,7 @@ namespace Hotfix.Tests
         {
             _game.ClaimRewards();
             _purse.Dispose();
-            TextScreen.Click("home");
+            _game.Click("home");
             _game.Frames(5);
         }
 
@@ -38,11 +38,11 @@ namespace Hotfix.Tests
             int gold = ItemModel.GetItemNum(ItemID.Gold), diamonds = ItemModel.GetItemNum(209003);
             int necklaces = Owned(101051), gloves = Owned(101351);
 
-            Assert.True(TextScreen.Click("ShopDailyItem/buyBtn"));
+            Assert.True(_game.Click("ShopDailyItem/buyBtn"));
             Assert.Equal(gold - 1000, ItemModel.GetItemNum(ItemID.Gold));
             Assert.Equal(necklaces + 1, Owned(101051));
 
-            Assert.True(TextScreen.Click("ShopDailyItem(Clone)/buyBtn"));
+            Assert.True(_game.Click("ShopDailyItem(Clone)/buyBtn"));
             Assert.Equal(diamonds - 80, ItemModel.GetItemNum(209003));
             Assert.Equal(gloves + 1, Owned(101351));
         }
@@ -53,7 +53,7 @@ namespace Hotfix.Tests
             LocalDataManager.ShopBuyData.lowDrawTimes = 0;
             ItemModel.Instance.Add("Test", 209003, 9);
             for (int i = 0; i < 9; i++)
-                Assert.True(TextScreen.Click("ShopRaffleGold/buyBtn"));
+                Assert.True(_game.Click("ShopRaffleGold/buyBtn"));
 
             var restarted = LocalDataManager.Deserialize<ShopBuyData>(LocalDataType.ShopBuyData);
             Assert.True(restarted.lowDrawTimes > 0);
@@ -80,13 +80,13 @@ namespace Hotfix.Tests
         public void IapPackIsGrantedOnlyWhenTheStorePays()
         {
             int diamonds = ItemModel.GetItemNum(209003);
-            Assert.True(TextScreen.Click("ShopDiamondItem/buyBtn"));
+            Assert.True(_game.Click("ShopDiamondItem/buyBtn"));
             Assert.Equal(diamonds, ItemModel.GetItemNum(209003));
 
             Store.ApprovePurchases = true;
             try
             {
-                Assert.True(TextScreen.Click("ShopDiamondItem/buyBtn"));
+                Assert.True(_game.Click("ShopDiamondItem/buyBtn"));
             }
             finally
             {
@@ -102,7 +102,7 @@ namespace Hotfix.Tests
         {
             int blueprints = WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Arms);
             Assert.False(AdvertisingProxy.IsReadyRewardAd());
-            Assert.True(TextScreen.Click("ShopAdsItem/buyBtn"));
+            Assert.True(_game.Click("ShopAdsItem/buyBtn"));
             Assert.Equal(blueprints, WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Arms));
             Assert.Equal(0, ShopModel.Instance.GetShopAdsTime(30));
         }

@@ -167,7 +167,8 @@ namespace GameHotfix.Game
 
         /// <summary>
         /// Learned skills show upgrade and equip; unlearned ones show learn. A cost is shown in red
-        /// when the player holds less than it.
+        /// when the player holds less than it. Cost texts are found on hidden buttons too: right after learning,
+        /// the upgrade button is still hidden while its costs are written.
         /// </summary>
         private void SetBtn()
         {
@@ -178,17 +179,17 @@ namespace GameHotfix.Game
             {
                 _upgredeCost.Find("srollCost").gameObject.SetActive(needs[0] > 0);
                 _upgredeCost.Find("coinCost").gameObject.SetActive(needs[1] > 0);
-                _upgredeCost.Find("srollCost").GetComponentInChildren<Text>().text = needs[0].ToString()??"";
-                _upgredeCost.Find("coinCost").GetComponentInChildren<Text>().text = needs[1].ToString()??"";
+                _upgredeCost.Find("srollCost").GetComponentInChildren<Text>(true).text = needs[0].ToString()??"";
+                _upgredeCost.Find("coinCost").GetComponentInChildren<Text>(true).text = needs[1].ToString()??"";
                 var color = needs[0] > ItemModel.GetItemNum((int)ItemID.TalentSkill)
                     ? UnityEngine.Color.red
                     : UnityEngine.Color.white;
-                _upgredeCost.Find("srollCost").GetComponentInChildren<Text>().color = color;
+                _upgredeCost.Find("srollCost").GetComponentInChildren<Text>(true).color = color;
 
                 color = needs[1] > ItemModel.GetItemNum((int)ItemID.Gold)
                     ? UnityEngine.Color.red
                     : UnityEngine.Color.white;
-                _upgredeCost.Find("coinCost").GetComponentInChildren<Text>().color = color;
+                _upgredeCost.Find("coinCost").GetComponentInChildren<Text>(true).color = color;
 
                 // Zero costs mean max level, so the level-limit label replaces the cost display.
                 if (needs[0] == 0 && needs[1] == 0)
@@ -209,17 +210,17 @@ namespace GameHotfix.Game
             {
                 _learnCost.Find("srollCost").gameObject.SetActive(needs[0] > 0);
                 _learnCost.Find("coinCost").gameObject.SetActive(needs[1] > 0);
-                _learnCost.Find("srollCost").GetComponentInChildren<Text>().text = needs[0].ToString() ?? "";
-                _learnCost.Find("coinCost").GetComponentInChildren<Text>().text = needs[1].ToString() ?? "";
+                _learnCost.Find("srollCost").GetComponentInChildren<Text>(true).text = needs[0].ToString() ?? "";
+                _learnCost.Find("coinCost").GetComponentInChildren<Text>(true).text = needs[1].ToString() ?? "";
                 var color = needs[0] > ItemModel.GetItemNum((int)ItemID.TalentSkill)
                     ? UnityEngine.Color.red
                     : UnityEngine.Color.white;
-                _learnCost.Find("srollCost").GetComponentInChildren<Text>().color = color;
+                _learnCost.Find("srollCost").GetComponentInChildren<Text>(true).color = color;
 
                 color = needs[1] > ItemModel.GetItemNum((int)ItemID.Gold)
                     ? UnityEngine.Color.red
                     : UnityEngine.Color.white;
-                _learnCost.Find("coinCost").GetComponentInChildren<Text>().color = color;
+                _learnCost.Find("coinCost").GetComponentInChildren<Text>(true).color = color;
             }
             _btnEquip.gameObject.SetActive(isUnLock);
             _btnEcp.gameObject.SetActive(false);
