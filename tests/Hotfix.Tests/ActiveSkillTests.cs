@@ -34,7 +34,7 @@ namespace Hotfix.Tests
             Assert.True(_game.Click("curActiveSkills/soil"));
             var items = TextScreen.FindButtons("Items/uiActiveSkillItem/btn");
             Assert.Equal(4, items.Count);
-            items[items.Count - 2].onClick.Invoke();
+            items[items.Count - 2].onClick.Invoke(); // one a type, in the table's order: fire, soil, water, wood
             _game.Frames(10);
 
             Assert.True(_game.Click("btnLearn"));
