@@ -41,14 +41,14 @@ namespace Hotfix.Tests
 
             LocalDataManager.UserData.lastIdleClaimTime = DateUtils.GetSeconds() - 4 * 3600;
             int gold = ItemModel.GetItemNum(ItemID.Gold), scrolls = ItemModel.GetItemNum(300001);
-            int equips = LocalDataManager.EquipPackData.Count();
+            int chestDraws = LocalDataManager.EquipPackData.Count() + WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Arms);
             Assert.True(_game.Click("top/btnIdle"));
             _game.Frames(5);
             Assert.True(_game.Click("bg/btnClaim"));
 
             Assert.Equal(gold + 4 * PlayerModel.GetIdleGoldPerHour(), ItemModel.GetItemNum(ItemID.Gold));
             Assert.Equal(scrolls + 4, ItemModel.GetItemNum(300001));
-            Assert.True(LocalDataManager.EquipPackData.Count() + LocalDataManager.EquipPackData.GetBlueNum(Equipment.SlotType.Arms) > equips);
+            Assert.True(LocalDataManager.EquipPackData.Count() + WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Arms) > chestDraws);
             Assert.InRange(DateUtils.GetSeconds() - LocalDataManager.UserData.lastIdleClaimTime, 0, 5);
             Assert.Empty(PlayerModel.GetIdleRewards());
         }

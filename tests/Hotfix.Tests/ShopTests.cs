@@ -50,13 +50,16 @@ namespace Hotfix.Tests
         [Fact]
         public void LootBoxPityCounterIsSavedAndItsLastDrawIsRare()
         {
-            LocalDataManager.ShopBuyData.lowDrawTimes = 0;
-            ItemModel.Instance.Add("Test", 209003, 9);
-            for (int i = 0; i < 9; i++)
-                Assert.True(_game.Click("ShopRaffleGold/buyBtn"));
+            LocalDataManager.ShopBuyData.lowDrawTimes = 4;
+            LocalDataManager.ShopBuyData.Save();
+            ItemModel.Instance.Add("Test", 209003, ConstantConfig.Get(1001).Value);
+            Assert.True(_game.Click("ShopRaffleGold/buyBtn"));
 
-            var restarted = LocalDataManager.Deserialize<ShopBuyData>(LocalDataType.ShopBuyData);
-            Assert.True(restarted.lowDrawTimes > 0);
+            // 5 after a common draw, 0 after a rare one: either way what a restart reads back
+            int drawn = LocalDataManager.ShopBuyData.lowDrawTimes;
+            Assert.Contains(drawn, new[] { 0, 5 });
+            Assert.Equal(drawn, LocalDataManager.Deserialize<ShopBuyData>(LocalDataType.ShopBuyData).lowDrawTimes);
+
             LocalDataManager.ShopBuyData.lowDrawTimes = ConstantConfig.Get(1005).Value - 1;
             Assert.Equal("101052|1", ShopModel.GetRaffleRewards(ShopRaffleType.Low));
             Assert.Equal(0, LocalDataManager.Deserialize<ShopBuyData>(LocalDataType.ShopBuyData).lowDrawTimes);
