@@ -1,17 +1,24 @@
 using GameHotfix;
 using GameHotfix.Game;
+using HotfixGame;
 using Xunit;
 
 namespace Hotfix.Tests
 {
     [Collection("game")]
-    public class GuideTests
+    public class GuideTests : System.IDisposable
     {
         private readonly HotfixGameFixture _game;
 
         public GuideTests(HotfixGameFixture game)
         {
             _game = game;
+        }
+
+        public void Dispose()
+        {
+            _game.Click("home");
+            _game.Frames(5);
         }
 
         [Fact]
@@ -33,6 +40,24 @@ namespace Hotfix.Tests
             _game.Frames(65);
             Assert.Contains(102, guides);
             Assert.False(HotfixGameFixture.View("GuideRoot/uiGuide")?.gameObject.activeInHierarchy ?? false);
+        }
+
+        [Fact]
+        public void TapOnTheOverlayPassesToTheTopmostButtonThereAndEndsAnUnforcedGuide()
+        {
+            LocalDataManager.GuideData.guides.Remove(120);
+            GuideModel.Instance.CheckGuide(GuideId.TalentView);
+            _game.Frames(5);
+            var overlay = HotfixGameFixture.View("GuideRoot/uiGuide");
+            Assert.True(overlay.gameObject.activeInHierarchy);
+
+            System.Threading.Thread.Sleep(600); // the overlay ignores taps in its first half second
+            // the text prefabs have no layout, so the topmost button under any point is the overlay's own mask
+            _game.Tap(overlay.gameObject, TextScreen.FindButtons("menu/talent")[0].transform.position);
+            _game.Frames(5);
+
+            Assert.Contains(120, LocalDataManager.GuideData.guides);
+            Assert.False(overlay.gameObject.activeInHierarchy);
         }
     }
 }

@@ -37,6 +37,14 @@ namespace Hotfix.Tests
 
         public static Transform View(string layerAndName) => GameObject.Find("UIRoot/UICanvas/" + layerAndName)?.transform;
 
+        /// <summary>A tap on <paramref name="on"/> at the screen point <paramref name="at"/>, on the game's own thread.</summary>
+        public void Tap(GameObject on, Vector3 at)
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = at };
+            UnityEngine.EventSystems.ExecuteEvents.Execute(on, data, UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+        }
+
         /// <summary>Claims the reward dialogs a test opened, as a player would, once their icons are shown.</summary>
         public void ClaimRewards()
         {
