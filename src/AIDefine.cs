@@ -44,6 +44,7 @@ public enum ActionParamFromType
     FightEvent = 2,
     AITransfer = 3,
     SkillInitBeiDong = 4,
+    Action = 5,
 }
 
 public enum ActionScopeType
@@ -131,6 +132,11 @@ public enum HatredType
     Skill = 3,
     SkillToTarget = 4,
     Hurt = 5,
+    /// <summary>
+    /// Hurt by the unit: the configured Hurt threat.
+    /// </summary>
+    HurtByTarget = Hurt,
+    HurtToTarget = 6,
 }
 
 public enum MoveAinmatorInputType

@@ -378,17 +378,16 @@ public class WeaponMgr
         // null if either lookup fails.
         JalveDex.DRCPNWeapon.m_szDict.TryGetValue(dataBullet.m_szAbility[0], out dataWeaponXml);
 
-        return dataWeaponXml?.m_szWeaponAttr;
+        return dataWeaponXml == null ? null : Fun.ConvertAttrList(dataWeaponXml.m_szWeaponAttr).ToArray();
     }
     public static bool HadEquipBullet(int nWeaponID, JalveDex.PartnerData partData)
     {
         if (partData.weaponDic == null) return false;
-        // Walks slot keys 0 to Count-1, which assumes the keys are contiguous from zero.
-        for (int i = 0; i < partData.weaponDic.Count; i++)
+        foreach (var weapon in partData.weaponDic.Values)
         {
-            if (partData.weaponDic[i] == null)
+            if (weapon == null)
                 continue;
-            if (partData.weaponDic[i].weaponXml.m_nWeaponId == nWeaponID)
+            if (weapon.weaponXml.m_nWeaponId == nWeaponID)
                 return true;
         }
         return false;

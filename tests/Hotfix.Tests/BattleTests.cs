@@ -39,7 +39,7 @@ namespace Hotfix.Tests
         private void EnterBattle()
         {
             int energy = ItemModel.GetItemNum(209002);
-            Assert.True(TextScreen.Click("btnBattle"));
+            Assert.True(_game.Click("btnBattle"));
             _game.Frames(30);
             Assert.True(Shown("BottomRoot/uiBattle"));
             Assert.Equal(energy - ConstantConfig.Get(1027).Value, ItemModel.GetItemNum(209002));
@@ -50,7 +50,7 @@ namespace Hotfix.Tests
         {
             for (int i = 0; i < 200 && !done(); i++)
             {
-                if (pick && Shown("TopRoot/uiRogueSelectDialog")) TextScreen.Click("RogueSelectItem(Clone)/click");
+                if (pick && Shown("TopRoot/uiRogueSelectDialog")) _game.Click("RogueSelectItem(Clone)/click");
                 _game.Frames(10);
             }
             Assert.True(done());
@@ -58,7 +58,7 @@ namespace Hotfix.Tests
 
         private void BackHome(string closeButton)
         {
-            Assert.True(TextScreen.Click(closeButton));
+            Assert.True(_game.Click(closeButton));
             _game.Frames(60);
             Assert.True(Shown("BottomRoot/uiMain"));
             Assert.False(Shown("BottomRoot/uiBattle"));
@@ -81,9 +81,9 @@ namespace Hotfix.Tests
 
         private void ReturnHome()
         {
-            Assert.True(TextScreen.Click("top/btnSetting"));
+            Assert.True(_game.Click("top/btnSetting"));
             _game.Frames(10);
-            Assert.True(TextScreen.Click("bg/btnReturn"));
+            Assert.True(_game.Click("bg/btnReturn"));
             _game.Frames(10);
             BackHome("uiReturnDialog/btnReturn");
         }
@@ -94,14 +94,14 @@ namespace Hotfix.Tests
             EnterBattle();
             Transform slime = null;
             RunUntil(() => (slime = FirstMonster()) != null);
-            Assert.True(TextScreen.Click("top/btnSetting"));
+            Assert.True(_game.Click("top/btnSetting"));
             _game.Frames(5);
             float y = slime.position.y;
             _game.Frames(30);
             Assert.False(BattleManager.Instance.IsFighting);
             Assert.Equal(y, slime.position.y);
 
-            Assert.True(TextScreen.Click("bg/btnContinue"));
+            Assert.True(_game.Click("bg/btnContinue"));
             _game.Frames(30);
             Assert.True(BattleManager.Instance.IsFighting);
             Assert.True(slime.position.y < y);
@@ -191,7 +191,7 @@ namespace Hotfix.Tests
             Assert.Equal(level + 1, BattleModel.Instance.GetBattleLevel());
             int levels = RogueLevels();
 
-            Assert.True(TextScreen.Click("RogueSelectItem(Clone)/click"));
+            Assert.True(_game.Click("RogueSelectItem(Clone)/click"));
             _game.Frames(10);
 
             Assert.False(Shown("TopRoot/uiRogueSelectDialog"));
