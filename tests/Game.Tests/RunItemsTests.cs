@@ -1,3 +1,4 @@
+using Battle;
 using System.Collections.Generic;
 using Battle.ConfMgr;
 using Battle.RpcService;
@@ -6,6 +7,7 @@ using Mirror;
 using RougeSkill;
 using TrueSync;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -30,6 +32,14 @@ namespace Game.Tests
             go.AddComponent<SkillControllerNetworkEntity>();
             partner.partnerNetworkEntityUp.SetPartner(partner);
             partner.m_pData = new PartnerData { pPartner = partner, m_pTargetableObj = partner };
+            partner.m_playerData = new RoomPlayerData { uid = 1 };
+            var room = new GameObject("room").AddComponent<BattleRoom>();
+            room.scene = SceneManager.CreateScene("items" + System.Guid.NewGuid().ToString("N"));
+            SceneManager.MoveGameObjectToScene(room.gameObject, room.scene);
+            SceneManager.MoveGameObjectToScene(go, room.scene);
+            room.roomData = new BattleRoomData { roomId = "items" };
+            room.gamePlay = new GamePlay(room);
+            partner.InitTargetable(partner.m_pData, room.gamePlay);
             partner.m_pData.m_rougeMgr = new RougeMgr(partner.m_pData);
             partner.m_rougeSkillMgr = new RougeSkillMgr(partner);
             partner.m_dropItemMgr = new DropItemMgr(partner);
