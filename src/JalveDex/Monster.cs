@@ -27,7 +27,12 @@ namespace JalveDex
             transform.position = pData.Position;
             transform.rotation = pData.Rotation;
             InitTargetable(pData, pGamePlay);
-            if (pData.MonsterAICfgData != null && pData.MonsterAICfgData.m_szPhaseEnterCond.Length > 0)
+            pData.OnInitSkillData(pData.m_szSkillIds, true);
+            if (pData.MonsterAICfgData == null) return;
+            // The AI before the phase machine, which pauses its skill choice while the first phase's enter skill waits.
+            AITree = gameObject.AddComponent<AIBehaviorTreeCon>();
+            AITree.OnInit(this, pData.MonsterAICfgData, pData.m_nSmallTeamID);
+            if (pData.MonsterAICfgData.m_szPhaseEnterCond.Length > 0)
             {
                 pData.m_phaseCtrl = gameObject.AddComponent<MonsterAIPhaseCtrl>();
                 pData.m_phaseCtrl.Init(this, pData);

@@ -56,6 +56,11 @@ namespace TrueSync
             MonsterCfgData = DRCPNMonster.GetConfig(nMonsterID);
             MonsterAICfgData = MonsterCfgData != null ? DRCPNAI.GetConfig(MonsterCfgData.m_nAIID) : null;
             m_pMonsterAttrInfo = MonsterCfgData != null && DRCPNMonsterAttrInfo.m_szDict.TryGetValue(MonsterCfgData.m_nAttrID, out var pAttrInfo) ? pAttrInfo : null;
+            // The row's attributes over the defaults; HP and armor start full.
+            AttrMap pAttrs = AttrManager.CreateDefAttr();
+            for (int i = 0; m_pMonsterAttrInfo != null && i + 1 < m_pMonsterAttrInfo.m_szAttr.Length; i += 2)
+                pAttrs[m_pMonsterAttrInfo.m_szAttr[i]] = m_pMonsterAttrInfo.m_szAttr[i + 1];
+            m_pAttr.InitAttr(pAttrs);
             if (MonsterAICfgData != null)
             {
                 m_szSkill_ID_List = MonsterAICfgData.m_szSkill_ID_List;
@@ -140,11 +145,11 @@ namespace TrueSync
         }
 
         /// <summary>
-        /// The AIs of the monster's phases; null when it has a single AI.
+        /// The AIs of the monster's phases; empty when it has a single AI.
         /// </summary>
         public int[] GetPhaseAIList()
         {
-            return null;
+            return MonsterCfgData?.m_szPhaseAIList;
         }
 
         public void SetCurrentPhaseIndex(int nIndex)
@@ -154,16 +159,18 @@ namespace TrueSync
 
         public void RemovOldSkillBase()
         {
+            foreach (int nId in m_szSkillIds) (m_pTargetableObj as Character)?.m_pSkillCon.RemoveSkill(nId);
             m_szSkillIds.Clear();
         }
 
         /// <summary>
-        /// The skills the monster may cast; bAdd keeps the ones it has.
+        /// The skills the monster may cast (on its skill controller once it is built); bAdd keeps the ones it has.
         /// </summary>
         public void OnInitSkillData(List<int> szSkillIds, bool bAdd)
         {
             if (!bAdd) m_szSkillIds.Clear();
             foreach (int nId in szSkillIds) if (!m_szSkillIds.Contains(nId)) m_szSkillIds.Add(nId);
+            foreach (int nId in m_szSkillIds) (m_pTargetableObj as Character)?.m_pSkillCon.AddSkill(nId);
         }
 
         /// <summary>

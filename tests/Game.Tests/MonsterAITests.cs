@@ -40,7 +40,15 @@ namespace Game.Tests
             SceneManager.UnloadScene(m_scene);
         }
 
-        static void Frames(int count) => PlayerLoop.Run(count, 1f / 30f);
+        /// <summary>
+        /// Runs frames as the server does, on the game's own thread: without xunit's synchronization context the game's
+        /// awaits (the boss's AI switch) resume in the player loop rather than on the thread pool.
+        /// </summary>
+        static void Frames(int count)
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            PlayerLoop.Run(count, 1f / 30f);
+        }
 
         TargetableObj Hero(Vector3 pos, ForceType force = ForceType.Force1)
         {
@@ -62,9 +70,6 @@ namespace Game.Tests
             go.layer = GameLayer.Monster;
             Monster monster = go.AddComponent<Monster>();
             monster.InitMonster(m_gamePlay, data);
-            monster.InitTargetable(data, m_gamePlay);
-            monster.AITree = go.AddComponent<AIBehaviorTreeCon>();
-            monster.AITree.OnInit(monster, data.MonsterAICfgData, 1);
             return monster;
         }
 
@@ -112,12 +117,13 @@ namespace Game.Tests
             Assert.Equal(AI_State.Fight, monster.AITree.Aiinfo.m_nState);
             Assert.Same(hero, monster.AITree.GetTargetEntity());
 
-            // It runs up to its reach (2 m) and casts its skill.
+            // It runs up to its reach (2 m) and casts its skill (an unlocked skill frees the AI's choice at once, so the
+            // cast shows on the monster's skill controller).
             bool cast = false;
             for (int i = 0; i < 300 && !cast; i++)
             {
                 Frames(1);
-                cast = monster.AITree.Aiinfo.m_pSelectSkill != null && monster.AITree.Aiinfo.m_pSelectSkill.m_nRunState != 0;
+                cast = monster.m_pSkillCon.IsDoingSkill(1001);
             }
             Assert.True(cast);
             Assert.InRange(Vector3.Distance(monster.transform.position, hero.transform.position), 0f, 2.5f);
@@ -137,7 +143,10 @@ namespace Game.Tests
             Assert.Equal(0, phase.CurrentPhaseIndex);
 
             boss.m_MonsterData.m_pAttr.m_nHp = boss.m_MonsterData.m_pAttr.m_nMaxHp * 4 / 10;
+            // Phases are 5 s apart (its MonsterAttrInfo row), counted from the first phase at spawn.
             Frames(60);
+            Assert.Equal(0, phase.CurrentPhaseIndex);
+            Frames(150);
             Assert.Equal(1, phase.CurrentPhaseIndex);
             Assert.Equal(phase.CurrentAIID, boss.AITree.Aiinfo.AIData.m_nKey);
         }
