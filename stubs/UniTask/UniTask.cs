@@ -54,16 +54,22 @@ namespace Cysharp.Threading.Tasks
             return new UniTask(source.Task);
         }
 
+        /// <summary>
+        /// The continuation runs where the wait completes (on the player loop's thread), whatever
+        /// synchronization context the awaiting code had.
+        /// </summary>
         public readonly struct Awaiter : ICriticalNotifyCompletion
         {
+            readonly Task m_Task;
             readonly ConfiguredTaskAwaitable.ConfiguredTaskAwaiter m_Awaiter;
 
-            internal Awaiter(Task task) { m_Awaiter = task.ConfigureAwait(false).GetAwaiter(); }
+            internal Awaiter(Task task) { m_Task = task; m_Awaiter = task.ConfigureAwait(false).GetAwaiter(); }
 
             public bool IsCompleted => m_Awaiter.IsCompleted;
             public void GetResult() => m_Awaiter.GetResult();
-            public void OnCompleted(Action continuation) => m_Awaiter.OnCompleted(continuation);
-            public void UnsafeOnCompleted(Action continuation) => m_Awaiter.UnsafeOnCompleted(continuation);
+            public void OnCompleted(Action continuation) => UnsafeOnCompleted(continuation);
+            public void UnsafeOnCompleted(Action continuation) =>
+                m_Task.ContinueWith(_ => continuation(), System.Threading.CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
         }
     }
 }

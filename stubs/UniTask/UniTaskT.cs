@@ -17,14 +17,17 @@ namespace Cysharp.Threading.Tasks
 
         public readonly struct Awaiter : ICriticalNotifyCompletion
         {
+            readonly Task<T> m_Task;
             readonly ConfiguredTaskAwaitable<T>.ConfiguredTaskAwaiter m_Awaiter;
 
-            internal Awaiter(Task<T> task) { m_Awaiter = task.ConfigureAwait(false).GetAwaiter(); }
+            internal Awaiter(Task<T> task) { m_Task = task; m_Awaiter = task.ConfigureAwait(false).GetAwaiter(); }
 
             public bool IsCompleted => m_Awaiter.IsCompleted;
             public T GetResult() => m_Awaiter.GetResult();
-            public void OnCompleted(Action continuation) => m_Awaiter.OnCompleted(continuation);
-            public void UnsafeOnCompleted(Action continuation) => m_Awaiter.UnsafeOnCompleted(continuation);
+            // as UniTask.Awaiter: the continuation runs where the wait completes
+            public void OnCompleted(Action continuation) => UnsafeOnCompleted(continuation);
+            public void UnsafeOnCompleted(Action continuation) =>
+                m_Task.ContinueWith(_ => continuation(), System.Threading.CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
         }
     }
 }

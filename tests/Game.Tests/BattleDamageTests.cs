@@ -26,7 +26,6 @@ namespace Game.Tests
             SceneManager.MoveGameObjectToScene(room.gameObject, room.scene);
             room.roomData = new BattleRoomData { roomId = "battle" };
             m_gamePlay = new GamePlay(room);
-            room.gamePlay = m_gamePlay;
         }
 
         T Actor<T>(ForceType force, Vector3 pos, long hp = 1000, long armor = 0, long attack = 100) where T : TargetableObj
