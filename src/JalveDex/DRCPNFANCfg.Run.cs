@@ -14,7 +14,7 @@ namespace JalveDex
         public int m_nLTypeIndex = 0;	// the node's type on the level map
 
         /// <summary>
-        /// A random scene for the node: one of the game's scenes whose room type has a wave set in
+        /// A random scene for the node: one of the mode's scenes whose room type has a wave set in
         /// the node, of the asked map type (nMapType above 0 the same, below 0 a different one), not
         /// in use while the mode checks cooldowns; a scene linked to the current one is preferred.
         /// </summary>
@@ -24,6 +24,7 @@ namespace JalveDex
             foreach (var pScn in DRCPNScene.m_szDict.Values)
             {
                 if (GetFAMWaves(pScn.m_nRType) == null) continue;
+                if (pMode != null && pScn.m_nGameMode != (int)pMode.GameMode) continue;
                 if (nMapType > 0 && pScn.MapTypeId != nMapType) continue;
                 if (nMapType < 0 && pScn.MapTypeId == -nMapType) continue;
                 if (pMode != null && pMode.IsScnUsed(pScn.Id)) continue;

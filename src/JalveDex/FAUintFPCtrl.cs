@@ -419,12 +419,12 @@ namespace JalveDex
             return m_szWCMArea.Count > 0;
         }
         /// <summary>
-        /// Waves past m_nCanAWaves, and waves with a missing group, are put in m_szClearArea at
-        /// init, so this compares against all tracked waves.
+        /// Every tracked wave is cleared. Areas past m_nCanAWaves are put in m_szClearArea at init
+        /// but are not tracked waves, so they don't stand in for one.
         /// </summary>
         public bool FABDClear()
         {
-            return m_szClearArea.Count >= m_szWCMArea.Count;
+            return m_szWCMArea.TrueForAll(m_szClearArea.Contains);
         }
         public int FinishEvt(int nEvtType)
         {

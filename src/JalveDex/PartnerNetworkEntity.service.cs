@@ -120,6 +120,7 @@ namespace JalveDex
         [Command]
         public void CmdRoomOver()
         {
+            UserCode_CmdRoomOver();
         }
     }
 

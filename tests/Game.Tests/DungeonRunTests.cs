@@ -14,26 +14,19 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The dungeon run from the start, with the battle-manager stand-in and a game client in this
-    /// process: level 1 of the tables is three nodes (101 -> 102 -> 103); each room has the waves
-    /// FAMWInfo gives (3 monsters, then 4) and, once they are cleared, an exit NPC whose Transfer
-    /// service moves the client on; the last node ends the run.
+    /// The dungeon run from the start, with the battle server as the example starts it, the
+    /// battle-manager stand-in (players on partner 1) and a game client in this process: level 1
+    /// of the tables is three nodes (101 -> 102 -> 103); each room has the waves FAMWInfo gives
+    /// (3 monsters, then 4) and, once they are cleared, an exit NPC whose Transfer service moves
+    /// the client on; the last node ends the run.
     /// </summary>
     [Collection("BattleMgr")]
-    public class DungeonRunTests : IClassFixture<BattleServerFixture>
+    public class DungeonRunTests : IClassFixture<BattleServerObjectFixture>
     {
         static int Port => MonoSingleton<Battle.ConfMgr.ConfigManager>.Instance.Config.port;
-        static BattleServer s_server;
         readonly BattleMgrStandIn.BattleMgrService m_battleMgr;
 
-        public DungeonRunTests(BattleServerFixture fixture)
-        {
-            m_battleMgr = fixture.BattleMgr;
-            if (s_server == null)
-            {
-                s_server = new GameObject("BattleServer").AddComponent<BattleServer>();
-            }
-        }
+        public DungeonRunTests(BattleServerObjectFixture fixture) => m_battleMgr = fixture.BattleMgr;
 
         static void Frames(int count, float deltaTime = 1f / 60f) => PlayerLoop.Run(count, deltaTime);
 
@@ -45,20 +38,38 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A room created for uid, joined by a client: frames run until its run has started.
+        /// A room created for uid, joined by a client whose handshake (partner created, game
+        /// started) starts the mode: frames run until its run has started.
         /// </summary>
         async Task<(FAUnitMode mode, GameClientStandIn.GameClient client)> StartRun(string roomId, long uid)
         {
-            await m_battleMgr.Command($"create {roomId} 1 {uid}");
-            Frames(1);
+            await m_battleMgr.Command($"create {roomId} 1 {uid} partner=1");
+            BattleRoom room = null;
+            Assert.True(await Until(() => BattleRoomManager.Instance.TryGetRoom(roomId, out room)));
             var client = new GameClientStandIn.GameClient(TextWriter.Null);
             client.Command($"connect 127.0.0.1:{Port}");
             Assert.True(await Until(() => Mirror.NetworkClient.isConnected));
             client.Command($"join {roomId} {uid}");
-            Assert.True(BattleRoomManager.Instance.TryGetRoom(roomId, out BattleRoom room));
+            Assert.True(await Until(() => Mirror.NetworkClient.localPlayer != null));
+            client.Command($"set PartnerNetworkEntityUp.m_clientState {NetworkClientState.CreatePartner}");
+            Assert.True(await Until(() => room.gamePlay.m_players.ContainsKey(uid)));
+            client.Command($"set PartnerNetworkEntityUp.m_clientState {NetworkClientState.GameStart}");
             Assert.True(await Until(() => (room.gamePlay?.m_game as FAUnitMode)?.m_pCRulePCtrl != null));
             var mode = Assert.IsAssignableFrom<FAUnitMode>(room.gamePlay.m_game);
             return (mode, client);
+        }
+
+        /// <summary>
+        /// The client, having loaded the next room, reports the game started again (its state goes
+        /// back through None, as a SyncVar hook runs on a change only): the room's objects show again.
+        /// </summary>
+        static async Task EnteredRoom(FAUnitMode mode, GameClientStandIn.GameClient client)
+        {
+            PartnerNetworkEntityUp state = mode.m_gamePlay.GetPartner().partnerNetworkEntityUp;
+            client.Command($"set PartnerNetworkEntityUp.m_clientState {NetworkClientState.None}");
+            Assert.True(await Until(() => state.m_clientState == NetworkClientState.None));
+            client.Command($"set PartnerNetworkEntityUp.m_clientState {NetworkClientState.GameStart}");
+            Assert.True(await Until(() => mode.m_gamePlay.m_room.m_pRoomNetworkEntity.m_gamePlayStatus == GamePlayStatus.GameStart));
         }
 
         static NpcCreater Creater(FAUnitMode mode) => mode.m_gamePlay.m_room.GetComponent<NpcCreater>();
@@ -115,6 +126,7 @@ namespace Game.Tests
                     Assert.True(await Until(() => mode.CurRoomFinished && npcs.GetAllNpc().Any() && npcs.GetCanTransferState()));
                     client.Command("cmd CmdOnService Transfer 0");
                     Assert.True(await Until(() => mode.CurFNode.Id == node + 1 && mode.m_pCRulePCtrl != null));
+                    await EnteredRoom(mode, client);
                 }
                 Assert.Equal(3, mode.GetDepth());
 
