@@ -124,6 +124,8 @@ namespace Game.Tests
                     Assert.Equal(node, mode.CurFNode.Id);
                     client.Command("cmd CmdRoomOver");
                     Assert.True(await Until(() => mode.CurRoomFinished && npcs.GetAllNpc().Any() && npcs.GetCanTransferState()));
+                    // the client uses the exit once it sees it
+                    Assert.True(await Until(() => Mirror.NetworkClient.spawned.Values.Any(i => i != null && i.GetComponent<NpcNetworkEntity>() != null)));
                     client.Command("cmd CmdOnService Transfer 0");
                     Assert.True(await Until(() => mode.CurFNode.Id == node + 1 && mode.m_pCRulePCtrl != null));
                     await EnteredRoom(mode, client);
