@@ -29,6 +29,8 @@ namespace JalveDex
                 data.m_nNetID = characterNetworkEntity.netId;
             }
             m_pBuffController = new BuffController(data);
+            if (skillControllerNetwork == null) skillControllerNetwork = GetComponent<SkillControllerNetworkEntity>();
+            if (skillControllerNetwork != null) skillControllerNetwork.m_character = this;
         }
 
         /// <summary>The weapon model is shown (again after a skill hid it).</summary>

@@ -57,6 +57,7 @@ namespace TrueSync
             pObj.AddComponent<NetworkIdentity>();
             var pMonster = pObj.AddComponent<Monster>();
             pObj.AddComponent<MonsterNetworkEntity>().m_pMonster = pMonster;
+            pObj.AddComponent<SkillControllerNetworkEntity>();
             pMonster.InitMonster(pGamePlay, pData);
             m_szMonsters.Add(pMonster);
             if (NetworkServer.active)

@@ -142,9 +142,10 @@ namespace JalveDex
             return obj == null || obj.m_TargetableObjectData == null || obj.m_TargetableObjectData.IsDeath();
         }
 
+        /// <summary>Gone, out of the fight, or out of hp (as an instance method it would hide this null check).</summary>
         public static bool IsDeath(this TargetableObjectData data)
         {
-            return data == null || data.IsDeath() || data.m_pTargetableObj == null;
+            return data == null || data.m_nFightState != FightState.Normal || data.m_pAttr.m_nHp <= 0 && data.m_pAttr.m_nMaxHp > 0 || data.m_pTargetableObj == null;
         }
     }
 }

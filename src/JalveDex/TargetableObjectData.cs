@@ -143,8 +143,6 @@ namespace JalveDex
             }
             list.Add(data);
         }
-
-        public bool IsDeath() => m_nFightState != FightState.Normal || m_pAttr.m_nHp <= 0 && m_pAttr.m_nMaxHp > 0;
     }
 
     /// <summary>The units a unit has summoned.</summary>

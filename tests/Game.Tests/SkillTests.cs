@@ -39,6 +39,9 @@ namespace Game.Tests
             go.transform.position = pos;
             go.AddComponent<BoxCollider>();
             go.AddComponent<HurtCheck>();
+            // the parts a player's or monster's object has: its identity and skill network entity
+            go.AddComponent<Mirror.NetworkIdentity>();
+            go.AddComponent<SkillControllerNetworkEntity>();
             var actor = go.AddComponent<T>();
             var data = new TargetableObjectData(go.GetInstanceID()) { Forcetype = force };
             data.m_pAttr.m_nHp = data.m_pAttr.m_nMaxHp = hp;
@@ -47,8 +50,34 @@ namespace Game.Tests
             return actor;
         }
 
+        /// <summary>A monster of the Force1 side from its Monster row, with its AI, as the NPC creator builds it.</summary>
+        Monster Monster(int nMonsterId, Vector3 pos)
+        {
+            var data = new TrueSync.MonsterData(nMonsterId);
+            data.LoadData(nMonsterId, 1, ForceType.Force1, null, pos, 0, 0, 0, null, 0);
+            // the hp its wave would give it
+            data.m_pAttr.m_nHp = data.m_pAttr.m_nMaxHp = 1000;
+            var go = new GameObject("monster");
+            SceneManager.MoveGameObjectToScene(go, m_gamePlay.scene);
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<HurtCheck>();
+            go.AddComponent<Mirror.NetworkIdentity>();
+            go.AddComponent<SkillControllerNetworkEntity>();
+            var monster = go.AddComponent<Monster>();
+            monster.InitMonster(m_gamePlay, data);
+            go.GetComponent<HurtCheck>().targetableObj = monster;
+            monster.AITree = go.AddComponent<AIBehaviorTreeCon>();
+            monster.AITree.OnInit(monster, data.MonsterAICfgData, 1);
+            return monster;
+        }
+
+        /// <summary>
+        /// Frames on the game's own thread, as the server runs them: without xunit's synchronization
+        /// context, the room timer's awaits resume in the player loop rather than on the thread pool.
+        /// </summary>
         void Frames(int count)
         {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             for (int i = 0; i < count; i++)
             {
                 m_gamePlay.m_time += 1f / 60f;
@@ -120,7 +149,7 @@ namespace Game.Tests
             var caster = Actor(ForceType.Force0, Vector3.zero);
             caster.m_pSkillCon.AddSkill(4003);
             // a monster, moved under the hook's move-control token of its AI
-            var target = Actor<Monster>(ForceType.Force1, new Vector3(0, 0, 8));
+            var target = Monster(10001, new Vector3(0, 0, 8));
 
             Assert.True(caster.SkillDo(4003));
             Frames(120);
