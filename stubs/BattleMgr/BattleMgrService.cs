@@ -106,7 +106,7 @@ namespace BattleMgrStandIn
                     {
                         // level=N: the room's level (1 by default)
                         if (words[i].StartsWith("level=")) create.LevelId = int.Parse(words[i].Substring(6));
-                        else create.Players.Add(new RoomPlayer { Uid = long.Parse(words[i]) });
+                        else create.Players.Add(new RoomPlayer { Uid = long.Parse(words[i]), PartnerId = 1 });
                     }
                     if (create.Players.Count > 0) create.Creator = create.Players[0].Uid;
                     // The creator's last save goes back with the room, which continues the run from it.
