@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using JalveDex;
 using Mirror;
 using RougeSkill;
 using UnityEngine;
@@ -23,6 +24,8 @@ public class SerializerTests
         writer.WriteMonsterShowItemData(null);
         writer.WriteProjectKey(new ProjectKey { m_nOwnerNetId = 4000000000, m_nProjectileId = -5 });
         writer.WriteSyncSkillActionEntry(new SyncSkillActionEntry { m_nSkillID = 3001, m_nUniqueID = 9, m_actionId = 12, m_netId = 77 });
+        writer.WriteSkillAimContext(new SkillAimContext(new Vector3(1f, 0f, 3f), Vector3.forward, new Vector3(0f, 2f, 0f), Vector3.right));
+        writer.WriteTreasureData(new TreasureData(5, 19001) { m_pPos = new Vector3(1f, 2f, 3f), m_pRot = new Vector3(0f, 90f, 0f), m_nDiaoLuo = 7, IsOpen = 1 });
 
         NetworkReader reader = new NetworkReader(writer.ToArray());
         Assert.Equal(new Vector3(1.5f, -2f, 3f), (Vector3)reader.ReadNetworkPos());
@@ -40,6 +43,11 @@ public class SerializerTests
         Assert.Equal((4000000000u, -5), (key.m_nOwnerNetId, key.m_nProjectileId));
         SyncSkillActionEntry entry = reader.ReadSyncSkillActionEntry();
         Assert.Equal((3001, 9, 12, 77), (entry.m_nSkillID, entry.m_nUniqueID, entry.m_actionId, entry.m_netId));
+        SkillAimContext aim = reader.ReadSkillAimContext();
+        Assert.Equal((true, true, new Vector3(1f, 0f, 3f), new Vector3(0f, 2f, 0f), Vector3.right), (aim.IsValid, aim.HasView, aim.AimOrigin, aim.ViewOrigin, aim.ViewDirection));
+        TreasureData treasure = reader.ReadTreasureData();
+        Assert.Equal((5, 19001, new Vector3(1f, 2f, 3f), new Vector3(0f, 90f, 0f), 7, 1), (treasure.Id, treasure.TypeId, treasure.m_pPos, treasure.m_pRot, treasure.m_nDiaoLuo, treasure.IsOpen));
+        Assert.Null(treasure.m_pDRCPNTreasure);
         Assert.Equal(0, reader.Remaining);
     }
 }
