@@ -1,5 +1,6 @@
 using Battle;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Battle.ConfMgr;
 using Battle.RpcService;
 using JalveDex;
@@ -15,7 +16,7 @@ namespace Game.Tests
     /// <summary>
     /// f6's jobs: weapons (equip, switch, fire, reload with the clip synced), drops and pick-up, the
     /// three-word offer, the run's store, mystery chests, the smith, and the GH sync encoding.
-    /// NewPartner builds a player the way the run does (integration: adapt it to f1's Partner set-up).
+    /// NewPartner builds a player in a room started with the player listed in its data.
     /// </summary>
     [Collection("PlayerLoop")]
     public class RunItemsTests
@@ -33,12 +34,17 @@ namespace Game.Tests
             partner.partnerNetworkEntityUp.SetPartner(partner);
             partner.m_pData = new PartnerData { pPartner = partner, m_pTargetableObj = partner };
             partner.m_playerData = new RoomPlayerData { uid = 1 };
-            var room = new GameObject("room").AddComponent<BattleRoom>();
-            room.scene = SceneManager.CreateScene("items" + System.Guid.NewGuid().ToString("N"));
-            SceneManager.MoveGameObjectToScene(room.gameObject, room.scene);
-            SceneManager.MoveGameObjectToScene(go, room.scene);
-            room.roomData = new BattleRoomData { roomId = "items" };
-            room.gamePlay = new GamePlay(room);
+            // the room as the server starts it, with this player listed in its data
+            var roomGo = new GameObject("room");
+            roomGo.AddComponent<NetworkIdentity>();
+            roomGo.AddComponent<BattleRoomNetworkEntity>();
+            var room = roomGo.AddComponent<BattleRoom>();
+            var scene = SceneManager.CreateScene("items" + System.Guid.NewGuid().ToString("N"));
+            SceneManager.MoveGameObjectToScene(roomGo, scene);
+            SceneManager.MoveGameObjectToScene(go, scene);
+            var roomData = new BattleRoomData { roomId = "items" };
+            roomData.players[1] = partner.m_playerData;
+            room.Initialize(scene, roomData);
             partner.InitTargetable(partner.m_pData, room.gamePlay);
             partner.m_pData.m_rougeMgr = new RougeMgr(partner.m_pData);
             partner.m_rougeSkillMgr = new RougeSkillMgr(partner);
@@ -53,6 +59,20 @@ namespace Game.Tests
             partner.m_pWeaponManager.Init(partner, partner.m_pPlayerWeapon, null);
             partner.playerNetworkEntity.OnInitialize(partner);
             return partner;
+        }
+
+        /// <summary>
+        /// Frames on the game's own thread, as the server runs them: without xunit's synchronization
+        /// context, the room timer's awaits resume in the player loop rather than on the thread pool.
+        /// </summary>
+        static void Frames(GamePlay gamePlay, int count)
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            for (int i = 0; i < count; i++)
+            {
+                gamePlay.m_time += 1f / 60f;
+                PlayerLoop.Run(1, 1f / 60f);
+            }
         }
 
         static WeaponItemData GiveWeapon(Partner partner, int weaponId)
@@ -78,8 +98,10 @@ namespace Game.Tests
             Assert.Equal(28, up.weaponOne.m_clipSize);
             Assert.Equal(28, first.leftClips);
 
-            // Without a room timer the reload ends at once and refills the clip.
+            // The reload refills the clip when its time (1.5 s) has passed on the room timer.
             partner.playerNetworkEntity.CmdWeaponReload();
+            Assert.Equal(28, up.weaponOne.m_clipSize);
+            Frames(partner.m_GamePlay, 100);
             Assert.Equal(30, up.weaponOne.m_clipSize);
 
             partner.playerNetworkEntity.CmdWeaponFire();
@@ -181,7 +203,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void StoreSellsForRunMoney()
+        public async Task StoreSellsForRunMoney()
         {
             var partner = NewPartner();
             partner.m_rougeSkillMgr.InitRougeSkill(1);
@@ -193,7 +215,7 @@ namespace Game.Tests
             Assert.False(partner.m_storeMgr.CheckGoodsCost(item));
             partner.m_moneyMgr.Add_GameMoney(Money, 15, "test");
             Assert.True(partner.m_storeMgr.CheckGoodsCost(item));
-            Assert.True(partner.m_storeMgr.SubGoodsCostAsync(item).Result);
+            Assert.True(await partner.m_storeMgr.SubGoodsCostAsync(item));
             partner.m_storeMgr.OnSelectWord(item, store, 0);
             Assert.Equal(5, partner.m_moneyMgr.GetGameMoney(Money));
             Assert.Equal(10, partner.m_moneyMgr.ConsumeCount[Money]);
@@ -203,10 +225,10 @@ namespace Game.Tests
             // A word goods: the word takes effect.
             var word = store.GetGoods(2);
             partner.m_moneyMgr.Add_GameMoney(Money, 20, "test");
-            Assert.True(partner.m_storeMgr.SubGoodsCostAsync(word).Result);
+            Assert.True(await partner.m_storeMgr.SubGoodsCostAsync(word));
             partner.m_storeMgr.OnSelectWord(word, store, 0);
             Assert.True(partner.m_pData.m_rougeMgr.HasWord(word.m_pWordEntryData.m_nWordEntryId));
-            Assert.False(partner.m_storeMgr.SubGoodsCostAsync(word).Result);
+            Assert.False(await partner.m_storeMgr.SubGoodsCostAsync(word));
         }
 
         [Fact]
