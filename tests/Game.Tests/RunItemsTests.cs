@@ -16,49 +16,30 @@ namespace Game.Tests
     /// <summary>
     /// f6's jobs: weapons (equip, switch, fire, reload with the clip synced), drops and pick-up, the
     /// three-word offer, the run's store, mystery chests, the smith, and the GH sync encoding.
-    /// NewPartner builds a player in a room started with the player listed in its data.
+    /// NewPartner builds a player the way the room does.
     /// </summary>
     [Collection("PlayerLoop")]
     public class RunItemsTests
     {
         const int Money = 1004;
 
+        /// <summary>
+        /// A player of a room started as the server starts it, with the player listed in its data,
+        /// built by the room's entity manager (no connection: the player is not spawned to a client).
+        /// </summary>
         static Partner NewPartner()
         {
             _ = MonoSingleton<ConfigManager>.Instance;
-            var go = new GameObject("player");
-            var partner = go.AddComponent<Partner>();
-            partner.playerNetworkEntity = go.AddComponent<PartnerNetworkEntity>();
-            partner.partnerNetworkEntityUp = go.AddComponent<PartnerNetworkEntityUp>();
-            go.AddComponent<SkillControllerNetworkEntity>();
-            partner.partnerNetworkEntityUp.SetPartner(partner);
-            partner.m_pData = new PartnerData { pPartner = partner, m_pTargetableObj = partner };
-            partner.m_playerData = new RoomPlayerData { uid = 1 };
-            // the room as the server starts it, with this player listed in its data
             var roomGo = new GameObject("room");
             roomGo.AddComponent<NetworkIdentity>();
             roomGo.AddComponent<BattleRoomNetworkEntity>();
             var room = roomGo.AddComponent<BattleRoom>();
             var scene = SceneManager.CreateScene("items" + System.Guid.NewGuid().ToString("N"));
             SceneManager.MoveGameObjectToScene(roomGo, scene);
-            SceneManager.MoveGameObjectToScene(go, scene);
             var roomData = new BattleRoomData { roomId = "items" };
-            roomData.players[1] = partner.m_playerData;
+            roomData.players[1] = new RoomPlayerData { uid = 1 };
             room.Initialize(scene, roomData);
-            partner.InitTargetable(partner.m_pData, room.gamePlay);
-            partner.m_pData.m_rougeMgr = new RougeMgr(partner.m_pData);
-            partner.m_rougeSkillMgr = new RougeSkillMgr(partner);
-            partner.m_dropItemMgr = new DropItemMgr(partner);
-            partner.m_moneyMgr = new MoneyMgr(partner);
-            partner.m_storeMgr = new StoreMgr(partner);
-            partner.m_mChestMgr = new MChestMgr(partner);
-            partner.m_wordEntryComEffMgr = new WordEntryComEffMgr(partner);
-            partner.m_collectionMgr = new CollectionMgr(partner, null);
-            partner.m_pPlayerWeapon = new PlayerWeapon(partner);
-            partner.m_pWeaponManager = new WeaponManager();
-            partner.m_pWeaponManager.Init(partner, partner.m_pPlayerWeapon, null);
-            partner.playerNetworkEntity.OnInitialize(partner);
-            return partner;
+            return room.gamePlay.m_entityManager.CreatePartner(null, 1);
         }
 
         /// <summary>
