@@ -32,6 +32,8 @@ namespace JalveDex
             {
                 instance.name = instance.name.Replace("(Clone)", "");
                 m_pFAURoot = instance;
+                // Bakes the walkable ground the map's tagged objects declare.
+                instance.GetComponentInChildren<LocalNavMeshBuilder>()?.OnSetBakeStart(null, true);
             }
         }
 

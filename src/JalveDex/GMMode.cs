@@ -63,6 +63,8 @@ namespace JalveDex
 				// Strips the suffix Unity adds to clones so the object keeps the prefab's name.
 				instObj.name = instObj.name.Replace("(Clone)", "");
 				m_pFAURoot = instObj;
+				// Bakes the walkable ground the map's tagged objects declare.
+				instObj.GetComponentInChildren<LocalNavMeshBuilder>()?.OnSetBakeStart(null, true);
 			}
 		}
 

@@ -24,7 +24,8 @@ namespace JalveDex
             m_pModel = gameObject;
             capsule = GetComponent<CapsuleCollider>();
             MonserCtr.animator = GetComponentInChildren<Animator>();
-            transform.position = pData.Position;
+            // The data's position is in the room (NpcCreater puts the monster under the room's root, at its height band).
+            transform.localPosition = pData.Position;
             transform.rotation = pData.Rotation;
             InitTargetable(pData, pGamePlay);
             pData.OnInitSkillData(pData.m_szSkillIds, true);

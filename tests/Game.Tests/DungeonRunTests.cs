@@ -113,6 +113,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task MonstersWalkTheGroundTheMapDeclares()
+        {
+            var (mode, client) = await StartRun("run4", 504);
+            try
+            {
+                // the map prefab's tagged ground, baked by its LocalNavMeshBuilder, carries the monsters
+                Assert.True(await Until(() => Creater(mode).Monsters.Count == 3));
+                var monsters = Creater(mode).Monsters.ToList();
+                Assert.All(monsters, m => Assert.True(m.AITree.LockStepAgent.isOnNavMesh));
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        }
+
+        [Fact]
         public async Task TheClientMovesRoomByRoomAndTheLastNodeEndsTheRun()
         {
             var (mode, client) = await StartRun("run2", 502);

@@ -18,6 +18,9 @@ namespace UnityEngine.AI
 
         public static void RemoveAllNavMeshData() => s_Data.Clear();
 
+        /// <summary>The bake settings of the agent type at index (one agent type here).</summary>
+        public static NavMeshBuildSettings GetSettingsByIndex(int index) => default;
+
         static IEnumerable<Bounds> Boxes()
         {
             foreach (NavMeshData data in s_Data)
