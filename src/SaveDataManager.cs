@@ -42,10 +42,8 @@ public class SaveDataManager
     public SaveDataManager(GamePlay gameplay, string json)
     {
         m_gamePlay = gameplay;
-        DRCPNScene cfgData;
-        // A level id missing from the table has no game mode, so it loads no save.
-        if (!DRCPNScene.m_szDict.TryGetValue(gameplay.m_room.roomData.levelId, out cfgData) || cfgData == null) return;
-        GameMode gameMode = (GameMode)cfgData.m_nGameMode;
+        // The room's mode as GamePlay picks it (a dungeon level has no Scene row); a level with none loads no save.
+        GameMode gameMode = GamePlay.GetGameMode(gameplay.m_room.roomData);
         //如果游戏模式为FA模式则加载存档数据，其他模式无存档数据
         if (gameMode == GameMode.FAUnitMode)
         {
@@ -351,6 +349,15 @@ public class SaveDataManager
         // 加载武器数据 - 遍历所有保存的武器数据并设置到对应武器槽位
         for (int i = 0; i < saveData.szWeaponData.Length; i++)
         {
+            // The saved weapon goes back in hand, with its level and words (an empty slot was saved as id 0).
+            var savedWeapon = saveData.szWeaponData[i];
+            var weapon = savedWeapon.weaponDefId > 0 ? WeaponMgr.CreateWeaponData(savedWeapon.weaponDefId, savedWeapon.saveweapnLevel, new List<int>()) : null;
+            if (weapon != null)
+            {
+                for (int j = 0; j + 1 < savedWeapon.saveWeaponLexion.Length; j += 2) weapon.AddWordEntry(savedWeapon.saveWeaponLexion[j], savedWeapon.saveWeaponLexion[j + 1]);
+                weapon.SetLeftClips(savedWeapon.saveMagazineCount);
+                partner.m_dropItemMgr.PickDropWeapon(weapon, 0, false);
+            }
             // 根据武器装备槽位(0或1)设置该武器的弹夹容量
             partner.playerNetworkEntity.TargetSetWeaponClipSize(i, saveData.szWeaponData[i].saveMagazineCount);
         }
@@ -533,7 +540,8 @@ public class SaveDataManager
         SaveWeaponData[] weaponDataArray = new SaveWeaponData[2];
 
         SaveWeaponData weaponData = new SaveWeaponData();
-        var weaponItemData = partner.partnerNetworkEntityUp.weaponOne.m_weaponItemData;
+        // An empty slot is saved as no weapon (id 0).
+        var weaponItemData = partner.partnerNetworkEntityUp.weaponOne.m_weaponItemData ?? new WeaponItemData();
         // Weapon word entries are flattened into key/value pairs, so the array is twice the entry
         // count; {4:1} becomes [4,1].
         weaponData.saveWeaponLexion = new int[weaponItemData.GetWordEntries().Count * 2];
@@ -552,11 +560,11 @@ public class SaveDataManager
             i6 += 2;
         }
 
-        weaponData.weaponDefId = weaponItemData.weaponXml.Id;
+        weaponData.weaponDefId = weaponItemData.weaponXml?.Id ?? 0;
         weaponData.saveMagazineCount = partner.partnerNetworkEntityUp.weaponOne.m_clipSize;
 
         SaveWeaponData weaponData1 = new SaveWeaponData();
-        var weaponItemData1 = partner.partnerNetworkEntityUp.weaponTow.m_weaponItemData;
+        var weaponItemData1 = partner.partnerNetworkEntityUp.weaponTow.m_weaponItemData ?? new WeaponItemData();
         weaponData1.saveWeaponLexion = new int[weaponItemData1.GetWordEntries().Count * 2];
         weaponData1.saveEquipSlot = 1;
         weaponData1.saveweapnLevel = weaponItemData1.enHanCementLevel;
@@ -572,7 +580,7 @@ public class SaveDataManager
             weaponData1.saveWeaponLexion[i7 + 1] = item.Value;
             i7 += 2;
         }
-        weaponData1.weaponDefId = weaponItemData1.weaponXml.Id;
+        weaponData1.weaponDefId = weaponItemData1.weaponXml?.Id ?? 0;
         weaponData1.saveMagazineCount = partner.partnerNetworkEntityUp.weaponTow.m_clipSize;
         weaponDataArray[0] = weaponData;
         weaponDataArray[1] = weaponData1;

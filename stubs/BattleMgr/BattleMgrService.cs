@@ -81,7 +81,7 @@ namespace BattleMgrStandIn
 
         /// <summary>
         /// Runs one typed command against the registered battle server and returns its answer:
-        /// ping | create roomId [maxUser [uid ...] [level=N] [partner=N]] | info roomId | remove roomId [opCode] | saves
+        /// ping | create roomId [maxUser [uid ...] [level=N] [partner=N] [team=N]] | info roomId | remove roomId [opCode] | saves
         /// </summary>
         public async Task<IMessage> Command(string line)
         {
@@ -105,9 +105,11 @@ namespace BattleMgrStandIn
                     int partnerId = 0;
                     for (int i = 3; i < words.Length; i++)
                     {
-                        // level=N: the room's level (1 by default); partner=N: the players' partner (none by default)
+                        // level=N: the room's level (1 by default); partner=N: the players' partner (none by default);
+                        // team=N: the room's team mode (1: a trial run, saved and continued; 0 by default)
                         if (words[i].StartsWith("level=")) create.LevelId = int.Parse(words[i].Substring(6));
                         else if (words[i].StartsWith("partner=")) partnerId = int.Parse(words[i].Substring(8));
+                        else if (words[i].StartsWith("team=")) create.TeamMode = int.Parse(words[i].Substring(5));
                         else create.Players.Add(new RoomPlayer { Uid = long.Parse(words[i]) });
                     }
                     foreach (var player in create.Players) player.PartnerId = partnerId;
@@ -123,7 +125,7 @@ namespace BattleMgrStandIn
                     res = await m_battle.SSRemoveRoomAsync(new SSRemoveRoomReq { RoomId = words[1], OpCode = words.Length > 2 ? int.Parse(words[2]) : 0 }, deadline: deadline);
                     break;
                 default:
-                    throw new ArgumentException("commands: ping | create roomId [maxUser [uid ...] [level=N] [partner=N]] | info roomId | remove roomId [opCode] | saves");
+                    throw new ArgumentException("commands: ping | create roomId [maxUser [uid ...] [level=N] [partner=N] [team=N]] | info roomId | remove roomId [opCode] | saves");
             }
             m_out.WriteLine($"[BattleMgr] -> {words[0]}: {res}");
             return res;
