@@ -62,7 +62,7 @@ namespace Game.Tests
             try
             {
                 Assert.Equal(101, mode.CurFNode.Id);
-                // in the first room the player takes a word (World select), two weapons (Weapon select) and coins
+                // in the first room the player takes a word (World select), two weapons (Weapon select) and coins, and loses 30 HP
                 Partner partner = mode.m_gamePlay.GetPartner();
                 Assert.True(partner.m_rougeSkillMgr.OpenAwardUI(1, null, null));
                 word = partner.m_rougeSkillMgr.CurrentOffer[0].m_nWordEntryId;
@@ -70,6 +70,7 @@ namespace Game.Tests
                 foreach (var weapon in partner.m_dropItemMgr.TryGetSelectWeapon(1)) partner.m_dropItemMgr.PickDropWeapon(weapon, 0, false);
                 weapons = Weapons(partner);
                 partner.m_moneyMgr.Add_GameMoney(1, 25, "test");
+                partner.m_pData.m_pAttr.AddHp(-30, "test", false);
                 // the room played out: both waves killed, its area ends and the run is saved
                 foreach (int count in new[] { 3, 4 })
                 {
@@ -97,6 +98,7 @@ namespace Game.Tests
                 Assert.True(partner.m_pData.m_rougeMgr.HasWord(word));
                 Assert.Equal(weapons, Weapons(partner));
                 Assert.Equal(25, partner.m_moneyMgr.GetGameMoney(1));
+                Assert.Equal(70, partner.m_pData.m_pAttr.m_nHp);
             }
             finally
             {

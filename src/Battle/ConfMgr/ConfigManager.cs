@@ -327,6 +327,7 @@ namespace Battle.ConfMgr
                 // Released only after ParseDataRow has consumed the text.
                 handle.Release();
             }
+            AttrManager.InitAttrOrigin();
         }
 
         /// <summary>
