@@ -28,7 +28,7 @@ namespace JalveDex
         {
         }
 
-        public PartnerData(long uid, RoomPlayerData playerData) : base(playerData?.partnerID ?? 0)
+        public PartnerData(long uid, RoomPlayerData playerData) : base((int)uid)
         {
             nOwnerCID = uid;
             m_playerData = playerData;

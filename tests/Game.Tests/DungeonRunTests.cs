@@ -130,6 +130,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task AWaveMonsterChasesThePlayerInItsSight()
+        {
+            var (mode, client) = await StartRun("run5", 505);
+            try
+            {
+                Assert.True(await Until(() => Creater(mode).Monsters.Count == 3));
+                Monster monster = Creater(mode).Monsters.First();
+                Partner partner = mode.m_gamePlay.GetPartner();
+                // the player steps 8 m in front of the monster, inside its 12 m sight
+                partner.OnSetPos(monster.transform.position + monster.transform.forward * 8f);
+                float start = Vector3.Distance(monster.transform.position, partner.transform.position);
+                Assert.True(await Until(() => monster.AITree.Aiinfo.m_nState == AI_State.Fight && monster.AITree.GetTargetEntity() == partner));
+                Assert.True(await Until(() => Vector3.Distance(monster.transform.position, partner.transform.position) < start - 1f));
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        }
+
+        [Fact]
         public async Task TheClientMovesRoomByRoomAndTheLastNodeEndsTheRun()
         {
             var (mode, client) = await StartRun("run2", 502);
