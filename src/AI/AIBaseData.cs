@@ -55,9 +55,10 @@ public class AIBaseData
     }
 
     /// <summary>
-    /// Patrol along the path row's points ([x, y, z, ...] each; index 7 the move state, 8 the arrive distance).
+    /// Patrol along the path row's points ([x, y, z, ...] each, in the room under pRoot; index 5 the wait, 7 the move
+    /// state, 8 the arrive distance).
     /// </summary>
-    public void OnSetPatrolPath(DRCPNPatrolPath pPath)
+    public void OnSetPatrolPath(DRCPNPatrolPath pPath, Transform pRoot)
     {
         DRCPNPatrolData = pPath;
         m_szPatrolList.Clear();
@@ -71,7 +72,7 @@ public class AIBaseData
         {
             if (pos.Length < 3) continue;
             m_szPatrolRandomWayData.Add(m_szPatrolList.Count);
-            m_szPatrolList.Add(new Vector3(pos[0], pos[1], pos[2]));
+            m_szPatrolList.Add(pRoot.TransformPoint(new Vector3(pos[0], pos[1], pos[2])));
         }
         m_nPatrolType = PatrolType.PosList;
     }

@@ -54,7 +54,7 @@ public class AIBehaviorTreeCon : MonoBehaviour
         Aiinfo.m_pHatredList = gamePlay.m_hatredListMgr.OnGetHatredDataList(pMe, nLockId, false);
         m_pTeam = gamePlay.m_aiManager.OnGetTeamData(nTeamId);
         if (nPatrolPathId != 0 && DRCPNPatrolPath.m_szDict.TryGetValue(nPatrolPathId, out DRCPNPatrolPath pPath))
-            Aiinfo.m_BaseData.OnSetPatrolPath(pPath);
+            Aiinfo.m_BaseData.OnSetPatrolPath(pPath, gamePlay.m_root);
         LockStepAgent.speed = Aiinfo.m_BaseData.m_fWalkSpeed;
         LockStepAgent.acceleration = Aiinfo.m_BaseData.m_fAcceleration;
         m_pLoadMgr.OnInit(Aiinfo, this, gameObject);

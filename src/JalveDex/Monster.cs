@@ -32,7 +32,8 @@ namespace JalveDex
             if (pData.MonsterAICfgData == null) return;
             // The AI before the phase machine, which pauses its skill choice while the first phase's enter skill waits.
             AITree = gameObject.AddComponent<AIBehaviorTreeCon>();
-            AITree.OnInit(this, pData.MonsterAICfgData, pData.m_nSmallTeamID);
+            // Its spawn point's patrol path: m_szPatrol is [its number in the group, the PatrolPath row].
+            AITree.OnInit(this, pData.MonsterAICfgData, pData.m_nSmallTeamID, pData.m_szPatrol?.Count > 1 ? pData.m_szPatrol[1] : 0);
             if (pData.MonsterAICfgData.m_szPhaseEnterCond.Length > 0)
             {
                 pData.m_phaseCtrl = gameObject.AddComponent<MonsterAIPhaseCtrl>();

@@ -18,7 +18,7 @@ namespace Game.Tests
     /// battle-manager stand-in (players on partner 1) and a game client in this process: level 1
     /// of the tables is three nodes (101 -> 102 -> 103); each room has the waves FAMWInfo gives
     /// (3 monsters, then 4) and, once they are cleared, an exit NPC whose Transfer service moves
-    /// the client on; the last node ends the run.
+    /// the client on; the last node, with the boss, ends the run. Monsters patrol, chase the player in sight and cast.
     /// </summary>
     [Collection("BattleMgr")]
     public class DungeonRunTests : IClassFixture<BattleServerObjectFixture>
@@ -130,7 +130,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public async Task AWaveMonsterChasesThePlayerInItsSight()
+        public async Task AWaveMonsterPatrolsChasesThePlayerCastsAndGoesFree()
         {
             var (mode, client) = await StartRun("run5", 505);
             try
@@ -138,11 +138,21 @@ namespace Game.Tests
                 Assert.True(await Until(() => Creater(mode).Monsters.Count == 3));
                 Monster monster = Creater(mode).Monsters.First();
                 Partner partner = mode.m_gamePlay.GetPartner();
+                // no player in sight: it walks its spawn point's patrol path
+                Vector3 born = monster.transform.position;
+                Assert.True(await Until(() => Vector3.Distance(monster.transform.position, born) > 1f));
+                Assert.Equal(AI_State.Free, monster.AITree.Aiinfo.m_nState);
+
                 // the player steps 8 m in front of the monster, inside its 12 m sight
                 partner.OnSetPos(monster.transform.position + monster.transform.forward * 8f);
-                float start = Vector3.Distance(monster.transform.position, partner.transform.position);
                 Assert.True(await Until(() => monster.AITree.Aiinfo.m_nState == AI_State.Fight && monster.AITree.GetTargetEntity() == partner));
-                Assert.True(await Until(() => Vector3.Distance(monster.transform.position, partner.transform.position) < start - 1f));
+                // it runs up to its reach and casts its skill
+                Assert.True(await Until(() => monster.m_pSkillCon.IsDoingSkill(1001)));
+                Assert.InRange(Vector3.Distance(monster.transform.position, partner.transform.position), 0f, 2.5f);
+
+                // the player falls: with no target left it goes back to free
+                partner.m_TargetableObjectData.m_pAttr.m_nHp = 0;
+                Assert.True(await Until(() => monster.AITree.Aiinfo.m_nState == AI_State.Free));
             }
             finally
             {
@@ -169,6 +179,11 @@ namespace Game.Tests
                     await EnteredRoom(mode, client);
                 }
                 Assert.Equal(3, mode.GetDepth());
+                // the last room's boss changes phase under half its HP
+                Assert.True(await Until(() => Creater(mode).Monsters.Any(m => m.m_MonsterData.m_phaseCtrl != null)));
+                MonsterData boss = Creater(mode).Monsters.First(m => m.m_MonsterData.m_phaseCtrl != null).m_MonsterData;
+                boss.m_pAttr.m_nHp = boss.m_pAttr.m_nMaxHp * 4 / 10;
+                Assert.True(await Until(() => boss.m_phaseCtrl.CurrentPhaseIndex == 1));
 
                 client.Command("cmd CmdRoomOver");
                 Assert.True(await Until(() => mode.m_nGameReason == FAUnitMode.GFReason.FIX_SUCCESS));

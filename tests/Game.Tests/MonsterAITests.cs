@@ -10,9 +10,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Monster AI in a room: a monster's tree (Data/BehaviorTree) patrols, notices a hero in its sight, chases it,
-    /// casts its skill in reach and goes back to free when the hero is gone; a boss changes phase at its HP
-    /// threshold; the target choice of CheckGetTarget.
+    /// Monster AI in a hand-built room (the full cycle in the real room is in DungeonRunTests): the target choice of
+    /// CheckGetTarget; a ranged caster casts from its band; a boss changes phase at its HP threshold, not before its
+    /// phase cooldown.
     /// </summary>
     [Collection("PlayerLoop")]
     public class MonsterAITests : System.IDisposable
@@ -103,35 +103,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MonsterNoticesChasesCastsThenGoesFree()
+        public void ARangedCasterCastsFromItsBandWithoutClosingIn()
         {
-            Monster monster = Monster(10001, Vector3.zero);
-            Frames(2);
-            Assert.NotNull(monster.GetComponent<BehaviorTree>());
-            Assert.Equal(AI_State.Free, monster.AITree.Aiinfo.m_nState);
-
-            // In front of the monster, inside its 12 m, 120 degree sight.
-            TargetableObj hero = Hero(new Vector3(0f, 0f, 8f));
-            // Sight is checked every 0.33-1.53 s and a unit must stay in view up to a second before it counts.
-            Frames(120);
-            Assert.Equal(AI_State.Fight, monster.AITree.Aiinfo.m_nState);
-            Assert.Same(hero, monster.AITree.GetTargetEntity());
-
-            // It runs up to its reach (2 m) and casts its skill (an unlocked skill frees the AI's choice at once, so the
-            // cast shows on the monster's skill controller).
+            // AI 3: the ranged tree, attack band 2-8 m.
+            Monster monster = Monster(10003, Vector3.zero);
+            TargetableObj hero = Hero(new Vector3(0f, 0f, 6f));
             bool cast = false;
-            for (int i = 0; i < 300 && !cast; i++)
+            for (int i = 0; i < 400 && !cast; i++)
             {
                 Frames(1);
-                cast = monster.m_pSkillCon.IsDoingSkill(1001);
+                cast = monster.m_pSkillCon.IsDoingSkill(1002);
             }
             Assert.True(cast);
-            Assert.InRange(Vector3.Distance(monster.transform.position, hero.transform.position), 0f, 2.5f);
-
-            Object.Destroy(hero.gameObject);
-            Frames(30);
-            Assert.Equal(AI_State.Free, monster.AITree.Aiinfo.m_nState);
-            Assert.Empty(monster.AITree.m_pTeam.GetTargetList());
+            Assert.Equal(6f, Vector3.Distance(monster.transform.position, hero.transform.position), 0.5f);
         }
 
         [Fact]
