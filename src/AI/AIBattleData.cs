@@ -23,8 +23,9 @@ public class AIBattleData
         if (Time.time - m_pInfo.m_fSkillEndTime < m_pInfo.m_BaseData.m_fSkillInterval && m_pInfo.m_fSkillEndTime > 0f) return false;
         Vector3 vTo = pTarget.transform.position - m_pInfo.m_pMe.transform.position;
         vTo.y = 0f;
-        float fDis = vTo.magnitude;
-        if (fDis > m_pInfo.m_BaseData.m_fAttackMaxDis || fDis < m_pInfo.m_BaseData.m_fAttackMinDis) return false;
+        // With the slack Seek's attack position allows (0.05 on the squared distance), where the unit stops.
+        float fDisSqr = vTo.sqrMagnitude;
+        if (fDisSqr > Fun.GetDisSqr(m_pInfo.m_BaseData.m_fAttackMaxDis) + 0.05f || fDisSqr < Fun.GetDisSqr(m_pInfo.m_BaseData.m_fAttackMinDis) - 0.05f) return false;
         TargetableObjectData pData = m_pInfo.m_pMe.m_TargetableObjectData;
         foreach (int nSkillId in m_pInfo.AIData.m_szSkill_ID_List)
         {

@@ -173,7 +173,8 @@ public class AIBehaviorTreeCon : MonoBehaviour
             if (TrueSync.BattleCtrl.checkIfDead(pTarget)) return false;
             Vector3 vTo = pTarget.transform.position - transform.position;
             vTo.y = 0f;
-            return vTo.magnitude <= Aiinfo.m_BaseData.m_fAttackMaxDis;
+            // The slack Seek's attack position allows, so a unit stopped there counts as in reach.
+            return vTo.sqrMagnitude <= Fun.GetDisSqr(Aiinfo.m_BaseData.m_fAttackMaxDis) + 0.05f;
         }
     }
 

@@ -143,9 +143,12 @@ namespace Game.Tests
                 Assert.True(await Until(() => Vector3.Distance(monster.transform.position, born) > 1f));
                 Assert.Equal(AI_State.Free, monster.AITree.Aiinfo.m_nState);
 
-                // the player steps 8 m in front of the monster, inside its 12 m sight
-                partner.OnSetPos(monster.transform.position + monster.transform.forward * 8f);
-                Assert.True(await Until(() => monster.AITree.Aiinfo.m_nState == AI_State.Fight && monster.AITree.GetTargetEntity() == partner));
+                // the player keeps 8 m in front of the walking monster, inside its 12 m sight, until it is noticed
+                Assert.True(await Until(() =>
+                {
+                    if (monster.AITree.Aiinfo.m_nState == AI_State.Free) partner.OnSetPos(monster.transform.position + monster.transform.forward * 8f);
+                    return monster.AITree.Aiinfo.m_nState == AI_State.Fight && monster.AITree.GetTargetEntity() == partner;
+                }));
                 // it runs up to its reach and casts its skill
                 Assert.True(await Until(() => monster.m_pSkillCon.IsDoingSkill(1001)));
                 Assert.InRange(Vector3.Distance(monster.transform.position, partner.transform.position), 0f, 2.5f);
