@@ -201,6 +201,12 @@ namespace Battle
 
             RoomSnapshotLogger.LogSnapshot("BeforeGameOver", this);
 
+            // A result report still on its way decides the refund below; frames go on meanwhile.
+            while (gamePlay.m_game is FAUnitMode reportMode && !reportMode.ResultReport.IsCompleted)
+            {
+                await Cysharp.Threading.Tasks.UniTask.Yield();
+            }
+
             // Pending shop purchases are refunded only when the normal settlement chain never
             // reported a result for this room.
             if (roomData != null && !roomData.roomResultSynced)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Battle;
 using Battle.Grpc;
 using UnityEngine;
@@ -231,21 +232,93 @@ namespace JalveDex
             BattleRoomManager.Instance.AddWaitRemoveRooms(pRoom.roomData.roomId, 0, eReason);
         }
 
+        /// <summary>The last result report to the battle manager; a room's removal waits for it.</summary>
+        public Task ResultReport { get; private set; } = Task.CompletedTask;
+
         /// <summary>
-        /// Tells the battle manager where the room stands: its players and whether the last room was
-        /// won (status 1) or lost (status 2).
+        /// Reports the run's result to the battle manager: what the room recorded (rooms reached,
+        /// bosses cleared, the area's end, the time played) with is_win and the players, then each
+        /// player's settlement. Once the manager accepts both, the room's result counts as synced
+        /// and its removal refunds nothing.
         /// </summary>
         public void ReprotGameRoomInfo(bool bWin)
         {
-            BattleRoomData pData = m_gamePlay.m_room.roomData;
-            var req = new SSSyncRoomInfoReq
+            BattleRoom pRoom = m_gamePlay.m_room;
+            BattleRoomData pData = pRoom.roomData;
+            pData.isWin = bWin ? 1 : 0;
+            pData.curDepth = GetDepth();
+            pData.maxDepth = GetMaxDepth();
+            pData.endTs = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            var req = new SSSyncRoomResultInfoReq
             {
+                RoomName = pData.roomName ?? "",
                 RoomId = pData.roomId ?? "",
-                Status = bWin ? 1 : 2,
-                BeginTs = new DateTimeOffset(m_pStartTime).ToUnixTimeSeconds(),
+                LevelId = pData.levelId,
+                LevelLv = pData.levelLv,
+                LevelMode = pData.gameMode,
+                FinishNum = pData.curDepth,
+                BossClearCount = pData.finishBossRoomNum,
+                Status = (int)pRoom.m_status,
+                IsWin = pData.isWin,
+                MaxRoomNum = pData.maxDepth,
+                AreaTargetEnd = pData.areaTargetEnd,
+                TeamMode = pData.teamMode,
+                PlayingTime = (int)(pData.endTs - pData.beginTs),
             };
-            foreach (var player in pData.players.Values) req.Players.Add(RoomPlayerMapper.ToGrpcRoomPlayer(player));
-            Battle.RpcService.BattleMgrClient.Instance.SyncRoomInfo(req);
+            var gameOver = new SSSyncRoomGameOverInfoReq { RoomId = req.RoomId };
+            foreach (var player in pData.players.Values)
+            {
+                req.Players.Add(RoomPlayerMapper.ToGrpcRoomPlayer(player));
+                GameOverPlayerInfo pInfo = m_gamePlay.GetGameOverPlayerInfo(player.uid);
+                Partner pPartner = m_gamePlay.GetPartner(player.uid);
+                if (pInfo == null || pPartner == null) continue;
+                RefreshGameOverPlayerInfo(pPartner, pInfo);
+                gameOver.Players.Add(pInfo.Clone());
+            }
+            ResultReport = SyncRoomResult(pData, req, gameOver);
+        }
+
+        private static async Task SyncRoomResult(BattleRoomData pData, SSSyncRoomResultInfoReq req, SSSyncRoomGameOverInfoReq gameOver)
+        {
+            bool bResult = await Battle.RpcService.BattleMgrClient.Instance.SyncRoomResultInfoAsync(req);
+            bool bGameOver = await Battle.RpcService.BattleMgrClient.Instance.SyncRoomGameOverInfoAsync(gameOver);
+            if (bResult && bGameOver) pData.roomResultSynced = true;
+        }
+
+        /// <summary>
+        /// The player's settlement from what the run recorded on the player: damage, the weapons in
+        /// hand and brought in, the words and schools, the items picked (a money item as its worth,
+        /// as a save without a snapshot rebuilds them), the weapons waiting for the library. The
+        /// energy charged is counted as it is charged.
+        /// </summary>
+        public void RefreshGameOverPlayerInfo(Partner pPartner, GameOverPlayerInfo pInfo)
+        {
+            RoomPlayerData pPlayer = pPartner.m_playerData;
+            pInfo.MaxDamage = pPlayer.maxDamage;
+            pInfo.TotalDamage = pPlayer.totalDamage;
+            pInfo.WeaponInfo.Clear();
+            pInfo.WeaponInfo.Add(pPlayer.HandsWeapons);
+            pInfo.BringWeaponInfo.Clear();
+            pInfo.BringWeaponInfo.Add(pPlayer.weaponInfo);
+            pInfo.PickLexiconsList.Clear();
+            foreach (var word in pPartner.m_rougeMgr.GetAllEffectiveList())
+                pInfo.PickLexiconsList[word.m_nWordEntryId] = pInfo.PickLexiconsList.GetValueOrDefault(word.m_nWordEntryId) + 1;
+            pInfo.LiuPaiList.Clear();
+            pInfo.LiuPaiList.Add(pPartner.m_rougeMgr.GetLiuPaiGetInfo());
+            pInfo.MoneyList.Clear();
+            pInfo.BattleItems.Clear();
+            foreach (var item in pPlayer.battleItems)
+            {
+                var itemCfg = DRCPNItem.GetCfgData(item.Key);
+                if (itemCfg == null) continue;
+                if (itemCfg.m_nType == 1)
+                {
+                    if (itemCfg.m_szAbility != null && itemCfg.m_szAbility.Length > 0) pInfo.MoneyList[item.Key] = itemCfg.m_szAbility[0] * item.Value;
+                }
+                else if (itemCfg.m_nType != 8 && itemCfg.m_nType != 5 && itemCfg.m_nType != 6)
+                    pInfo.BattleItems[item.Key] = item.Value;
+            }
+            RefreshPendingWeaponLibrary(pPartner, pInfo, "ReprotGameRoomInfo");
         }
 
         /// <summary>

@@ -94,8 +94,9 @@ namespace JalveDex
         }
 
         /// <summary>
-        /// The player's partner is in (the client reported it created): the room keeps it, and the
-        /// mode counts it in and sends ready once every partner is.
+        /// The player's partner is in (the client reported it created): the room keeps it and the
+        /// player's settlement (a continued run's save replaces it), and the mode counts it in and
+        /// sends ready once every partner is.
         /// </summary>
         public void AddPlayer(RoomPlayerData playerData, Partner partner)
         {
@@ -104,6 +105,7 @@ namespace JalveDex
                 return;
             }
             m_players[playerData.uid] = partner;
+            m_szGameOverPlayerInfos[playerData.uid] = new GameOverPlayerInfo { Uid = playerData.uid, PartnerId = playerData.partnerID };
             m_game?.OnCreatePartnerOK();
         }
 

@@ -286,6 +286,13 @@ namespace TrueSync
             pAttr.AddArmor(-info.nSubArmor);
             pAttr.AddHp(-info.nSubHP, "damage", info.m_nShowHurtUI != 0);
 
+            // A player's hits count toward the run's settlement (RoomPlayerData's damage totals).
+            if (pAttacker?.m_pTargetableObj is Partner pHitter && pHitter.m_playerData != null)
+            {
+                pHitter.m_playerData.totalDamage += info.damage;
+                pHitter.m_playerData.maxDamage = System.Math.Max(pHitter.m_playerData.maxDamage, info.damage);
+            }
+
             uint nAttackNetID = pAttacker != null ? (uint)pAttacker.m_nNetID : 0;
             if (pTarget.m_pTargetableObj is Partner partner && partner.playerNetworkEntity != null)
                 partner.playerNetworkEntity.RpcOnDamage(nAttackNetID, info);

@@ -1,10 +1,12 @@
 // Stands in for the battle manager: the pb.BattleMgrApi server a battle server registers with (each call it gets is
-// printed, the saves it receives are kept and handed back with the next room created for that player), and the typed
-// commands that call the registered battle server's pb.BattleApi: ping, create, info, remove.
+// printed, a run's result and its players' settlement on lines of their own, the saves it receives are kept and handed
+// back with the next room created for that player), and the typed commands that call the registered battle server's
+// pb.BattleApi: ping, create, userroom, info, remove.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Battle.Grpc;
 using Google.Protobuf;
@@ -72,8 +74,22 @@ namespace BattleMgrStandIn
         public override Task<SSCommonRes> SSSyncBattleCreateRoom(SSBattleCreateRoomRes request, ServerCallContext context) => Got(nameof(SSSyncBattleCreateRoom), request);
         public override Task<SSCommonRes> SSSyncRoomInfo(SSSyncRoomInfoReq request, ServerCallContext context) => Got(nameof(SSSyncRoomInfo), request);
         public override Task<SSCommonRes> SSSyncAllRoomInfo(SSSyncAllRoomInfoReq request, ServerCallContext context) => Got(nameof(SSSyncAllRoomInfo), request);
-        public override Task<SSCommonRes> SSSyncRoomResultInfo(SSSyncRoomResultInfoReq request, ServerCallContext context) => Got(nameof(SSSyncRoomResultInfo), request);
-        public override Task<SSCommonRes> SSSyncRoomGameOverInfo(SSSyncRoomGameOverInfoReq request, ServerCallContext context) => Got(nameof(SSSyncRoomGameOverInfo), request);
+
+        public override Task<SSCommonRes> SSSyncRoomResultInfo(SSSyncRoomResultInfoReq request, ServerCallContext context)
+        {
+            m_out.WriteLine($"[BattleMgr] room {request.RoomId} result: is_win={request.IsWin}, rooms {request.FinishNum}/{request.MaxRoomNum}, "
+                + $"bosses {request.BossClearCount}, {request.PlayingTime} s, players {string.Join(",", request.Players.Select(p => p.Uid))}");
+            return Got(nameof(SSSyncRoomResultInfo), request);
+        }
+
+        public override Task<SSCommonRes> SSSyncRoomGameOverInfo(SSSyncRoomGameOverInfoReq request, ServerCallContext context)
+        {
+            // every field of the settlement, zeros too
+            var format = new JsonFormatter(JsonFormatter.Settings.Default.WithFormatDefaultValues(true));
+            foreach (var player in request.Players) m_out.WriteLine($"[BattleMgr] room {request.RoomId} settlement of {player.Uid}: {format.Format(player)}");
+            return Got(nameof(SSSyncRoomGameOverInfo), request);
+        }
+
         public override Task<SSCommonRes> SSBattleStartCostEnergy(SSBattleStartCostEnergyReq request, ServerCallContext context) => Got(nameof(SSBattleStartCostEnergy), request);
         public override Task<SSCommonRes> SSBattleRemoveRoom(SSBattleRemoveRoomReq request, ServerCallContext context) => Got(nameof(SSBattleRemoveRoom), request);
         public override Task<SSCommonRes> SSOnUserLogin(SSOnUserLoginReq request, ServerCallContext context) => Got(nameof(SSOnUserLogin), request);
@@ -81,7 +97,7 @@ namespace BattleMgrStandIn
 
         /// <summary>
         /// Runs one typed command against the registered battle server and returns its answer:
-        /// ping | create roomId [maxUser [uid ...] [level=N] [partner=N] [team=N]] | info roomId | remove roomId [opCode] | saves
+        /// ping | create roomId [maxUser [uid ...] [level=N] [partner=N] [team=N]] | userroom | info roomId | remove roomId [opCode] | saves
         /// </summary>
         public async Task<IMessage> Command(string line)
         {
@@ -118,6 +134,9 @@ namespace BattleMgrStandIn
                     if (create.Players.Count > 0 && Saves.TryGetValue(create.Creator, out var save)) create.BattleStoreData = save.StoreData;
                     res = await m_battle.SSCreateRoomAsync(create, deadline: deadline);
                     break;
+                case "userroom":
+                    res = await m_battle.SSUserRoomInfoAsync(new SSRoomUserInfoRes(), deadline: deadline);
+                    break;
                 case "info":
                     res = await m_battle.SSGetRoomInfoAsync(new SSGetRoomInfoReq { RoomId = words[1] }, deadline: deadline);
                     break;
@@ -125,7 +144,7 @@ namespace BattleMgrStandIn
                     res = await m_battle.SSRemoveRoomAsync(new SSRemoveRoomReq { RoomId = words[1], OpCode = words.Length > 2 ? int.Parse(words[2]) : 0 }, deadline: deadline);
                     break;
                 default:
-                    throw new ArgumentException("commands: ping | create roomId [maxUser [uid ...] [level=N] [partner=N] [team=N]] | info roomId | remove roomId [opCode] | saves");
+                    throw new ArgumentException("commands: ping | create roomId [maxUser [uid ...] [level=N] [partner=N] [team=N]] | userroom | info roomId | remove roomId [opCode] | saves");
             }
             m_out.WriteLine($"[BattleMgr] -> {words[0]}: {res}");
             return res;

@@ -12,7 +12,7 @@ namespace BattleMgrStandIn
             string[] addr = (args.Length > 0 ? args[0] : "127.0.0.1:50052").Split(':');
             var service = new BattleMgrService(Console.Out);
             service.Start(addr[0], int.Parse(addr[1]));
-            Console.WriteLine("commands: ping | create roomId [maxUser [uid ...] [level=N]] | info roomId | remove roomId [opCode] | saves | quit");
+            Console.WriteLine("commands: ping | create roomId [maxUser [uid ...] [level=N] [partner=N] [team=N]] | userroom | info roomId | remove roomId [opCode] | saves | quit");
             string line;
             while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
             {

@@ -190,7 +190,7 @@ namespace Game.Tests
 
                 client.Command("cmd CmdRoomOver");
                 Assert.True(await Until(() => mode.m_nGameReason == FAUnitMode.GFReason.FIX_SUCCESS));
-                for (int i = 0; i < 100 && !m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run2\"")); i++) await Task.Delay(50);
+                await Until(() => m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run2\"")));
                 Assert.Contains(m_battleMgr.Calls, c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run2\"")
                     && c.Contains($"\"delCode\": {(int)FAUnitMode.GFReason.FIX_SUCCESS}"));
             }
@@ -216,8 +216,41 @@ namespace Game.Tests
 
                 client.Command("cmd CmdOnService LeaveGame 0");
                 Assert.True(await Until(() => mode.m_nGameReason == FAUnitMode.GFReason.FIX_SUCCESS));
-                for (int i = 0; i < 100 && !m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run3\"")); i++) await Task.Delay(50);
-                Assert.Contains(m_battleMgr.Calls, c => c.StartsWith("SSSyncRoomInfo") && c.Contains("\"run3\""));
+                await Until(() => m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run3\"")));
+                Assert.Contains(m_battleMgr.Calls, c => c.StartsWith("SSSyncRoomResultInfo") && c.Contains("\"run3\"") && c.Contains("\"isWin\": 1"));
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        }
+
+        [Fact]
+        public async Task AGivenUpRunReportsItsResultAndSettlementAndRefundsNothing()
+        {
+            var (mode, client) = await StartRun("run6", 506);
+            try
+            {
+                BattleRoomData roomData = mode.m_gamePlay.m_room.roomData;
+                roomData.players[506].pendingOutsideShopPurchases.Add(new PendingOutsideShopPurchase { goodsId = 1, priceType = 1, price = 10 });
+                Assert.True(await Until(() => Creater(mode).Monsters.Count == 3));
+                Partner partner = mode.m_gamePlay.GetPartner();
+                Monster monster = Creater(mode).Monsters.First();
+                BattleCtrl.OnDamage(partner.m_TargetableObjectData, monster.m_TargetableObjectData,
+                    new DamageCfgParam { m_nDamageType = DamageType.NORMAL, m_nValue = 7 }, null, DamagePart.Body, monster.transform.position);
+                long damage = roomData.players[506].totalDamage;
+                Assert.True(damage > 0);
+
+                client.Command("cmd CmdGiveUp");
+                Assert.True(await Until(() => m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run6\""))));
+                var calls = m_battleMgr.Calls.Where(c => c.Contains("\"run6\"")).ToList();
+                string result = Assert.Single(calls, c => c.StartsWith("SSSyncRoomResultInfo"));
+                Assert.Contains("\"uid\": \"506\"", result);
+                Assert.DoesNotContain("isWin", result);
+                string settlement = Assert.Single(calls, c => c.StartsWith("SSSyncRoomGameOverInfo"));
+                Assert.Contains($"\"totalDamage\": \"{damage}\"", settlement);
+                Assert.True(roomData.roomResultSynced);
+                Assert.DoesNotContain(m_battleMgr.Calls, c => c.StartsWith("SSBattleUpdateItem") && c.Contains("\"run6\""));
             }
             finally
             {

@@ -127,6 +127,16 @@ namespace Battle.RpcService
             _ = Send(nameof(BattleRemoveRoom), c => c.SSBattleRemoveRoomAsync(req, deadline: Deadline()));
         }
 
+        public Task<bool> SyncRoomResultInfoAsync(SSSyncRoomResultInfoReq req)
+        {
+            return Send(nameof(SyncRoomResultInfoAsync), c => c.SSSyncRoomResultInfoAsync(req, deadline: Deadline()));
+        }
+
+        public Task<bool> SyncRoomGameOverInfoAsync(SSSyncRoomGameOverInfoReq req)
+        {
+            return Send(nameof(SyncRoomGameOverInfoAsync), c => c.SSSyncRoomGameOverInfoAsync(req, deadline: Deadline()));
+        }
+
         public Task<bool> BattleUpdateItemAsync(SSBattleUpdateItemReq req)
         {
             return Send(nameof(BattleUpdateItemAsync), c => c.SSBattleUpdateItemAsync(req, deadline: Deadline()));
