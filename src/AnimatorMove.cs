@@ -1,13 +1,8 @@
 using System;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using Fps.Weapon;
-using HedgehogTeam.EasyTouch;
-using RootMotion.FinalIK;
-using TmpNetFrame.Common;
 using TrueSync;
 using UnityEngine;
-using UnityTimer;
 using Debug = System.Diagnostics.Debug;
 using Random = UnityEngine.Random;
 

@@ -1,9 +1,7 @@
 using BehaviorDesigner.Runtime.Tasks;
 using TrueSync;
 using UnityEngine;
-using UnityTimer;
 using JalveDex;
-using RootMotion.FinalIK;
 
 /// <summary>
 /// Rotates the object's yaw toward m_nToAngle at fSpeed degrees per second, then raises "TurnToNpc"

@@ -1,4 +1,3 @@
-using Aim;
 using UnityEngine;
 
 /// <summary>

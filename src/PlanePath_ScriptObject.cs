@@ -2,7 +2,6 @@ using System;
 using BehaviorDesigner.Runtime.Tasks;
 using TrueSync;
 using UnityEngine;
-using UnityTimer;
 using JalveDex;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Cross;
-using Sirenix.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
 using JalveDex;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using GHGame;
+using JalveDex;
 
 public class WarzSceneUtility : MonoBehaviour
 {

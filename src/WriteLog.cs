@@ -1,17 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
-public enum WriteLogType
-{
-    INIT=1 << 0,
-    AI = 1 << 1,
-    FIND_POS = 1 << 2,
-    PATROL = 1 << 3,
-    PATROL_PATH=1<<4,
-    COVER = 1 << 5,
-    WALK_ROUND=1<<6,
-    FOLLOW=1<<7,
-}
+using JalveDex;
 
 public class WriteLog : MonoBehaviour
 {
@@ -27,7 +17,6 @@ public class WriteLog : MonoBehaviour
     public bool isMemory = true;
     public bool IsWrite = false;
     public bool IsChangeScnClearData =true;
-    [EnumFlags(typeof(WriteLogType))]
     public int m_nLogType = 2;
     System.Collections.Generic.Dictionary<string, AILockData> sssAILockData = new System.Collections.Generic.Dictionary<string, AILockData>();
     

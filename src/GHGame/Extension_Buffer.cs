@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Google.Protobuf;
+using GHGameKit;
 
 namespace GHGame
 {
@@ -202,8 +203,8 @@ namespace GHGame
             }
             catch (Exception e)
             {
-                Log.Debug(e.ToString());
-                Log.Debug("服务器发过来编码错误的数据：" + parseString);
+                GHLog.Log(e.ToString());
+                GHLog.Log("服务器发过来编码错误的数据：" + parseString);
                 return string.Empty;
             }
         }

@@ -5,6 +5,7 @@ namespace JalveDex
 {
     public enum BagPage
     {
+        None = 0,
         Box = 1,
         Prop = 2,
         All = 3,

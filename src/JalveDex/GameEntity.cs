@@ -7,7 +7,7 @@ using UnityEngine;
 public class BasicEntityLogic : MonoBehaviour
 {
     public int Id { get; private set; }
-    public string Name => gameObject.name;
+    public string Name { get => gameObject.name; set => gameObject.name = value; }
     public bool Visible { get; private set; }
 
     public void Show(int id, object userData)

@@ -1,6 +1,4 @@
-using FCosmos;
 using GHGameKit;
-using HotFix.BaseFramework.Core.DataObject;
 using UnityEngine;
 
 

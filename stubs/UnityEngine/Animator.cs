@@ -37,6 +37,8 @@ namespace UnityEngine
 
         public void SetFloat(int id, float value) => m_floats[id] = value;
 
+        public void SetFloat(string name, float value) => SetFloat(StringToHash(name), value);
+
         /// <summary>Damped in the engine; here the value is set at once.</summary>
         public void SetFloat(int id, float value, float dampTime, float deltaTime) => m_floats[id] = value;
 

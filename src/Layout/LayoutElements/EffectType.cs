@@ -1,7 +1,3 @@
-using Prinolor.Proto.Common;
-using Prinolor.Proto.Framework;
-using Prinolor.Proto.Layout;
-
 namespace Layout.LayoutElements
 {
     /// <summary>
