@@ -1,5 +1,7 @@
 using System.Linq;
 using GameHotfix.Game;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Hotfix.Tests
@@ -19,10 +21,12 @@ namespace Hotfix.Tests
         {
             _game.ClaimRewards();
             _purse.Dispose();
+            _game.Click("menu/home");
+            _game.Frames(5);
         }
 
         [Fact]
-        public void NecklaceLevelsUpEquipsAndThreeOfARarityFuseIntoTheNext()
+        public void NecklaceLevelsUpEquipsAndThreeOfARarityFuseIntoTheNextOnTheFuseScreen()
         {
             var pack = LocalDataManager.EquipPackData;
             for (int i = 0; i < 3; i++) ItemModel.Instance.Add("Test", 101051);
@@ -42,14 +46,29 @@ namespace Hotfix.Tests
             Assert.True(_game.Click("root/btnEquip"));
             Assert.Same(necklaces[0], pack.GetSlotEquip(Equipment.SlotType.Necklace));
 
-            foreach (var e in necklaces) WeaponsModel.Instance.AddFuse(e);
-            Assert.NotNull(WeaponsModel.Instance.DoFuse());
+            // the Equip tab's fuse screen: the worn necklace first, then two more, then Fuse
+            Assert.True(_game.Click("menu/equip"));
+            _game.Frames(5);
+            Assert.True(_game.Click("tab/btnFuse"));
+            _game.Frames(5);
+            var picks = HotfixGameFixture.View("BottomRoot/uiMain/uiFuseView").GetComponentsInChildren<Transform>()
+                .Where(t => t.name == "uiListFuseItem" && t.Find("icon/uiEquipIcon/root/icon").GetComponent<Image>().sprite?.name == "necklace1")
+                .OrderByDescending(t => t.Find("isWeapon").gameObject.activeSelf).Take(3).ToList();
+            foreach (var item in picks) _game.Tap(item.Find("icon/uiEquipIcon/root/click").gameObject, item.position);
+            _game.Frames(5);
+            var materials = WeaponsModel.Instance.GetFuse().Take(3).ToList();
+            Assert.Equal(necklaces[0].uid, materials[0].uid);
+            Assert.True(_game.Click("Center/btnFuse"));
+            _game.Frames(60);
+            Assert.Equal("Gold Necklace", HotfixGameFixture.Text("TopRoot/uiFuseAniDialog", "Root/top/equipName"));
+            Assert.True(_game.Click("Root/bottom/closeBtn"));
+            Assert.True(_game.Click("uiFuseView/root/bot/btnClose"));
             var fused = pack.GetSlotEquip(Equipment.SlotType.Necklace);
             Assert.Equal(necklaces[0].uid, fused.uid);
             Assert.Equal(101052, fused.tid);
             Assert.Equal(Equipment.RareLevel.Two, fused.rare);
             Assert.Equal(2, fused.lv);
-            Assert.DoesNotContain(pack.equips, e => e.uid == necklaces[1].uid || e.uid == necklaces[2].uid);
+            Assert.DoesNotContain(pack.equips, e => e.uid == materials[1].uid || e.uid == materials[2].uid);
         }
     }
 }

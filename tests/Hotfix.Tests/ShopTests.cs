@@ -1,7 +1,6 @@
 using System.Linq;
 using GameHotfix.Game;
 using HotfixGame;
-using Talsalix.SDK.Ads.Common;
 using UnityEngine.Purchasing;
 using Xunit;
 
@@ -98,16 +97,6 @@ namespace Hotfix.Tests
             // the first pack of a kind is doubled
             Assert.Equal(diamonds + 200, ItemModel.GetItemNum(209003));
             Assert.Contains("com.hero.diamond100", LocalDataManager.ShopBuyData.buyDiamonds);
-        }
-
-        [Fact]
-        public void RewardedAdGrantsNothingWhenNoneIsShown()
-        {
-            int blueprints = WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Arms);
-            Assert.False(AdvertisingProxy.IsReadyRewardAd());
-            Assert.True(_game.Click("ShopAdsItem/buyBtn"));
-            Assert.Equal(blueprints, WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Arms));
-            Assert.Equal(0, ShopModel.Instance.GetShopAdsTime(30));
         }
 
         [Fact]

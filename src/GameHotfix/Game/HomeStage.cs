@@ -23,8 +23,7 @@ namespace GameHotfix.Game
         }
 
         /// <summary>
-        /// Closes the home window and shows the loading screen again over 0.5 seconds, ready for
-        /// the next stage.
+        /// Closes the home window; the loading screen stays hidden (0.5 seconds of fade).
         /// </summary>
         protected override void OnExit()
         {

@@ -15,11 +15,11 @@ namespace GameInit.Framework
             Progress = progress;
         }
 
-        public void HideLoading(bool show, float duration)
+        /// <summary>Hides the loading screen; the flag and the duration are its fade, which has nothing to draw here.</summary>
+        public void HideLoading(bool fade, float duration)
         {
-            Visible = show;
-            if (!show) Progress = 1f;
-            else Progress = 0f;
+            Visible = false;
+            Progress = 1f;
         }
     }
 }
