@@ -23,7 +23,7 @@ namespace GameHotfix.Game
         }
 
         /// <summary>
-        /// Closes the home window; the loading screen stays hidden (0.5 seconds of fade).
+        /// Closes the home window and hides the loading screen (a 0.5 second fade).
         /// </summary>
         protected override void OnExit()
         {
