@@ -774,7 +774,8 @@ namespace JalveDex
             {
                 return m_pCurSelRoom.GetPlayerPartnerPos(nPos, nPlayerCid);
             }
-            Vector3 ret = m_pInPos;
+            // The entrance is a point of the room's scene, which stands under the room's root (its height band).
+            Vector3 ret = m_pFAURoot != null ? m_pFAURoot.transform.TransformPoint(m_pInPos) : (Vector3)m_pInPos;
             return ret;
         }
 

@@ -55,7 +55,8 @@ namespace JalveDex
             {
                 foreach (int[] szItem in m_MonsterData.m_szDeathDropItem)
                 {
-                    pPartner.m_dropItemMgr.DroppedByItem(szItem[0], szItem[1], szItem[2], pPos, Vector3.forward, DropItemHelper.Reason.MONSTER_DEATH);
+                    // A death drop is [drop uid, item id, count, show row].
+                    pPartner.m_dropItemMgr.DroppedByItem(szItem[1], szItem[0], szItem[2], pPos, Vector3.forward, DropItemHelper.Reason.MONSTER_DEATH);
                 }
             }
             (m_gamePlay.m_game as FAUnitMode)?.OnMonsterDead(this);

@@ -45,6 +45,10 @@ namespace JalveDex
             m_NpcData = pData;
             if (m_GamePlay == null) m_GamePlay = GamePlay.GetOwner(gameObject);
             m_pNpcCon = new NpcCon(this);
+            // A service (a selection: words, weapons) is open from the start until used; an exit
+            // follows the room's teleport state (NpcManager.ChangeCanTransfer).
+            if (!System.Array.Exists(pData.m_pCfgData?.m_szNpcSvr ?? new int[0], id => DRCPNNpcService.GetConfig(id)?.m_nTypeID == (int)NpcSvrType.Transfer))
+                m_pNpcCon.SetAcOpen(true);
             pData.m_bDestroy = false;
             m_GamePlay?.m_npcManager?.AddNpc(this);
         }

@@ -74,6 +74,11 @@ namespace Game.Tests
 
         static NpcCreater Creater(FAUnitMode mode) => mode.m_gamePlay.m_room.GetComponent<NpcCreater>();
 
+        /// <summary>The client's object of the room's NPC of that row (a room holds several NPCs).</summary>
+        internal static NpcNetworkEntity ClientNpc(int npcInfoId) => Mirror.NetworkClient.spawned.Values
+            .Where(i => i != null).Select(i => i.GetComponent<NpcNetworkEntity>())
+            .FirstOrDefault(n => n != null && n.data != null && n.data.m_nNpcInfoId == npcInfoId);
+
         static void KillWave(FAUnitMode mode)
         {
             foreach (var monster in Creater(mode).Monsters.ToList()) monster.OnMonsterDeath();
@@ -96,13 +101,12 @@ namespace Game.Tests
                 Assert.True(await Until(() => Creater(mode).Monsters.Count == 4));
                 Assert.False(mode.CurRoomFinished);
                 // the exit stands, locked while the room's area is not done
-                Assert.True(await Until(() => npcs.GetAllNpc().Any()));
+                Assert.True(await Until(() => npcs.GetAllNpc().Any(n => n.m_NpcData.m_nNpcInfoId == 1)));
                 Assert.False(npcs.GetCanTransferState());
 
                 KillWave(mode);
                 Assert.True(await Until(() => mode.CurRoomFinished));
-                var exit = Assert.Single(npcs.GetAllNpc());
-                Assert.Equal(1, exit.m_NpcData.m_nNpcInfoId);
+                Assert.Single(npcs.GetAllNpc(), n => n.m_NpcData.m_nNpcInfoId == 1);
                 Assert.True(npcs.GetCanTransferState());
                 Assert.Equal(102, mode.m_gamePlay.m_room.m_pRoomNetworkEntity.m_nNextFANConfig);
             }
@@ -138,7 +142,8 @@ namespace Game.Tests
                 Assert.True(await Until(() => Creater(mode).Monsters.Count == 3));
                 Monster monster = Creater(mode).Monsters.First();
                 Partner partner = mode.m_gamePlay.GetPartner();
-                // no player in sight: it walks its spawn point's patrol path
+                // no player in sight (he steps back from the entrance): it walks its spawn point's patrol path
+                partner.OnSetPos(partner.transform.position + Vector3.back * 30f);
                 Vector3 born = monster.transform.position;
                 Assert.True(await Until(() => Vector3.Distance(monster.transform.position, born) > 1f));
                 Assert.Equal(AI_State.Free, monster.AITree.Aiinfo.m_nState);
@@ -164,6 +169,52 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task AWaveMonsterBitesThePlayerAtTheEntranceAndTheClientRevivesHim()
+        {
+            var (mode, client) = await StartRun("run6", 506);
+            try
+            {
+                // the player stands at the room's entrance, in the room's band: the wave walks up and bites until he falls
+                Partner partner = mode.m_gamePlay.GetPartner();
+                Assert.True(await Until(() => partner.m_pData.IsDeath()));
+                client.Command("cmd CmdOnRevive");
+                Assert.True(await Until(() => !partner.m_pData.IsDeath()));
+                Assert.Equal(partner.m_pData.m_pAttr.m_nMaxHp, partner.m_pData.m_pAttr.m_nHp);
+                Assert.Equal(1, mode.AliveTimes);
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        }
+
+        [Fact]
+        public async Task TheFirstRoomsWordNpcOffersThreeWordsAndItsKillsDropCoins()
+        {
+            var (mode, client) = await StartRun("run7", 507);
+            try
+            {
+                // the word NPC, an encounter element of node 101, offers DrawWordEntry 1
+                Partner partner = mode.m_gamePlay.GetPartner();
+                Assert.True(await Until(() => ClientNpc(3) != null));
+                ClientNpc(3).CmdOnService(NpcSvrType.WorldSelect, 1);
+                Assert.True(await Until(() => partner.m_rougeSkillMgr.CurrentOffer.Count == 3));
+                // the node's kill drop (50 coins) falls where its monster dies
+                foreach (int count in new[] { 3, 4 })
+                {
+                    Assert.True(await Until(() => Creater(mode).Monsters.Count == count));
+                    KillWave(mode);
+                }
+                client.Command("cmd CmdPickAllDrop");
+                Assert.True(await Until(() => partner.m_moneyMgr.GetGameMoney(1004) == 50));
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        }
+
+        [Fact]
         public async Task TheClientMovesRoomByRoomAndTheLastNodeEndsTheRun()
         {
             var (mode, client) = await StartRun("run2", 502);
@@ -174,14 +225,15 @@ namespace Game.Tests
                 {
                     Assert.Equal(node, mode.CurFNode.Id);
                     client.Command("cmd CmdRoomOver");
-                    Assert.True(await Until(() => mode.CurRoomFinished && npcs.GetAllNpc().Any() && npcs.GetCanTransferState()));
+                    Assert.True(await Until(() => mode.CurRoomFinished && npcs.GetCanTransferState()));
                     // the client uses the exit once it sees it
-                    Assert.True(await Until(() => Mirror.NetworkClient.spawned.Values.Any(i => i != null && i.GetComponent<NpcNetworkEntity>() != null)));
-                    client.Command("cmd CmdOnService Transfer 0");
+                    Assert.True(await Until(() => ClientNpc(1) != null));
+                    ClientNpc(1).CmdOnService(NpcSvrType.Transfer, 0);
                     Assert.True(await Until(() => mode.CurFNode.Id == node + 1 && mode.m_pCRulePCtrl != null));
                     await EnteredRoom(mode, client);
                 }
                 Assert.Equal(3, mode.GetDepth());
+                Assert.Equal("BossRoom", mode.CurUnitMap.m_sName);
                 // the last room's boss changes phase under half its HP
                 Assert.True(await Until(() => Creater(mode).Monsters.Any(m => m.m_MonsterData.m_phaseCtrl != null)));
                 MonsterData boss = Creater(mode).Monsters.First(m => m.m_MonsterData.m_phaseCtrl != null).m_MonsterData;
@@ -208,13 +260,13 @@ namespace Game.Tests
             {
                 // the leave NPC, before the room's exit appears
                 mode.m_gamePlay.m_npcManager.CreateNpc_Room(2, new Vector3(0, 0, 3), Vector3.zero, 0);
-                Assert.True(await Until(() => Mirror.NetworkClient.spawned.Values.Any(i => i != null && i.GetComponent<NpcNetworkEntity>() != null)));
+                Assert.True(await Until(() => ClientNpc(2) != null));
                 // a service the NPC does not offer does nothing
-                client.Command("cmd CmdOnService Transfer 0");
+                ClientNpc(2).CmdOnService(NpcSvrType.Transfer, 0);
                 Frames(3);
                 Assert.Equal(FAUnitMode.GFReason.FROCE_QUIT, mode.m_nGameReason);
 
-                client.Command("cmd CmdOnService LeaveGame 0");
+                ClientNpc(2).CmdOnService(NpcSvrType.LeaveGame, 0);
                 Assert.True(await Until(() => mode.m_nGameReason == FAUnitMode.GFReason.FIX_SUCCESS));
                 for (int i = 0; i < 100 && !m_battleMgr.Calls.Any(c => c.StartsWith("SSBattleRemoveRoom") && c.Contains("\"run3\"")); i++) await Task.Delay(50);
                 Assert.Contains(m_battleMgr.Calls, c => c.StartsWith("SSSyncRoomInfo") && c.Contains("\"run3\""));

@@ -78,8 +78,8 @@ namespace Game.Tests
                     foreach (var monster in Creater(mode).Monsters.ToList()) monster.OnMonsterDeath();
                 }
                 Assert.True(await Until(() => mode.CurRoomFinished && mode.m_gamePlay.m_npcManager.GetCanTransferState()));
-                Assert.True(await Until(() => Mirror.NetworkClient.spawned.Values.Any(i => i != null && i.GetComponent<NpcNetworkEntity>() != null)));
-                client.Command("cmd CmdOnService Transfer 0");
+                Assert.True(await Until(() => DungeonRunTests.ClientNpc(1) != null));
+                DungeonRunTests.ClientNpc(1).CmdOnService(NpcSvrType.Transfer, 0);
                 Assert.True(await Until(() => mode.CurFNode.Id == 102 && mode.m_pCRulePCtrl != null));
                 await m_battleMgr.Command("remove save1");
                 Assert.True(await Until(() => m_battleMgr.Saves.ContainsKey(601) && !BattleRoomManager.Instance.TryGetRoom("save1", out _)));
