@@ -174,7 +174,7 @@ namespace TrueSync
         }
 
         /// <summary>
-        /// An item dropped on death: [item id, cuid, count(, show config)].
+        /// An item dropped on death: [drop uid, item id, count(, show config)].
         /// </summary>
         public void AddDeathDropItem(int[] szItem)
         {
