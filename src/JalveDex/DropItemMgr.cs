@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Mirror;
 using RougeSkill;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace JalveDex
 {
@@ -135,11 +134,9 @@ namespace JalveDex
         {
             if (m_pPartner.m_GamePlay?.m_room == null)
                 return;
-            var go = new GameObject("MapItem_" + data.m_uid);
-            SceneManager.MoveGameObjectToScene(go, m_pPartner.gameObject.scene);
+            var go = EntityManager.Instantiate("MapItem", "MapItem_" + data.m_uid, m_pPartner.gameObject.scene);
             go.transform.position = data.m_pMovePos;
-            go.AddComponent<NetworkIdentity>();
-            var entity = go.AddComponent<MapItemNetworkEntity>();
+            var entity = go.GetComponent<MapItemNetworkEntity>();
             entity.OnInitialize(data, new MapItemData(data, Vector3.one, data.m_pItemCfg.DropEntityId));
             m_szMapEntity[data.m_uid] = entity;
             NetworkServer.Spawn(go);

@@ -774,7 +774,8 @@ namespace JalveDex
             {
                 return m_pCurSelRoom.GetPlayerPartnerPos(nPos, nPlayerCid);
             }
-            Vector3 ret = m_pInPos;
+            // The entrance is a room position (as the rooms' monsters and chests are): in the world, under the room's root.
+            Vector3 ret = m_gamePlay.m_root != null ? m_gamePlay.m_root.TransformPoint(m_pInPos) : (Vector3)m_pInPos;
             return ret;
         }
 

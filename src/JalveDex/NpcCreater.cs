@@ -7,8 +7,8 @@ namespace TrueSync
 {
     /// <summary>
     /// Spawns the room's queued monsters: each frame it takes what NpcManager queued, waits out each
-    /// monster's load delay, builds its object, spawns it for the clients and tells the game it is
-    /// loaded. It keeps the monsters it made so a room change can clear them.
+    /// monster's load delay, builds its object from the Monster prefab, spawns it for the clients and
+    /// tells the game it is loaded. It keeps the monsters it made so a room change can clear them.
     /// </summary>
     public class NpcCreater : MonoBehaviour
     {
@@ -52,12 +52,10 @@ namespace TrueSync
 
         Monster Create(GamePlay pGamePlay, MonsterData pData)
         {
-            var pObj = new GameObject($"Monster_{pData.m_nCfgID}");
+            var pObj = EntityManager.Instantiate("Monster", $"Monster_{pData.m_nCfgID}", pGamePlay.scene);
             if (pGamePlay.m_root != null) pObj.transform.SetParent(pGamePlay.m_root, false);
-            pObj.AddComponent<NetworkIdentity>();
-            var pMonster = pObj.AddComponent<Monster>();
-            pObj.AddComponent<MonsterNetworkEntity>().m_pMonster = pMonster;
-            pObj.AddComponent<SkillControllerNetworkEntity>();
+            var pMonster = pObj.GetComponent<Monster>();
+            pObj.GetComponent<MonsterNetworkEntity>().m_pMonster = pMonster;
             pMonster.InitMonster(pGamePlay, pData);
             m_szMonsters.Add(pMonster);
             if (NetworkServer.active)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using JalveDex;
 using Mirror;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace RougeSkill
 {
@@ -109,10 +108,8 @@ namespace RougeSkill
         {
             if (m_pOwner.m_GamePlay?.m_room == null || m_pOwner.playerNetworkEntity == null)
                 return;
-            var go = new GameObject("OpenRouge");
-            SceneManager.MoveGameObjectToScene(go, m_pOwner.gameObject.scene);
-            go.AddComponent<NetworkIdentity>();
-            m_pOfferEntity = go.AddComponent<OpenRougeNetworkEntity>();
+            var go = EntityManager.Instantiate("OpenRouge", "OpenRouge", m_pOwner.gameObject.scene);
+            m_pOfferEntity = go.GetComponent<OpenRougeNetworkEntity>();
             m_pOfferEntity.OnInitialize(m_nDrawId, new List<WordEntryData>(m_szOffer), m_pOwner);
             NetworkServer.Spawn(go, m_pOwner.playerNetworkEntity.connectionToClient);
         }

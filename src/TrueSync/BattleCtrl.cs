@@ -289,6 +289,8 @@ namespace TrueSync
             uint nAttackNetID = pAttacker != null ? (uint)pAttacker.m_nNetID : 0;
             if (pTarget.m_pTargetableObj is Partner partner && partner.playerNetworkEntity != null)
                 partner.playerNetworkEntity.RpcOnDamage(nAttackNetID, info);
+            else if (pTarget.m_pTargetableObj is Monster pMonster && pMonster.characterNetworkEntity is MonsterNetworkEntity pMonsterEntity)
+                pMonsterEntity.RpcOnDamage(nAttackNetID, info);
 
             var pEvent = new FEPBattle(pTarget) { m_pDamageInfo = info };
             if (pAttacker != null) SynEventHandler.ExecuteEvent(pAttacker, FightEventHelper.GetEventName(EventType.ActorAttack), pEvent);

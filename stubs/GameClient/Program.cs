@@ -21,8 +21,10 @@ namespace GameClientStandIn
                 while ((line = Console.ReadLine()) != null) lines.Enqueue(line);
                 lines.Enqueue("quit");
             });
-            Console.WriteLine("commands: join roomId uid | cmd name [args...] | set Component.field value | connect [host:port] | disconnect | quit");
+            Console.WriteLine("commands: " + GameClient.Usage + " | quit");
 
+            // the game's tables: readers of the server's data look rows up (a projectile's config)
+            _ = Battle.RpcService.MonoSingleton<Battle.ConfMgr.ConfigManager>.Instance;
             var client = new GameClient(Console.Out);
             while (true)
             {
