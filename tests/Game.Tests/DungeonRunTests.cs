@@ -130,6 +130,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task ThePlayerEntersInItsRoomWhereTheClientSeesTheWave()
+        {
+            var (mode, client) = await StartRun("run6", 506);
+            try
+            {
+                // the entrance is a room position: the player stands in the room's band, with its monsters
+                Assert.Equal(mode.m_gamePlay.m_root.position.y, mode.m_gamePlay.GetPartner().transform.position.y, 1);
+                Assert.True(await Until(() => Mirror.NetworkClient.spawned.Values.Count(i => i != null && i.GetComponent<MonsterNetworkEntity>() != null) == 3));
+            }
+            finally
+            {
+                client.Command("disconnect");
+            }
+        }
+
+        [Fact]
         public async Task AWaveMonsterPatrolsChasesThePlayerCastsAndGoesFree()
         {
             var (mode, client) = await StartRun("run5", 505);
