@@ -288,10 +288,10 @@ namespace GameClientStandIn
                     {
                         if (m_muted.Contains($"{component.GetType().Name}.{field.Name}")) continue;
                         string key = $"{pair.Key}.{component.GetType().Name}.{field.Name}";
-                        string value = Format(field.GetValue(component));
+                        string value = Format(field.GetValue(component), 0);
                         if (m_syncVars.TryGetValue(key, out string old) && old == value) continue;
                         m_syncVars[key] = value;
-                        m_out.WriteLine($"[GameClient] syncvar netId={pair.Key} {component.GetType().Name}.{field.Name} = {value}");
+                        m_out.WriteLine($"[GameClient] syncvar netId={pair.Key} {component.GetType().Name}.{field.Name} = {Cut(value)}");
                     }
                 }
             }
@@ -304,9 +304,14 @@ namespace GameClientStandIn
 
         /// <summary>
         /// A value as text: a number or word as it is, a list's items, a dictionary's pairs, the engine's
-        /// values (Vector3, ...) as they print, the game's objects as their public fields that are set.
+        /// values (Vector3, ...) as they print, the game's objects as their public fields that are set;
+        /// past 500 characters it is cut.
         /// </summary>
-        static string Format(object value, int depth = 0)
+        static string Format(object value) => Cut(Format(value, 0));
+
+        static string Cut(string text) => text.Length > 500 ? text.Substring(0, 500) + "..." : text;
+
+        static string Format(object value, int depth)
         {
             switch (value)
             {
