@@ -89,7 +89,7 @@ namespace GameClientStandIn
                     break;
                 case "list":
                     foreach (NetworkIdentity identity in NetworkClient.spawned.Values.Where(i => i != null).OrderBy(i => i.netId))
-                        m_out.WriteLine($"[GameClient] netId={identity.netId} {(s_kinds.TryGetValue(identity.assetId, out string kind) ? kind : "asset" + identity.assetId)} pos={identity.transform.position}{(identity.isLocalPlayer ? " (local player)" : "")}");
+                        m_out.WriteLine($"[GameClient] netId={identity.netId} {Kind(identity)} pos={identity.transform.position}{(identity.isLocalPlayer ? " (local player)" : "")}");
                     break;
                 case "set":
                     SetState(words[1], words[2]);
@@ -192,6 +192,8 @@ namespace GameClientStandIn
             m_out.WriteLine($"[GameClient] set {target} = {value} netId={component.netId}");
         }
 
+        static string Kind(NetworkIdentity identity) => s_kinds.TryGetValue(identity.assetId, out string kind) ? kind : "asset" + identity.assetId;
+
         /// <summary>The words of a line; a JSON value ({...}, [...], "...") stays one word.</summary>
         static string[] Split(string line)
         {
@@ -281,7 +283,7 @@ namespace GameClientStandIn
             {
                 if (pair.Value == null) continue;
                 if (m_spawned.Add(pair.Key))
-                    m_out.WriteLine($"[GameClient] spawn netId={pair.Key} {string.Join(",", pair.Value.NetworkBehaviours.Select(b => b.GetType().Name))}{(pair.Value.isLocalPlayer ? " (local player)" : "")}");
+                    m_out.WriteLine($"[GameClient] spawn netId={pair.Key} {Kind(pair.Value)}: {string.Join(",", pair.Value.NetworkBehaviours.Select(b => b.GetType().Name))}{(pair.Value.isLocalPlayer ? " (local player)" : "")}");
                 foreach (NetworkBehaviour component in pair.Value.NetworkBehaviours)
                 {
                     foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.IsDefined(typeof(SyncVarAttribute))))
