@@ -13,13 +13,14 @@ namespace JalveDex
     /// Spawns a room's networked objects in its scene: the players' objects (given to their
     /// connections), NPCs and treasures. An object's parts come from its prefab, which ships as
     /// data: Data/Prefabs/&lt;name&gt;.prefab, a line "assetId: N" (what a client builds it from),
-    /// a line ". : Component Component ..." and, for state the owning client writes, a line
-    /// "clientToServer: Component ..." (those components' sync direction).
+    /// a line ". : Component Component ...", for state the owning client writes a line
+    /// "clientToServer: Component ..." (those components' sync direction) and a line "layer: N" for
+    /// an object off the default layer (a monster's, which the players' hits look for).
     /// </summary>
     public class EntityManager
     {
         private readonly GamePlay m_gamePlay;
-        private static readonly Dictionary<string, (uint assetId, Type[] parts, Type[] clientToServer)> s_prefabs = new Dictionary<string, (uint, Type[], Type[])>();
+        private static readonly Dictionary<string, (uint assetId, Type[] parts, Type[] clientToServer, int layer)> s_prefabs = new Dictionary<string, (uint, Type[], Type[], int)>();
 
         public EntityManager(GamePlay gamePlay)
         {
@@ -97,7 +98,8 @@ namespace JalveDex
         {
             var go = new GameObject(name);
             if (scene.IsValid()) SceneManager.MoveGameObjectToScene(go, scene);
-            var (assetId, parts, clientToServer) = Prefab(prefab);
+            var (assetId, parts, clientToServer, layer) = Prefab(prefab);
+            go.layer = layer;
             foreach (Type type in parts)
             {
                 if (go.GetComponent(type) == null) go.AddComponent(type);
@@ -111,8 +113,8 @@ namespace JalveDex
             return go;
         }
 
-        /// <summary>A prefab's asset id, component types and client-to-server components (Data/Prefabs/&lt;prefab&gt;.prefab).</summary>
-        public static (uint assetId, Type[] parts, Type[] clientToServer) Prefab(string prefab)
+        /// <summary>A prefab's asset id, component types, client-to-server components and layer (Data/Prefabs/&lt;prefab&gt;.prefab).</summary>
+        public static (uint assetId, Type[] parts, Type[] clientToServer, int layer) Prefab(string prefab)
         {
             if (s_prefabs.TryGetValue(prefab, out var found)) return found;
             string file = Path.Combine(AppContext.BaseDirectory, "Data", "Prefabs", prefab + ".prefab");
@@ -128,7 +130,9 @@ namespace JalveDex
             string c2sLine = lines.FirstOrDefault(l => l.StartsWith("clientToServer:"));
             Type[] clientToServer = c2sLine == null ? Array.Empty<Type>() : c2sLine.Substring(15)
                 .Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(FindType).ToArray();
-            return s_prefabs[prefab] = (assetId, parts, clientToServer);
+            string layerLine = lines.FirstOrDefault(l => l.StartsWith("layer:"));
+            int layer = layerLine != null ? int.Parse(layerLine.Substring(6).Trim()) : 0;
+            return s_prefabs[prefab] = (assetId, parts, clientToServer, layer);
         }
 
         private static Type FindType(string name)

@@ -41,7 +41,7 @@ namespace GameClientStandIn
             if (!Directory.Exists(dir)) return;
             foreach (string file in Directory.GetFiles(dir, "*.prefab"))
             {
-                var (assetId, parts, clientToServer) = JalveDex.EntityManager.Prefab(Path.GetFileNameWithoutExtension(file));
+                var (assetId, parts, clientToServer, _) = JalveDex.EntityManager.Prefab(Path.GetFileNameWithoutExtension(file));
                 if (assetId == 0) continue;
                 s_prefabs[assetId] = parts.Where(t => t != typeof(NetworkIdentity)).ToArray();
                 s_clientToServer[assetId] = clientToServer;
