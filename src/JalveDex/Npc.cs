@@ -28,7 +28,8 @@ namespace JalveDex
         {
             var pObj = new GameObject($"Npc_{pData.m_nNpcInfoId}");
             if (pGamePlay.m_root != null) pObj.transform.SetParent(pGamePlay.m_root, false);
-            pObj.transform.position = pData.Position;
+            // The data's position is in the room (under the room's root, at its height band), as a save keeps it.
+            pObj.transform.localPosition = pData.Position;
             pObj.transform.rotation = pData.Rotation;
             pObj.AddComponent<NetworkIdentity>().assetId = AssetId;
             var pNpc = pObj.AddComponent<Npc>();

@@ -142,6 +142,9 @@ namespace Game.Tests
                 // the entrance is a room position: the player stands in the room's band, with its monsters
                 Assert.Equal(mode.m_gamePlay.m_root.position.y, mode.m_gamePlay.GetPartner().transform.position.y, 1);
                 Assert.True(await Until(() => Mirror.NetworkClient.spawned.Values.Count(i => i != null && i.GetComponent<MonsterNetworkEntity>() != null) == 3));
+                // so do its NPCs (the word and weapon-select NPCs, the exit): their positions are room positions too
+                Assert.True(await Until(() => mode.m_gamePlay.m_npcManager.GetAllNpc().Count() == 3));
+                Assert.All(mode.m_gamePlay.m_npcManager.GetAllNpc(), npc => Assert.Equal(mode.m_gamePlay.m_root.position.y, npc.transform.position.y, 1));
             }
             finally
             {
