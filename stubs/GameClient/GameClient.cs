@@ -1,7 +1,7 @@
 // Stands in for the game client: a Mirror client with typed commands (connect, join a room with a uid, call a
 // [Command] of a spawned object by name with arguments of any type, list the spawned objects) that prints the match
-// answers, spawns, SyncVar changes and RPCs (with their arguments) it receives. Run its commands and frames on the
-// player loop's thread.
+// answers, spawns, SyncVar and SyncObject changes and RPCs (with their arguments) it receives. Run its commands and
+// frames on the player loop's thread.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -276,7 +276,7 @@ namespace GameClientStandIn
             return list;
         }
 
-        /// <summary>After each frame: prints the objects spawned and gone, and the SyncVars that changed.</summary>
+        /// <summary>After each frame: prints the objects spawned and gone, and the SyncVars and SyncObjects that changed.</summary>
         public void AfterFrame()
         {
             foreach (var pair in NetworkClient.spawned)
@@ -286,7 +286,7 @@ namespace GameClientStandIn
                     m_out.WriteLine($"[GameClient] spawn netId={pair.Key} {Kind(pair.Value)}: {string.Join(",", pair.Value.NetworkBehaviours.Select(b => b.GetType().Name))}{(pair.Value.isLocalPlayer ? " (local player)" : "")}");
                 foreach (NetworkBehaviour component in pair.Value.NetworkBehaviours)
                 {
-                    foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.IsDefined(typeof(SyncVarAttribute))))
+                    foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.IsDefined(typeof(SyncVarAttribute)) || typeof(SyncObject).IsAssignableFrom(f.FieldType)))
                     {
                         if (m_muted.Contains($"{component.GetType().Name}.{field.Name}")) continue;
                         string key = $"{pair.Key}.{component.GetType().Name}.{field.Name}";
@@ -306,12 +306,12 @@ namespace GameClientStandIn
 
         /// <summary>
         /// A value as text: a number or word as it is, a list's items, a dictionary's pairs, the engine's
-        /// values (Vector3, ...) as they print, the game's objects as their public fields that are set;
-        /// past 500 characters it is cut.
+        /// values (Vector3, ...) as they print, the game's objects as their public fields that are set (a SyncObject: its
+        /// properties); past 2000 characters it is cut.
         /// </summary>
         static string Format(object value) => Cut(Format(value, 0));
 
-        static string Cut(string text) => text.Length > 500 ? text.Substring(0, 500) + "..." : text;
+        static string Cut(string text) => text.Length > 2000 ? text.Substring(0, 2000) + "..." : text;
 
         static string Format(object value, int depth)
         {
@@ -330,7 +330,11 @@ namespace GameClientStandIn
             }
             Type type = value.GetType();
             if (type.IsEnum || type.Namespace == "UnityEngine" || depth > 2) return value.ToString();
-            var fields = type.GetFields(BindingFlags.Instance | BindingFlags.Public).Select(f => (f.Name, value: f.GetValue(value)))
+            // a SyncObject (a weapon slot, the store, the mystery chest) shows its state by its properties, plain values first
+            var fields = (value is SyncObject
+                    ? type.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(p => p.GetIndexParameters().Length == 0)
+                        .OrderBy(p => !p.PropertyType.IsValueType).Select(p => (p.Name, value: p.GetValue(value)))
+                    : type.GetFields(BindingFlags.Instance | BindingFlags.Public).Select(f => (f.Name, value: f.GetValue(value))))
                 .Where(f => f.value != null && !(f.value.GetType().IsValueType && f.value.Equals(Activator.CreateInstance(f.value.GetType()))));
             return "{" + string.Join(", ", fields.Select(f => f.Name + "=" + Format(f.value, depth + 1))) + "}";
         }

@@ -226,7 +226,7 @@ namespace Mirror
             }
             NetworkReader reader = new NetworkReader(payload);
             object[] args = method.GetParameters().Select(p => typeof(NetworkConnection).IsAssignableFrom(p.ParameterType)
-                ? (object)(attributeType == typeof(CommandAttribute) ? sender : NetworkClient.connection)
+                ? (object)(attributeType == typeof(CommandAttribute) ? sender : p.ParameterType.IsInstanceOfType(NetworkClient.connection) ? NetworkClient.connection : null)
                 : ReadValue(reader, p.ParameterType)).ToArray();
             try { method.Invoke(this, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
