@@ -12,8 +12,8 @@ namespace JalveDex
     {
         public int m_nId = 0;
         public int m_EntityId = 0;
-        public int maxRange = 0;
-        public int maxFlyRange = 0;
+        public int maxRange = 0;	// metres, as SkillActionProjectileCount reads it (speed is in cm)
+        public int maxFlyRange = 0;	// metres
         public int speed = 0;	// flight speed in cm per second
 
         public static Dictionary<int, DRCPNProjectile> m_szDict = new Dictionary<int, DRCPNProjectile>();

@@ -123,6 +123,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ProjectileWithNoTargetEndsAtItsRange()
+        {
+            var caster = Actor(ForceType.Force0, Vector3.zero);
+            caster.m_pSkillCon.AddSkill(4001);
+
+            Assert.True(caster.SkillDo(4001));
+            Frames(60);
+
+            // 20 m at 30 m/s: gone within a second
+            Assert.DoesNotContain(m_gamePlay.scene.GetRootGameObjects(), go => go.GetComponent<Projectile_Action>() != null);
+        }
+
+        [Fact]
         public void ContinuousDamageFieldTicksUntilItEnds()
         {
             var caster = Actor(ForceType.Force0, Vector3.zero);
