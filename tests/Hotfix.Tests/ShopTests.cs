@@ -47,6 +47,47 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void LootBoxOddsThenADailyPieceBoughtFromItsDetailsAndDismantled()
+        {
+            Assert.True(_game.Click("ShopRaffleGold/btnInfo"));
+            _game.Frames(10);
+            var odds = HotfixGameFixture.View("TopRoot/uiRaffleInfoDialog").GetComponentsInChildren<UnityEngine.UI.Text>()
+                .Where(t => t.name == "weight").Select(t => t.text);
+            Assert.Equal(new[] { "Chance: 19%", "Chance: 81%" }, odds);
+            Assert.True(_game.Click("bg/top/btnClose"));
+
+            LocalDataManager.ShopBuyData.dailyBuyHeroDays = 0;
+            ItemModel.Instance.Add("Test", ItemID.Gold, 1000);
+            int gold = ItemModel.GetItemNum(ItemID.Gold), necklaces = Owned(101051);
+            Assert.True(_game.Click("ShopDailyItem/icon/uiItemIcon/click"));
+            _game.Frames(10);
+            Assert.Equal("1000", HotfixGameFixture.Text("TopRoot/uiBuyEquipDialog", "root/btnBuyBtn/diamondCountText"));
+            Assert.True(_game.Click("root/btnBuyBtn"));
+            Assert.Equal(gold - 1000, ItemModel.GetItemNum(ItemID.Gold));
+            Assert.Equal(necklaces + 1, Owned(101051));
+            Assert.True(HotfixGameFixture.View("TopRoot/uiBuyEquipDialog/root/purchasedText").gameObject.activeSelf);
+            Assert.True(_game.Click("root/Top/uiBtnClose"));
+            _game.ClaimRewards();
+            LocalDataManager.ShopBuyData.dailyBuyHeroDays = 0;
+
+            // the bought piece at level 2 dismantles into a new one, its level-up gold and blueprint
+            var piece = LocalDataManager.EquipPackData.equips.Where(e => e.tid == 101051).OrderByDescending(e => e.uid).First();
+            piece.lv = 2;
+            gold = ItemModel.GetItemNum(ItemID.Gold);
+            int blues = WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Necklace);
+            DialogManager.ShowEquipDialog(piece);
+            _game.Frames(5);
+            Assert.True(_game.Click("root/Top/btnDismantle"));
+            _game.Frames(10);
+            Assert.True(_game.Click("uiDismantleDialog/btnDismantle"));
+            Assert.DoesNotContain(LocalDataManager.EquipPackData.equips, e => e.uid == piece.uid);
+            Assert.Equal(necklaces + 1, Owned(101051));
+            Assert.Equal(gold + 100, ItemModel.GetItemNum(ItemID.Gold));
+            Assert.Equal(blues + 1, WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Necklace));
+            LocalDataManager.EquipPackData.CostBlue(Equipment.SlotType.Necklace, 1);
+        }
+
+        [Fact]
         public void LootBoxPityCounterIsSavedAndItsLastDrawIsRare()
         {
             LocalDataManager.ShopBuyData.lowDrawTimes = 4;
