@@ -68,6 +68,19 @@ namespace Hotfix.Tests
             Assert.Equal(101052, fused.tid);
             Assert.Equal(Equipment.RareLevel.Two, fused.rare);
             Assert.Equal(2, fused.lv);
+
+            // a Gold Necklace levels past 10 to its max, 20, by Upgrade All on its dialog
+            ItemModel.Instance.Add("Test", 101052);
+            var gold20 = pack.equips.Where(e => e.tid == 101052).OrderByDescending(e => e.uid).First();
+            ItemModel.Instance.Add("Test", 209008, 190);
+            ItemModel.Instance.Add("Test", ItemID.Gold, 19000);
+            DialogManager.ShowEquipDialog(gold20);
+            _game.Frames(5);
+            Assert.True(_game.Click("root/btnUpgradeAll"));
+            Assert.Equal(20, gold20.lv);
+            Assert.Equal(0, WeaponsModel.Instance.GetBlueNum(Equipment.SlotType.Necklace));
+            Assert.Equal("Uncommon", HotfixGameFixture.Text("TopRoot/uiEquipDialog", "root/Top/leftTips/leftUpText"));
+            Assert.True(_game.Click("root/Top/uiBtnClose"));
             Assert.DoesNotContain(pack.equips, e => e.uid == materials[1].uid || e.uid == materials[2].uid);
         }
     }
