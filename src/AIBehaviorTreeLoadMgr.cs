@@ -141,6 +141,7 @@ public class AIBehaviorTreeLoadMgr
         BT_Enabled = false;
 
         GamePlay.GetOwner(gameObject).m_aiManager.OnFreeBehaviorSource(m_sBehaviorTree, GameObjectExtBt);
+        GameObjectExtBt = null;
     }
 
 
