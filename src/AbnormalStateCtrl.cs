@@ -87,7 +87,7 @@ public class AbnormalStateCtrl
     {
         if (m_szStateLock.ContainsKey(nStateID))
         {
-            m_szStateLock[nStateID]++;
+            if (m_szStateLock[nStateID]++ == 0) DelState(nStateID);     //重新锁定时删除状态
         }
         else
         {
