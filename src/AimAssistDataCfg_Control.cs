@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using static JalveDex;
+using JalveDex;
 
 /// <summary>
 /// 瞄准辅助数值配置表格
