@@ -87,7 +87,7 @@ public class ArrayList2String
                     char chTemp = GetNext(ref nTempIndex, szData);
 					string sLData = PraseIntArray(ref nIndex, szData);
 					if (chTemp == '\'')
-						szList.Add(sLData.Split(','));
+						szList.Add(Array.ConvertAll<string, string>(sLData.Split(','), s => s.Trim().Trim('\'')));
 					else
 						szList.Add(Str2IntArray(sLData));
 						
