@@ -96,7 +96,16 @@ public class AutoFlyWayPoint : MonoBehaviour
         if(moveEnd)return;
 
         if(UseLerp)
+        {
              transform.position = Vector3.Lerp(transform.position, EvaluatePosition(pathPos), Time.fixedDeltaTime * 1);
+             if(pathPos >= MaxPos)
+             {
+                 //end
+                 moveEnd=true;
+                 flyEndCall?.Invoke();
+                 return;
+             }
+        }
         else
         {
             transform.position = EvaluatePosition(pathPos); 
