@@ -650,11 +650,15 @@ namespace Battle.Grpc {
       }
       // Map merge adds every entry from other. For a key present in both maps, the value from
       // other replaces the local one.
-      lexiconsDict_.Add(other.lexiconsDict_);
+      foreach (var entry in other.lexiconsDict_) {
+        lexiconsDict_[entry.Key] = entry.Value;
+      }
       if (other.OpenMysteryBoxCount != 0) {
         OpenMysteryBoxCount = other.OpenMysteryBoxCount;
       }
-      pickWeapon_.Add(other.pickWeapon_);
+      foreach (var entry in other.pickWeapon_) {
+        pickWeapon_[entry.Key] = entry.Value;
+      }
       if (other.RoomId.Length != 0) {
         RoomId = other.RoomId;
       }
