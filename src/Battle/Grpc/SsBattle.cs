@@ -745,7 +745,9 @@ public sealed partial class SSBattleUpdateItemReq : pb::IMessage<SSBattleUpdateI
     // Entries from the source are merged into this map. Keys present in both take the source's
     // value, and keys only here are kept. Unlike the scalar fields, an empty source map changes
     // nothing.
-    items_.Add(other.items_);
+    foreach (var entry in other.items_) {
+      items_[entry.Key] = entry.Value;
+    }
     if (other.Reason != 0) {
       Reason = other.Reason;
     }
