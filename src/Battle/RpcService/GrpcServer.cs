@@ -145,11 +145,11 @@ namespace Battle.RpcService
                 // 注册BattleApi
                 newServer.Services.Add(BattleApi.BindService(new BattleApiService()));
                 newServer.Ports.Add(new ServerPort(host, availablePort, ServerCredentials.Insecure));
-                // server is assigned before Start, so if Start throws, IsRunning still reports
-                // true and a later Start is refused.
-                server = newServer;
+                // server is assigned only after Start succeeds, so a failed Start leaves
+                // IsRunning false and a later Start can try again.
+                newServer.Start();
                 
-                server.Start();
+                server = newServer;
                 Debug.Log($"[gRPC] Server started on address {grpcAddr} with PlayerService and BattleApi. Keepalive enabled: permit without calls, keep alive time 30s");
                 
                 // 异步连接到BattleMgr
