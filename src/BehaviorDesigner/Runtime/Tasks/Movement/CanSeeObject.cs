@@ -79,6 +79,8 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
 
         public override TaskStatus OnUpdate()
         {
+            if (m_AiInfo == null)
+                return TaskStatus.Failure;
             // When m_nIsZhuDong is 0 this task always fails, so nothing is perceived.
             if (m_AiInfo.m_BaseData.m_CfgData.m_nIsZhuDong == 0)
                 return TaskStatus.Failure;
