@@ -85,14 +85,15 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
                 IsRoundOver = false;
                 szWayRandomList.Clear();
                 AITree = m_AiInfo.m_pMe.AITree;
+                m_CfgPatrolData = m_AiInfo.m_BaseData.DRCPNPatrolData;
                 OnSetPatrolWayPointList();
                 waypointIndex = 0;
             }
 
             if (waypoints.Count < 1) return;
             if (randomPatrol) waypointIndex = OnRandomWayIndex();
-            // This is assigned after OnSetPatrolWayPointList, so that method reads the value left
-            // from an earlier start.
+            // This is also assigned before OnSetPatrolWayPointList, so that method reads the
+            // current value.
             m_CfgPatrolData = m_AiInfo.m_BaseData.DRCPNPatrolData;
             AITree.AiAction.SetIK(false,null);
             IsFristStart = false;
@@ -122,7 +123,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
 
         private void OnSetPatrolWayPointList()
         {
-            VectorPoint.Value.Clear();
+            VectorPoint.Value = new List<Vector3>();
             if (m_AiInfo.m_BaseData.m_nPatrolType == PatrolType.PosList)
             {
                 VectorPoint.Value = m_AiInfo.m_BaseData.m_szPatrolList;
@@ -141,10 +142,11 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
                 waypointIndex = -1;
             }
 
-            // With no points, the spawn position is appended to the config list and becomes the
+            // With no points, the config list is set to the spawn position, which becomes the
             // only, non-looping waypoint.
             if (VectorPoint.Value.Count < 1)
             {
+                m_AiInfo.m_BaseData.m_szPatrolList.Clear();
                 m_AiInfo.m_BaseData.m_szPatrolList.Add(m_AiInfo.m_BaseData.m_vBornPos);
                 IsLoop = false;
                 waypointIndex = 0;
