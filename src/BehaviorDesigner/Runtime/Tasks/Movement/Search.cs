@@ -86,6 +86,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
             OnSetSpeed(fSpeed);
             IsAim = false;
             fTime = 0;
+            QuaternionTime = -1;
             // Stage 0 means heading to the target position; each arrival after that advances the
             // stage.
             m_AiInfo.m_nSearchStage = 0;
@@ -161,6 +162,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
                 // position and facing at that moment.
                 if (m_AiInfo.m_nSearchStage == 1)
                 {
+                    m_szSearckPosList.Clear();
                     OnCreateCircle();
                 }
 
