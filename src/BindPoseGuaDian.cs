@@ -38,9 +38,9 @@ public class BindPoseGuaDian : MonoBehaviour
 
         Log.Info("[BindPoseGuaDian]不太可能。 type={0}, value={1}", type, value != null);
 
-        // Shadow and body setup runs on the old transform, or on this object's own transform when
-        // the type was new, not on trans.
-        value = value ?? transform;
+        // Shadow and body setup runs on trans, or on this object's own transform when
+        // trans is null.
+        value = trans ?? transform;
 
         if (GuaDianType.Shadow == type)
         {
