@@ -218,6 +218,22 @@ public class DangerAreaManager
 
 		{
 
+			// A ring of radius 0 is only the centre, so it is tried once and the spacing is left
+			// for the next ring.
+			if (num2 <= 0f)
+
+			{
+
+				vect = Fun.ChangeV3toFloat2Vector3(vCenterPos) + Vector3.up;
+
+				OnSetSafePosSorce(pMe, vect, fMinRadius, fMaxRadius, ref m_szPosList, ref num5, num2);
+
+				num2 += num3;
+
+				continue;
+
+			}
+
 			// Beyond radius 30 the spacing widens to 5 so large rings do not produce too many
 			// samples.
 			if (num2 > 30f)
