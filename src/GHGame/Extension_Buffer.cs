@@ -15,7 +15,7 @@ namespace GHGame
             if (bytes.Length < (offset + 2))
                 throw new System.IndexOutOfRangeException("缓存大小不足:ReadInt16:(" + bytes.Length + ")");
 
-            return (int)ReadUInt16(bytes, offset, endian);
+            return (short)ReadUInt16(bytes, offset, endian);
         }
         public static ushort ReadUInt16(this byte[] bytes, int offset = 0, ByteOrder endian = ByteOrder.LittleEndian)
         {
@@ -116,10 +116,17 @@ namespace GHGame
             {
                 return 0;
             }
-            // On a little-endian host BitConverter reads the bytes in host order and the endian
-            // argument is not used.
+            // On a little-endian host the bytes are reversed for big-endian order before
+            // BitConverter reads them.
             if (BitConverter.IsLittleEndian)
             {
+                if (endian == ByteOrder.BigEndian)
+                {
+                    var barr = new byte[4];
+                    Buffer.BlockCopy(bytes, offset, barr, 0, 4);
+                    Array.Reverse(barr);
+                    return BitConverter.ToSingle(barr, 0);
+                }
                 return BitConverter.ToSingle(bytes, offset);
             }
             else
@@ -147,6 +154,13 @@ namespace GHGame
         {
             if (BitConverter.IsLittleEndian)
             {
+                if (endian == ByteOrder.BigEndian)
+                {
+                    var barr = new byte[8];
+                    Buffer.BlockCopy(bytes, offset, barr, 0, 8);
+                    Array.Reverse(barr);
+                    return BitConverter.ToDouble(barr, 0);
+                }
                 return BitConverter.ToDouble(bytes, offset);
             }
             else
