@@ -7,7 +7,7 @@ namespace GameHotfix.Game
     /// Saved as part of ActiveSkillData. The parameterless constructor lets JSON deserialization
     /// create it.
     /// </summary>
-    [SerializeField]
+    [Serializable]
     public class ActiveSkillUnit
     {
         public int ID;
