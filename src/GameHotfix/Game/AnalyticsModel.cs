@@ -408,7 +408,7 @@ namespace GameHotfix.Game
             },TrackPlatform.Thinking);
             UserAdd(new Dictionary<string, object>()
             {
-                {ConisType, CoinNum},
+                {ConisType ?? "CoinsType", CoinNum},
             });
         }
         
