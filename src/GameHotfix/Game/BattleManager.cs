@@ -481,6 +481,7 @@ namespace GameHotfix.Game
             {
                 var newMonster = _allMonsters[i];
                 var newMonsterData = newMonster.GetUnitData<MonsterData>();
+                if (newMonsterData == null || newMonsterData.CurHp <= 0) continue;
                 if (monster == null)
                 {
                     monster = newMonster;
