@@ -634,13 +634,12 @@ namespace GameHotfix.Game
                     {
                         if (dict.TryGetValue(itemData.ConfigID, out var d2))
                         {
-                            // Merging changes the Count of the first ItemData object, which may be
-                            // one stored in BattleItems.
+                            // Merging changes the Count of the copy held in the dictionary.
                             d2.Count += itemData.Count;
                         }
                         else
                         {
-                            dict.Add(itemData.ConfigID, itemData);
+                            dict.Add(itemData.ConfigID, new ItemData(itemData.ConfigID, itemData.Count));
                         }
                     } break;
                 }
