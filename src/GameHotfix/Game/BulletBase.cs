@@ -28,7 +28,7 @@ namespace GameHotfix.Game
         protected override async UniTask OnUnitModelLoaded()
         {
             _bulletData = GetUnitData<BulletData>();
-            // May be null if the attacker has already been removed; damage code dereferences it.
+            // May be null if the attacker has already been removed; a hit then deals no damage.
             _attacker = BattleManager.Instance.GetFighterByUID(_bulletData.AttackUID);
         }
 
@@ -142,7 +142,8 @@ namespace GameHotfix.Game
             if (skillData.Buffs != null)
                 DataModelBase<BattleModel>.Instance.AddBuff(skillData.Buffs, _bulletData.AttackUID, target.FighterData.UnitUid);
 
-            target.DoDamage(_attacker.FighterData.CalcAttackDamage(target.FighterData, skillData));
+            if (_attacker != null)
+                target.DoDamage(_attacker.FighterData.CalcAttackDamage(target.FighterData, skillData));
      
             
             // Only monster hits raise the event; it is dispatched after the damage is dealt.
