@@ -41,7 +41,6 @@ namespace GameHotfix.Game
                     _isUpMove = false;
                     _acc = -_acc;
                     _moveDir =  (_endPos-Pos).normalized;
-                    SetRotation(Quaternion.Euler(_endPos));
                 }
             }
             else
@@ -91,7 +90,7 @@ namespace GameHotfix.Game
             
             // End point sits twice as far along x as the turn point, at the launch height.
             _endPos =  new Vector3(Pos.x + (_targetPos.x - Pos.x) * 2, Pos.y, 0);
-            SetRotation(Quaternion.Euler(_targetPos));
+            SetRotation(Quaternion.identity);
             // With a = v²/(4R), speed reaches zero after 2R; e.g. speed 10 and range 5 gives a =
             // 5.
             _acc = skillData.BulletSpeed * skillData.BulletSpeed / (4 * skillData.BulletRange);
