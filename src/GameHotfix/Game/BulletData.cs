@@ -106,9 +106,9 @@ namespace GameHotfix.Game
         public float GetBulletMoveSpeed()
         {
             var per = 1f;
-            // The bonus applies only when the shooter is not the hero. For example, a bonus of 20
+            // The bonus applies only when the shooter is the hero. For example, a bonus of 20
             // turns speed 10 into 12.
-            if (AttackUID != BattleManager.Instance.Hero.GetUnitData<HeroData>().UnitUid)
+            if (AttackUID == BattleManager.Instance.Hero.GetUnitData<HeroData>().UnitUid)
             {
                 per = (100 + BattleModel.Instance.GetHeroAttribute(AttributeConst.BulletMoveSpeedAddPer)) * 0.01f;
             }
