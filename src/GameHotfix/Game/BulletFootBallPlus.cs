@@ -55,6 +55,7 @@ namespace GameHotfix.Game
                         BattleModel.Instance.AddBullet(_tempBulletData.ID, _bulletData.AttackUID, Pos, Quaternion.Euler(0, 0, 180 - Rotation.eulerAngles.z + angle).eulerAngles);
                     }
                     OnBulletMoveEnd();
+                    return;
                 }
             }
 
