@@ -305,14 +305,14 @@ namespace GameHotfix.Game
 
 
         /// <summary>
-        /// _eIcon and _attributeItem are assigned after awaits, so disposing before those loads
-        /// finish dereferences null.
+        /// _eIcon and _attributeItem are assigned after awaits, so they may still be null when
+        /// disposing before those loads finish.
         /// </summary>
         public override void Dispose()
         {
             base.Dispose();
-            _eIcon.Dispose();
-            _attributeItem.Dispose();
+            _eIcon?.Dispose();
+            _attributeItem?.Dispose();
         }
     }
 }
