@@ -89,7 +89,7 @@ namespace GameHotfix.Game
         public override void Dispose()
         {
             base.Dispose();
-            _eIcon.Dispose();
+            _eIcon?.Dispose();
         }
     }
 }
