@@ -178,8 +178,8 @@ namespace GameHotfix.Game
                     GameLogger.LogMagenta("uid:" + FighterData.UnitUid + " 受到" + report.Damage + "点伤害，剩余血量:" + FighterData.CurHp, false);
             }
 
-            // HP at or below zero triggers death; a further hit can trigger it again.
-            if (FighterData.CurHp <= 0)
+            // HP at or below zero triggers death once; a further hit on a dead unit does not.
+            if (FighterData.CurHp <= 0 && !IsDeath)
                 OnDeath();
         }
         
