@@ -393,6 +393,7 @@ namespace GameHotfix.Game
         /// </summary>
         private void FuseAll()
         {
+            reward = null;
             ShowFuseMaterials();
             _closeBtn.gameObject.SetActive(true);
             FuseAllAnimation();
