@@ -48,6 +48,17 @@ namespace GameHotfix.Game
         private async void InitRewards(params object[] arg)
         {
             var equips = (List<Equipment>) arg[0];
+            foreach (var oldIcon in _equipIcons)
+            {
+                oldIcon.RectTransform.DOKill();
+                oldIcon.Dispose();
+            }
+            foreach (var oldItemIcon in _itemIcons)
+            {
+                oldItemIcon.Dispose();
+            }
+            _equipIcons.Clear();
+            _itemIcons.Clear();
             foreach (Transform child in _rewards)
             {
                 GameObject.Destroy(child.gameObject);
