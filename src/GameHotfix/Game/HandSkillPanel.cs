@@ -478,14 +478,14 @@ namespace GameHotfix.Game
             // The timer fires every 100 ms and adds 0.1 to cd, so cd counts elapsed seconds. With
             // SkillCD 5, after 10 ticks cd is 1, the fill is 0.8 and the text shows 4. The level
             // config is read on every tick, so a level change during a cooldown takes effect at
-            // once. The timer deletes itself and resets the key to 0 once the truncated remaining
+            // once. The timer deletes itself and resets the key to 0 once the rounded-up remaining
             // time reaches 0.
             _timerKeys[idx] = FrameTimerHeap.AddTimer(100, 100, () =>
             {
                 var cfg = rogue.GetLevelConfig();
                 cd += 0.1f;
                 _cds[idx].fillAmount = 1f - cd * 1f / cfg.SkillCD;
-                var time = (int)(cfg.SkillCD - cd);
+                var time = Mathf.CeilToInt(cfg.SkillCD - cd);
                 _timeTexts[idx].text = time.ToString();
                 if (time <=0)
                 {
