@@ -50,6 +50,13 @@ namespace GameHotfix.Game
                 else
                 {
                     var cell = await UIListFuseItem.AddToParent(_items);
+                    if (_cells.Count > i)
+                    {
+                        cell.Dispose();
+                        ResourceManager.CollectObj(cell.RectTransform.gameObject);
+                        _cells[i].Show(_equips.Count > i ? _equips[i] : null);
+                        continue;
+                    }
                     cell.Show(_equips.Count > i ? _equips[i] : null);
                     cell.RectTransform.localPosition = new Vector3(210 * (i - 2), 0, 0);
                     _cells.Add(cell);
