@@ -112,6 +112,8 @@ namespace GameHotfix.Game
             data.Buffs = null;
             data.DropSkills?.Clear();
             data.DropItems?.Clear();
+            data.DropExp = 0;
+            data.DropGold = 0;
             
             return data;
         }
