@@ -17,7 +17,7 @@ namespace GameHotfix.Game
 		{
 			// While an earlier interval is still counting down, re-entering does not replay the
 			// animation or recreate the skill.
-			if (_attackInterval > 0.001) return;
+			if (_attackInterval > 0.01f) return;
 			base.OnEnter(wData);
 			var behaviorData = wData.As<FighterBehaviorData>();
 			ActionName name = ActionName.Attack;
