@@ -16,6 +16,7 @@ namespace GameHotfix.Game
         private Text _costText;
         private Text _deadlineText;
         uint timerKey;
+        bool _timedOut;
         public RecoverDialogView() : base(UIConfig.uiRecoverDialog)
         {
         }
@@ -44,6 +45,7 @@ namespace GameHotfix.Game
             // Captured by the timer closure; the first tick at time zero shows 10, and the tick
             // after 0 is shown fails the game.
             var deadline = 10;
+            _timedOut = false;
             TimerHeap.DelTimer(timerKey);
             timerKey = TimerHeap.AddTimer(0, 1000, () =>
             {
@@ -52,6 +54,7 @@ namespace GameHotfix.Game
                     // The timer is removed first so the failure fires only once; the label is
                     // still written and the count goes negative after this.
                     TimerHeap.DelTimer(timerKey);
+                    _timedOut = true;
                     BattleManager.Instance.ForceGameFailed();
                     CloseAlert();
                 }
@@ -101,6 +104,7 @@ namespace GameHotfix.Game
             // while the ad is shown.
             ADSModel.ShowRewardAds(()=>
             {
+                if (_timedOut) return;
                 BattleManager.Instance.ReLive(false);
                 TimerHeap.DelTimer(timerKey);
                 AnalyticsModel.Instance.TrakLevelRevive("Ads");
