@@ -323,13 +323,18 @@ namespace GameHotfix.Game
             // selectRogueMap is still empty here, so this is min(3, candidates). With 5
             // candidates, 3 are drawn; with 2, both are taken directly.
             var selectCount = Mathf.Min(3, tempRogues.Count) - selectRogueMap.Count;
-            // The draw loop only runs when there are more candidates than picks. That way it
-            // always has enough distinct IDs to stop, because repeated draws are skipped.
+            // The draw loop only runs when there are more candidates than picks. Drawn entries
+            // are removed, and the loop stops early once no entry with weight is left.
             if (tempRogues.Count() > selectCount)
             {
                 while (selectCount > 0)
                 {
                     var rogue = RandomRogue(tempRogues);
+                    if (rogue == null)
+                    {
+                        break;
+                    }
+                    tempRogues.Remove(rogue);
                     if (!selectRogueMap.ContainsKey(rogue.ID))
                     {
                         selectCount--;
