@@ -86,8 +86,8 @@ namespace GameHotfix.Game
         protected override void Refresh(params object[] arg)
         {
             base.Refresh(arg);
-            // Rebuilt on every refresh; UpdateActiveSkill adds to it without clearing, so calling
-            // that twice between refreshes lists each skill twice.
+            // Rebuilt on every refresh and model update, since UpdateActiveSkill adds to it without
+            // clearing.
             skillDic = new Dictionary<ActiveSkillType, List<ActiveSkillUnit>>();
             PlayerModel.Instance.ChangeTopViewVisible(true, true);
 
@@ -108,6 +108,7 @@ namespace GameHotfix.Game
             // Only the event path clears the grid first; the refresh path relies on Hide having
             // cleaned it.
             Clean();
+            skillDic = new Dictionary<ActiveSkillType, List<ActiveSkillUnit>>();
             UpdateCurActiveSkill();
             UpdateActiveSkill();
         }
