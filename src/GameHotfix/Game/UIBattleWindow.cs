@@ -277,10 +277,9 @@ namespace GameHotfix.Game
 
         private void UpdateView()
         {
-            // Both top bars start hidden; the experience bar is still refreshed so it is right
-            // when shown.
+            // The boss bar starts hidden; the experience bar starts shown and is refreshed.
             _bossHp.SetActive(false);
-            _expLevel.SetActive(false);
+            _expLevel.SetActive(true);
             UpdateExpLevel();
             UpdateHeroHp();
             UpdateBattleGold();
