@@ -148,10 +148,18 @@ namespace GameHotfix.Game
             }
             // SetRare is async void and not awaited, so the frame sprite can arrive after the root
             // is shown.
+            Equipment equip = _equipData;
             SetRare("Equips", equipCfg);
-            _icon.sprite = await SpriteAtlasMgr.Instance.LoadSprite("Equips", equipCfg.Icon);
-            _slot.sprite = await SpriteAtlasMgr.Instance.LoadSprite("Equips", GetEquipSlot(_equipData.slot));
-            _slotRare.sprite = await SpriteAtlasMgr.Instance.LoadSprite("Equips", GetEquipSlotRare(_equipData.rare));
+            var iconSprite = await SpriteAtlasMgr.Instance.LoadSprite("Equips", equipCfg.Icon);
+            var slotSprite = await SpriteAtlasMgr.Instance.LoadSprite("Equips", GetEquipSlot(equip.slot));
+            var slotRareSprite = await SpriteAtlasMgr.Instance.LoadSprite("Equips", GetEquipSlotRare(equip.rare));
+            // A refresh meanwhile with another template or rarity loads its own sprites, and one
+            // with none keeps the root hidden; one with the same template and rarity uses these.
+            if (_equipData == null || _equipData.tid != equip.tid || _equipData.rare != equip.rare)
+                return;
+            _icon.sprite = iconSprite;
+            _slot.sprite = slotSprite;
+            _slotRare.sprite = slotRareSprite;
             _icon.SetNativeSize();
             _root.SetActive(true);
         }
