@@ -52,6 +52,7 @@ namespace GameHotfix.Game
         /// middle slots, result slot last.
         /// </summary>
         private List<UIEquipIcon> _fuses = new List<UIEquipIcon>();
+        private int _fuseVersion;
         
         private SortType _sortType;
         
@@ -174,27 +175,10 @@ namespace GameHotfix.Game
         {
             var ready = WeaponsModel.Instance.IsReadyFuse();
             var fuseData = WeaponsModel.Instance.GetFuse();
-            // GetFuseInconParent is async void and not awaited, so _fuses may still be empty or
-            // partly filled when the Show calls below run.
+            // GetFuseInconParent is async void and not awaited; it gives each icon its piece once
+            // all icons are loaded.
             GetFuseInconParent(fuseData);
             UpgradeAttributeTips(fuseData);
-         
-            // With three pieces in a ready fuse, each of the three icons gets its piece by index.
-            if (ready && fuseData.Count == 3)
-            {
-                _fuses[0].Show(fuseData[0]);
-                _fuses[1].Show(fuseData[1]);
-                _fuses[2].Show(fuseData[2]);
-            }
-            else
-            {
-                // Otherwise each icon shows the piece at its index, and icons past the selected
-                // count show null.
-                for (int i = 0; i < _fuses.Count; i++)
-                {
-                    _fuses[i].Show(i < fuseData.Count ? fuseData[i] : null);
-                }
-            }
 
             _btnFuse.interactable = ready;
             _fuseLock.gameObject.SetActive(!ready);
@@ -273,6 +257,8 @@ namespace GameHotfix.Game
         /// </summary>
         private async void GetFuseInconParent(List<Equipment>  fuseData)
         {
+            // A newer call replaces this one; icons this one loads after that are dropped.
+            int version = ++_fuseVersion;
             List<RectTransform> parents = new List<RectTransform>();
             _fuses.Clear();
             
@@ -301,6 +287,15 @@ namespace GameHotfix.Game
             parents.Add(_fuseIcon4);
 
             SetTipsIcon(fuseData);
+            // Middle slots not used by this selection are emptied as well.
+            foreach (RectTransform slot in new[] { _fuse2_fuseIcon2, _fuse3_fuseIcon2, _fuse3_fuseIcon3 })
+            {
+                if (parents.Contains(slot)) continue;
+                foreach (Transform child in slot)
+                {
+                   ResourceManager.CollectObj(child.gameObject,false);
+                }
+            }
             for (int i = 0; i < parents.Count; i++)
             {
                 // Clears the old icon children before each new icon is added, so repeat refreshes
@@ -309,11 +304,31 @@ namespace GameHotfix.Game
                 {
                    ResourceManager.CollectObj(child.gameObject,false);
                 }
-                // Each await lets other code run, so a second refresh started meanwhile can clear
-                // _fuses while this loop is still adding to it.
                 var eIcon = await UIEquipIcon.AddToParent(parents[i]);
+                if (version != _fuseVersion)
+                {
+                    ResourceManager.CollectObj(eIcon.DisplayObject,false);
+                    return;
+                }
                 _fuses.Add(eIcon);
                 eIcon.Interactable = false;
+            }
+
+            // With three pieces in a ready fuse, each of the three icons gets its piece by index.
+            if (WeaponsModel.Instance.IsReadyFuse() && fuseData.Count == 3)
+            {
+                _fuses[0].Show(fuseData[0]);
+                _fuses[1].Show(fuseData[1]);
+                _fuses[2].Show(fuseData[2]);
+            }
+            else
+            {
+                // Otherwise each icon shows the piece at its index, and icons past the selected
+                // count show null.
+                for (int i = 0; i < _fuses.Count; i++)
+                {
+                    _fuses[i].Show(i < fuseData.Count ? fuseData[i] : null);
+                }
             }
         }
 
