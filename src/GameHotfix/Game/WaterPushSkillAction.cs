@@ -15,9 +15,9 @@ namespace GameHotfix.Game
         {
             _effect = Effect.CreateSceneEffect(_skillData.SkillEffect, _targetPos, _skillData.EffectWidth, _skillData.EffectHeight);
 
-            // BulletInterval is cast to uint before multiplying, so fractional seconds are
-            // truncated; 1.5 gives 1000 ms.
-            _timerKey = FrameTimerHeap.AddTimer((uint)_skillData.BulletInterval*1000, 0, () =>
+            // BulletInterval is in seconds and is converted to milliseconds before the cast
+            // to uint; 1.5 gives 1500 ms.
+            _timerKey = FrameTimerHeap.AddTimer((uint)(_skillData.BulletInterval*1000), 0, () =>
             {
                 // Two bullets start from fixed x positions of -5.4 and 5.4 at the target's height
                 // and both head for the target position.
