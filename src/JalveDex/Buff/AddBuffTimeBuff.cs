@@ -15,9 +15,9 @@ namespace JalveDex.Buff
                 ListIntStateValue value = StateHelper.GetValue(m_pTargetData, ComState.COM_ADD_BUFF_TIME) as ListIntStateValue;
                 // If the key is already present, the amount is added to that pair's value rather
                 // than creating a second pair.
-                if(value.value.Contains(m_pData.m_szBuffParameters[0]))
+                int index = FindKeyIndex(value.value, m_pData.m_szBuffParameters[0]);
+                if(index >= 0)
                 {
-                    int index = value.value.IndexOf(m_pData.m_szBuffParameters[0]);
                     value.value[index+1] += m_pData.m_szBuffParameters[1];
                 }
                 else
@@ -42,9 +42,9 @@ namespace JalveDex.Buff
                 return;
             }
             ListIntStateValue value = StateHelper.GetValue(m_pTargetData, ComState.COM_ADD_BUFF_TIME) as ListIntStateValue;
-            if(value.value.Contains(m_pData.m_szBuffParameters[0]))
+            int index = FindKeyIndex(value.value, m_pData.m_szBuffParameters[0]);
+            if(index >= 0)
             {
-                int index = value.value.IndexOf(m_pData.m_szBuffParameters[0]);
                 // Removal subtracts one amount per stack, with at least one. For example, an
                 // amount of 30 with m_nAdd 3 subtracts 90.
                 int count = m_nAdd > 0 ? m_nAdd : 1;
@@ -62,6 +62,17 @@ namespace JalveDex.Buff
             {
                 StateHelper.RemoveState(m_pTargetData, ComState.COM_ADD_BUFF_TIME);
             }
+        }
+        private int FindKeyIndex(List<int> list, int key)
+        {
+            for (int i = 0; i + 1 < list.Count; i += 2)
+            {
+                if (list[i] == key)
+                {
+                    return i;
+                }
+            }
+            return -1;
         }
     }
 }
