@@ -215,7 +215,8 @@ namespace JalveDex
                 case 99: t = GetOrCreateBodyDamageCenter(); break;
                 case 101: t = HeadDamge; break;
                 case 102: t = BodyDamge; break;
-                case 106: t = WeakDamge; break;
+                case 106:
+                case 107: t = WeakDamge; break;
 
             }
 
