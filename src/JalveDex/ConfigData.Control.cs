@@ -230,7 +230,7 @@ namespace JalveDex
         {
             var nIndex = (int)nType;
             // Flags are packed 32 to an int. Index 37 reads word 1, bit 5.
-            return (m_pData.szControlBool[nIndex/32] & (1 << nIndex%32)) > 0;
+            return (m_pData.szControlBool[nIndex/32] & (1 << nIndex%32)) != 0;
         }
 
         public int Get(CfgControlSetNumType nType)
