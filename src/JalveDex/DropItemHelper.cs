@@ -160,9 +160,9 @@ namespace JalveDex
                         }
                         else
                         {
-							// Entries without piles carry only ID, item and count, with no delay
-							// field, unlike the four-value entries from AddItemByDuiCount.
-							szDropItems.Add(new int[] { GetItemCUID(), nItemID, nCount });
+							// Entries without piles carry ID, item, count and delay, matching
+							// the four-value entries from AddItemByDuiCount.
+							szDropItems.Add(new int[] { GetItemCUID(), nItemID, nCount, delayTime + pModule.GetDropInterval() });
 						}
                     }
 
