@@ -168,8 +168,7 @@ namespace JalveDex
                 m_szCashEleState.Add(pCurEnNpc.Id, szElements[i]);
                 m_szEnFightInfo.Add(pCurEnNpc, pCfg);
                 m_szGroupInfo.Add(pCurEnNpc.Id, szElements[i].GroupId);
-                // Wave cursor starts at 0; StartEleFight overwrites it when a delayed wave is
-                // scheduled.
+                // Wave cursor starts at 0; StartEleFight overwrites it when the fight starts.
                 this.m_szEnIndex.Add(pCurEnNpc.Id, 0);
             }
             this.m_pCurLoadEleState = null;
@@ -341,7 +340,8 @@ namespace JalveDex
             int nParIndex = 0;
             int nTotalValidCount = pCurCfg.TotalMWaves();
             // Spawns every zero-delay wave at once, in order, up to the first delayed wave. That
-            // wave gets one timer, and its index is kept as the cursor.
+            // wave gets one timer, and its index is kept as the cursor; with no delayed wave the
+            // cursor is the wave count.
             while (nParIndex < nTotalValidCount)
             {
                 // next group
@@ -369,6 +369,8 @@ namespace JalveDex
                 }
                 nParIndex++;
             }
+            if (nParIndex >= nTotalValidCount)
+                this.m_szEnIndex[pNpc.Id] = nParIndex;
         }
         /// <summary>
         /// Timer callback, also called directly on clear; it spawns the wave at the cursor, then
@@ -530,6 +532,11 @@ namespace JalveDex
                     {
                         this.HideGuildIcon(pair.Key.Id);
                         this.m_szEFNpcCtrl[pair.Key].SetEnNpcState(NpcEnFightCtrl.EN_NPC_STATE_SUCCESS);
+                        if (this.m_szEFEndTimer.TryGetValue(pair.Key.Id, out long uEndTimer))
+                        {
+                            this.m_gamePlay.m_timer.Cancel(ref uEndTimer);
+                            this.m_szEFEndTimer.Remove(pair.Key.Id);
+                        }
                         if (pair.Value.m_nWinDropId > 0)
                         {
                             Partner pPartner = m_gamePlay.GetPartner();
