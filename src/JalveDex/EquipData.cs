@@ -43,6 +43,8 @@ namespace JalveDex
             m_nLevel = equipData.m_nLevel;
             m_nQA = equipData.m_nQA;
             m_isWear = equipData.m_isWear;
+            m_nMaxLevel = equipData.m_nMaxLevel;
+            ItemId = equipData.ItemId;
             Init();
         }
 
