@@ -187,15 +187,20 @@ namespace JalveDex
             // Resets any replaced task name shown for this area before a possible replace event
             // sets a new one.
             SynEventHandler.ExecuteEvent<int, string>(pGamePlay, "AreaMGChanged", nIndex + 1, m_sCurReplaceName);              
-            if (m_szMonsterInfo.ContainsKey(nIndex + 1))
+            if (m_szMonsterInfo.ContainsKey(nIndex + 1) || m_szDelayCreateStaticArea.Contains(nIndex + 1))
             {
                 Fun.YJErr(string.Format("区域{0}重复刷新怪物，检查是否有相同的区域id，或者对应的触发器多次触发", nIndex + 1));
                 return;
             }
             m_szMGroupInfo.TryGetValue(nIndex, out var szGroup);
             if (szGroup == null) return;
+            m_szDelayCreateStaticArea.Add(nIndex + 1);
             // Timer ids are kept so StopAllCMTimer can cancel a pending spawn.
-            m_szDealyCMTimer.Add(m_pFAUGame.m_gamePlay.m_timer.DelayMilliseconds(pArea.m_nDealyMilSec, () => DealyCreateMonster(nIndex)));
+            m_szDealyCMTimer.Add(m_pFAUGame.m_gamePlay.m_timer.DelayMilliseconds(pArea.m_nDealyMilSec, () =>
+            {
+                m_szDelayCreateStaticArea.Remove(nIndex + 1);
+                DealyCreateMonster(nIndex);
+            }));
         }
         /// <summary>
         /// Returns true only when a wave event applies and is neither a more-monsters event nor a
@@ -389,6 +394,7 @@ namespace JalveDex
             if (m_pFAUGame.CurFNode == null) return;
             if (!m_pFAUGame.CurFNode.m_szEvtWaveIndices.Contains(m_pFAUGame.curMonsterWave+1)) return;
             var pEleEvt = DRCPNMGBAttAddCfg.GetEleEvtDirect(m_pFAUGame.CurFNode.m_nEvtEGId);
+            if (pEleEvt == null) return;
             int [] szExtraSkills = pEleEvt.extraSkills;
             if (szExtraSkills == null || szExtraSkills.Length == 0) return;
             for (int i = 0; i < szCEMonster.Count; i++)
@@ -437,11 +443,11 @@ namespace JalveDex
                 for (int i = 0; i < szDropItems.Count; i ++)
                 {
                     var szDInfo = szDropItems[i];
-                    // A value in 1..nTotalWeight is picked against the running weights; the first
-                    // weight at or above it wins. E.g. weights 2, 5, 10 and a roll of 4 pick the
-                    // second monster. A taken monster is removed so drops spread out, and the pool
-                    // refills once empty.
-                    int nRand = UnityEngine.Random.Range(0, nTotalWeight) + 1;
+                    // A value in 1..the highest remaining running weight is picked against the
+                    // running weights; the first weight at or above it wins. E.g. weights 2, 5, 10
+                    // and a roll of 4 pick the second monster. A taken monster is removed so drops
+                    // spread out, and the pool refills once empty.
+                    int nRand = UnityEngine.Random.Range(0, szOrginWeight.Count > 0 ? szOrginWeight[szOrginWeight.Count - 1] : nTotalWeight) + 1;
                     for (int j = 0; j < szOrginWeight.Count; j++)
                     {
                         if(nRand <= szOrginWeight[j])
