@@ -715,7 +715,7 @@ namespace JalveDex
             }
             // When resuming at the saved depth, the saved scene replaces the rolled one so the
             // player returns to the same map.
-            if (m_gamePlay.m_room.roomData.teamMode == (int)EnTeamMode.TT_Four && m_gamePlay.m_szSaveDataMgr.useSaveData && m_gamePlay.m_szSaveDataMgr.saveData.stageData.saveFADepth == GetDepth())
+            if (CurFNode != null && m_gamePlay.m_room.roomData.teamMode == (int)EnTeamMode.TT_Four && m_gamePlay.m_szSaveDataMgr.useSaveData && m_gamePlay.m_szSaveDataMgr.saveData.stageData.saveFADepth == GetDepth())
             {
                 CurURScn = DRCPNScene.GetCfgData(m_gamePlay.m_szSaveDataMgr.saveData.stageData.curScenceId);
                 CurUnitMap = CurURScn.GetMpaInfo();
