@@ -201,10 +201,9 @@ namespace JalveDex
                 if (szGrStaCountData.Count <= 0)
                 {
                     Fun.YJLog(string.Format("关卡{0} 第{1}章 随机到的元素类型数量为 {2}", CurLvlCfg.m_nLvl, pCData.Key.m_nChapterId, szGrStaCountData.Count));
-                    // An empty type list for one chapter ends the whole method, so the later
-                    // chapters are not filled, the ready flag stays false and events are not
-                    // spread over waves.
-                    return;
+                    // An empty type list for one chapter skips only that chapter; the later
+                    // chapters are still filled.
+                    continue;
                 }
 
                 List<DRCPNFANCfg> szRoomCfg = new List<DRCPNFANCfg>();
@@ -269,6 +268,7 @@ namespace JalveDex
 
                     var szLeftAllRs = new List<DRCPNFANCfg>(szAllRoom);
                     var szLeftGuaranteeRs = new List<DRCPNFANCfg>(szGuaranteeRoom);
+                    var nLeftTotalWeigh = nTotalWeigh;
                     while (nAmount > 0)
                     {
                         // Guaranteed rooms are filled first, one placement each, before any
@@ -302,6 +302,7 @@ namespace JalveDex
                             if(szAllRoom.Count > 0)
                             {
                                 szAllRoom[nChoosedIndex].AddEleGroup(pDData.Key);
+                                nTotalWeigh -= szAllRoom[nChoosedIndex].GetEleWeigh(pDData.Key);
                                 szAllRoom.RemoveAt(nChoosedIndex);
                             }
                             nAmount--;
@@ -311,6 +312,7 @@ namespace JalveDex
                             {
                                 szAllRoom = new List<DRCPNFANCfg>(szLeftAllRs);
                                 szGuaranteeRoom = new List<DRCPNFANCfg>(szLeftGuaranteeRs);
+                                nTotalWeigh = nLeftTotalWeigh;
                             }
                         }
                     }
