@@ -161,6 +161,8 @@ namespace JalveDex
                 return;
 
             var gamePlay = Fun.GetGamePlay(identity.gameObject);
+            if (gamePlay == null)
+                return;
             var GameplayPlayers = gamePlay.m_players;
             var gamePlayStatus = gamePlay.m_room.m_pRoomNetworkEntity.m_gamePlayStatus;
             foreach (var GameplayPlayer in GameplayPlayers)
