@@ -55,7 +55,7 @@ namespace JalveDex
         /// </summary>
         /// <param name="rootPool">在上面创建出实例的父节点</param>
         /// <param name="instance">出池的实例对象</param>
-        public GameObjectPool(Transform rootPool, GameObject instance, UnityAction<GameObject> actionOnGet, UnityAction<GameObject> actionOnRelease, bool collectionCheck = true) : base(null, null, null, null, true, 10, 10000)
+        public GameObjectPool(Transform rootPool, GameObject instance, UnityAction<GameObject> actionOnGet, UnityAction<GameObject> actionOnRelease, bool collectionCheck = true) : base(() => null, null, null, null, true, 10, 10000)
         {
             this.rootPool = rootPool;
             this.instance = instance;
