@@ -74,9 +74,9 @@ public class Gradient : BaseMeshEffect
                     break;
                 case Direction.Horizontal:
                 default:
-                    // Here t is x divided by the rect width, with no offset for the rect's left
-                    // edge. Color.Lerp clamps t to 0..1.
-                    uiVertex.color = Color.Lerp(color1,color2,uiVertex.position.x/graphic.rectTransform.rect.width);
+                    // Here t is x measured from the rect's left edge, divided by the rect width.
+                    // Color.Lerp clamps t to 0..1.
+                    uiVertex.color = Color.Lerp(color1,color2,(uiVertex.position.x-graphic.rectTransform.rect.xMin)/graphic.rectTransform.rect.width);
                     break;
             }
             verts[i] = uiVertex;
