@@ -923,6 +923,9 @@ namespace JalveDex
         {
             if (m_state == PhaseState.Stopped || m_state == PhaseState.Failed)
                 return;
+            // The initial enter skill would overwrite a switch started now; DetectNextPhase catches up later.
+            if (m_initialEnterSkillPending)
+                return;
 
             long curHp = m_monsterData.m_pAttr.m_nHp;
             long curArmor = m_monsterData.m_pAttr.m_nArmor;
