@@ -63,7 +63,7 @@ namespace JalveDex
                 owner.AITree.OnChangeAI(nextAIId, AIAttackType.none);
                 // Skill selection stays paused while the skill data is swapped, so the tree cannot
                 // pick a skill from the old set.
-                owner.AITree.PauseSkillSelection(pauseAfterSwitch);
+                owner.AITree.PauseSkillSelection(true);
 
                 data.MonsterAICfgData = nextAICfg;
                 data.m_AIUseSkillDict = nextAICfg.m_AIUseSkillDict;
