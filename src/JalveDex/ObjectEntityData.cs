@@ -201,9 +201,8 @@ namespace JalveDex
         private object GetDamageExpressionContext()
         {
             var eventParam = m_pActionParam?.m_pEventParamObj;
-            // The event param is returned when its unique id is non-zero, and also when it is
-            // null, because a null id is not equal to 0.
-            if (eventParam?.m_nUniqueID != 0)
+            // The event param is returned when it exists and its unique id is non-zero.
+            if (eventParam != null && eventParam.m_nUniqueID != 0)
                 return eventParam;
 
             if (eventParam is FEPBattle battleEvent &&
@@ -214,13 +213,12 @@ namespace JalveDex
             }
 
             var projectileInfo = m_pActionParam?.projectileInfo;
-            // Same as above: a null projectileInfo also makes this return, so the later fallbacks
-            // are reached only when it exists with a zero id.
-            if (projectileInfo?.sourceUniqueID != 0)
+            // Same as above: projectileInfo is returned only when it exists with a non-zero id.
+            if (projectileInfo != null && projectileInfo.sourceUniqueID != 0)
                 return projectileInfo;
 
             var skillInfo = m_pSkill?.m_pSkillData;
-            if (skillInfo?.sourceUniqueID != 0)
+            if (skillInfo != null && skillInfo.sourceUniqueID != 0)
                 return skillInfo;
 
             // Last resort, a synthetic projectile context carrying the skill id and the resolved
