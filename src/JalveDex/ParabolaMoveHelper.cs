@@ -41,17 +41,18 @@ namespace JalveDex
         {
             m_CurrentFlyTime += deltaTime;
 
-            // x, y and z below use this 0..1 fraction in place of seconds, so the path is scaled,
-            // not the timed parabola.
+            // x, y and z below use this 0..1 fraction scaled back to seconds, so they follow the
+            // timed parabola.
             float flightProgress = m_CurrentFlyTime / m_TotalFlyTime;
             flightProgress = Mathf.Clamp01(flightProgress); 
+            float t = flightProgress * m_TotalFlyTime;
 
             // x方向进度计算
-            float x = m_HorizontalSpeed * flightProgress;
+            float x = m_HorizontalSpeed * t;
 
-            float y = m_VerticalSpeed * flightProgress - 0.5f * m_Gravity * flightProgress * flightProgress;
+            float y = m_VerticalSpeed * t - 0.5f * m_Gravity * t * t;
 
-            float z = m_SpeedZ * flightProgress;
+            float z = m_SpeedZ * t;
             point = m_StartPoint + new Vector3(x, y, z);
             return flightProgress >= 1f ? EMoveStatus.FINISH : EMoveStatus.ING;
         }
