@@ -156,9 +156,9 @@ namespace JalveDex
                 }
             }
 
-            // The check runs only on non-timed monsters, so a wave made only of timed monsters
-            // spawns nothing, and the wave index is not advanced.
-            if (szTimeGM.Count <= 0)
+            // The check counts both timed and non-timed monsters, so only a wave with no monsters
+            // at all spawns nothing, and the wave index is not advanced.
+            if (szTimeGM.Count <= 0 && szDTime.Count <= 0)
             {
                 Fun.YJLog($"等待创建的怪物数量为0");
                 return;
@@ -229,9 +229,10 @@ namespace JalveDex
                 }
                 // Spawns pick randomly from the pool without replacement. Each spawn uses up one
                 // capacity slot and one pool entry.
+                var nDTimeLeft = szDTime.Count;
                 while (nLockMEmitPointAmount > 0)
                 {
-                    var nIndexMG = UnityEngine.Random.Range(0, szTimeGM.Count);
+                    var nIndexMG = UnityEngine.Random.Range(0, nDTimeLeft > 0 ? nDTimeLeft : szTimeGM.Count);
                     DRCPNMonster.m_szDict.TryGetValue(szTimeGM[nIndexMG][0], out pGMCfg);
                     var pos = pGMCfg != null ? pFAUPosCfg.GetFreePos(pGMCfg.GetRandomOrder(), pGMCfg.m_szPOrder.ToList()) : null;
                     if (pos == null) //设计定义位置错误
@@ -254,6 +255,8 @@ namespace JalveDex
                     DealyEqueueMonseter(szTimeGM[nIndexMG][1], data);
                     nLockMEmitPointAmount--;
                     szTimeGM.RemoveAt(nIndexMG);
+                    if (nDTimeLeft > 0)
+                        nDTimeLeft--;
                     if (szTimeGM.Count <= 0)
                         break;
                 }
