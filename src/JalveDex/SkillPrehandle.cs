@@ -82,6 +82,8 @@ namespace JalveDex {
 
             bool bIsValid = CheckDownSkillIsValid();
             if (!bIsValid) {
+                // Not a press skill: armed here, so button-up can cast it.
+                m_bIsSkillButtonClick = true;
                 return;
             }
 
@@ -134,6 +136,7 @@ namespace JalveDex {
             m_pSkillCfg = m_pSkillBase.SkillCfgData;
 
             m_CmdType = m_pSkillCfg.m_nCmdType;
+            ReadBehaviourCfg();
         }
 
         bool CheckSkillCanDo(TargetableObj pData,int skillId) {
