@@ -60,7 +60,11 @@ namespace JalveDex
         public int MaxSoftForceFrames
         {
             get { return m_MaxSoftForceFrames; }
-            set { m_MaxSoftForceFrames = value; }
+            set
+            {
+                m_MaxSoftForceFrames = value;
+                if (m_SoftForceFrames != null) Array.Resize(ref m_SoftForceFrames, value);
+            }
         }
         public float MinVelocity
         {
@@ -144,11 +148,10 @@ namespace JalveDex
             // frames > 1, Reset or Stop would throw there.
             if (!Application.isPlaying) return;
 
-            // A second call is ignored, so rotationalSpring, fixedUpdate and a changed
-            // MaxSoftForceFrames only take effect on the first call.
+            // A second call is ignored, so rotationalSpring and fixedUpdate only take effect on
+            // the first call.
             if (m_ScheduledEvent != null) return;
-            // Sized once here; changing MaxSoftForceFrames afterwards makes the loops in Tick and
-            // AddSoftForce index past this array when it grows.
+            // Sized here; the MaxSoftForceFrames setter resizes this array afterwards.
             m_SoftForceFrames = new Vector3[m_MaxSoftForceFrames];
 
             m_ScheduledEvent = fixedUpdate ? Scheduler.ScheduleFixed(-1f, this.Tick) : Scheduler.Schedule(-1f, this.Tick);
