@@ -197,9 +197,9 @@ public class LianGouCtrl : ObjectEntityCtrl
         vPos.y -= fOffSetY;
         if (pHitTarget.m_nLifeType != 1)
         {
-            // Without a granted move token the target is not moved, which leaves another move
-            // owner in control.
-            if (!m_gouToken.IsValid)
+            // A monster with an AI tree is not moved without a granted move token, which leaves
+            // another move owner in control.
+            if (!m_gouToken.IsValid && pHitTarget is Monster && pHitTarget.AITree != null)
                 return;
 
             Vector3 targetPos = vPos;
