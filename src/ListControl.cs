@@ -152,7 +152,7 @@ public class ListControl<T> where T : ListItemBase
             o.name = "ListItem" + index;
             v.SetListIndex(index);
             AddToItems(v);
-            if (index < data.Count)
+            if (data != null && index < data.Count)
             {
                 v.OnSetData(data[index]);
             }
