@@ -161,6 +161,8 @@ public class NpcNetworkEntity : NetworkBehaviour
             {
                 if (args == null || args.Length < 3)
                     break;
+                if (m_bAcOpen == false)
+                    break;
                 int holeIndex = args[0];
                 bool isReplace = args[1] == 0;
                 var itemUniqueId = args[2];
@@ -173,6 +175,7 @@ public class NpcNetworkEntity : NetworkBehaviour
                             Partner partner = Fun.GetGamePlay(gameObject).GetPartner();
                             partner.m_dropItemMgr.PickDropWeapon(pNextItemData, itemUniqueId, isReplace);
                             OnWeaponSelectFinished(m_nValue);
+                            m_readySelectWeaponItemDatas = null;
                             break;
                         }
                     }
