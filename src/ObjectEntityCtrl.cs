@@ -227,7 +227,7 @@ public class ObjectEntityCtrl : MonoBehaviour
 
         OnShowEnd();
 
-        m_pWaitEnd = 0;
+        Fun.GetGamePlay(gameObject)?.m_timer?.Cancel(ref m_pWaitEnd);
         EndOK();
     }
 
