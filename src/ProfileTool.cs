@@ -61,9 +61,11 @@ public class ProfileTool
                 ResolutionCamera.FrameTimeMin = 0.018f * timeBase;
                 ResolutionCamera.FrameTimeMax = 0.025f * timeBase;
 
-                // Every call at level 0 adds another ResolutionCamera, and levels 1 and 2 remove
-                // one through GetComponent.
-                var resolutionCamera = WorldMgr.WorldCamera.transform.AddComponent<ResolutionCamera>();
+                // Level 0 adds a ResolutionCamera only when none is present, and levels 1 and 2 remove
+                // it through GetComponent.
+                var resolutionCamera = WorldMgr.WorldCamera.transform.GetComponent<ResolutionCamera>();
+                if (resolutionCamera == null)
+                    resolutionCamera = WorldMgr.WorldCamera.transform.AddComponent<ResolutionCamera>();
                 break;
             case 1:
                 var resolution = WorldMgr.WorldCamera.transform.GetComponent<ResolutionCamera>();
