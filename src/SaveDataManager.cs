@@ -872,6 +872,7 @@ public class SaveDataManager
         {
             for (int i = 0; i < waitSaveData.szNpcInfo.Length; i++)
             {
+                if (waitSaveData.szNpcInfo[i] == null) continue;
                 JObject obj = new JObject();
                 obj.Add("npcId", waitSaveData.szNpcInfo[i].npcId);  // NPC配置ID
                 JArray data9 = new JArray();
