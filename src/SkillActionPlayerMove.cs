@@ -447,13 +447,30 @@ public class SkillActionPlayerMove : SkillActionBase
 
         PhysicsScene physicsScene = m_partner.gameObject.scene.GetPhysicsScene();
         GetBodyCapsule(startPosition, out Vector3 point1, out Vector3 point2, out float radius);
-        if (!physicsScene.CapsuleCast(point1, point2, radius, moveDir, out RaycastHit hitInfo,
-            moveDistance, (int)GameLayer.checkwallLayer, QueryTriggerInteraction.UseGlobal))
+        int hitCount = physicsScene.CapsuleCast(point1, point2, radius, moveDir, m_hitResults,
+            moveDistance, (int)GameLayer.checkwallLayer, QueryTriggerInteraction.UseGlobal);
+        if (hitCount == MaxHitCount)
+        {
+            Debug.LogError(string.Format("SkillActionPlayerMove hit wall count overflow. skillId={0}, actionId={1}",
+                m_pSkill?.m_nSkillId, m_pActionCfg?.Id));
+        }
+
+        float hitDistance = float.MaxValue;
+        for (int i = 0; i < hitCount; i++)
+        {
+            Collider hitCollider = m_hitResults[i].collider;
+            // Ignorable monster push covers share the wall layer but must not block the dash.
+            if (hitCollider == null || JalveDex.MonsterMovePushPlayerCover.IsIgnorableMovePushPlayerCover(hitCollider))
+                continue;
+            hitDistance = Mathf.Min(hitDistance, m_hitResults[i].distance);
+        }
+
+        if (hitDistance == float.MaxValue)
             return false;
 
         // Stops 0.03 short of the wall; for example, a hit at 0.5 gives 0.47. A hit closer than
         // the skin gives 0, not a negative step.
-        wallMoveDistance = Mathf.Max(0f, hitInfo.distance - WallStopSkin);
+        wallMoveDistance = Mathf.Max(0f, hitDistance - WallStopSkin);
         return true;
     }
 
