@@ -138,15 +138,20 @@ public class SocketMgr
     private static void OnHeart()
     {
         SocketMgr.Send(new proto.PCGameHeart());
-        // Every heartbeat sent overwrites the start time, so the latency is measured from the
-        // latest send.
-        SocketMgr.heartStartTime = Time.realtimeSinceStartup;
+        // Only the first heartbeat not yet answered sets the start time, so the latency and the
+        // timeout are measured from that send.
+        if (SocketMgr.heartStartTime == 0)
+        {
+            SocketMgr.heartStartTime = Time.realtimeSinceStartup;
+        }
     }
 
     private static void CalaHeart()
     {
         // Round-trip time in ms. For example, a send at 10.0 s and a reply at 10.12 s gives 120.
+        if (heartStartTime == 0) { return; }
         SocketMgr.heartDelayTime = (int)((Time.realtimeSinceStartup - heartStartTime) * 1000);
+        heartStartTime = 0;
         EventMgr.ins.Dispatch(GEvent.CHANGE_HEART_TIME);
     }
 
