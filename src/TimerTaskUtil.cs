@@ -184,6 +184,7 @@ public class TimerTaskUtil : MonoBehaviour
             {
                 // Each period restarts from zero, so drift accumulates over many cycles.
                 await DelaySeconds(seconds, token);
+                if (seconds <= 0) await UniTask.Yield(PlayerLoopTiming.FixedUpdate);
                 if (token.isCancel) break;
                 if (owner == null) break;
                 callback?.Invoke();
@@ -202,6 +203,7 @@ public class TimerTaskUtil : MonoBehaviour
             while (true)
             {
                 await DelayMilliseconds(ms, token);
+                if (ms <= 0) await UniTask.Yield(PlayerLoopTiming.FixedUpdate);
                 if (token.isCancel) break;
                 if (owner == null) break;
                 callback?.Invoke();
@@ -220,6 +222,7 @@ public class TimerTaskUtil : MonoBehaviour
             while (true)
             {
                 await DelayFrame(frameCount, token);
+                if (frameCount <= 0) await UniTask.Yield(PlayerLoopTiming.FixedUpdate);
                 if (token.isCancel) break;
                 if (owner == null) break;
                 callback?.Invoke();
@@ -267,9 +270,8 @@ public class TimerTaskUtil : MonoBehaviour
         // Only this instance's share is taken off the static total.
         s_totalActiveCount -= m_activeCount;
         m_tasks.Clear();
-        // The counter resets, so new ids can repeat ids of cancelled tasks that are still
-        // unwinding. Their finally blocks may then remove the new tasks early.
-        m_idCounter = 0;
+        // The id counter keeps counting, so new ids never repeat ids of cancelled tasks that are
+        // still unwinding.
         m_activeCount = 0;
     }
 
