@@ -192,6 +192,8 @@ public class TreeControl : ViewBase
             }
             if (itdata.childrendata != null)
             {
+                // Descendants of the removed node are also dropped from nodeDatas.
+                RemoveChildIds(itdata);
                 itdata.childrendata.Clear();
             }
             if (itdata.parent != null)
@@ -199,8 +201,6 @@ public class TreeControl : ViewBase
                 itdata.parent.childrendata.Remove(itdata);
                 if (itdata.parent.childrenview != null)
                 {
-                    // Children of the removed node stay in nodeDatas, and only their list on this
-                    // node is cleared.
                     itdata.parent.childrenview.RemoveChild(itdata.view);
                 }
             }
@@ -209,6 +209,16 @@ public class TreeControl : ViewBase
             {
                 itdata.parent.AlignList();
             }
+        }
+    }
+
+    private void RemoveChildIds(ItemData itdata)
+    {
+        for (int i = 0; i < itdata.childrendata.Count; i++)
+        {
+            ItemData child = itdata.childrendata[i];
+            RemoveChildIds(child);
+            nodeDatas.Remove(child.id);
         }
     }
 
