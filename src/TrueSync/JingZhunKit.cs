@@ -230,8 +230,8 @@ namespace TrueSync
             jz_Move_Min = m_BaseJz - m_WXml.Move_Accuracy_Floor - (m_BaseJz - m_WXml.Move_Accuracy_Floor) * (m_fAimFov / m_fNormalFov) + m_WXml.Move_Accuracy_Floor;
 
             // Index 1 is the aimed shot step and index 0 in OnAimEnd the unaimed one; a
-            // one-element array would fail here.
-            Shoot_Accuracy = m_WXml.m_szShoot_Accuracy.Length != 0 ? m_WXml.m_szShoot_Accuracy[1] : 0;
+            // one-element array gives 0 here.
+            Shoot_Accuracy = m_WXml.m_szShoot_Accuracy.Length > 1 ? m_WXml.m_szShoot_Accuracy[1] : 0;
             jz_Shoot_Max = m_pAimParam.Aim_Shoot_Accuracy_Toplimit;
             jz_Shoot_Min = m_pAimParam.Aim_Shoot_Accuracy_Floor;
             Shoot_Accuracy_Cease = m_pAimParam.Aim_Shoot_Accuracy_Cease;
