@@ -208,22 +208,23 @@ namespace TrueSync
                 // multiple of it. For example, a limit of 3 fires the skill on shots 3, 6, 9, and
                 // a limit of 0 never fires it.
                 var partner = parm.owner as Partner;
+                int skillId = 0;
                 if (partner != null)
                 {
                     JalveDex.WeaponData weaponXml = parm.weaponObj.weaponData;
                     // A partner's own shoot skill for this weapon and item takes priority. The
                     // weapon's fireSkill is used only when that lookup gives nothing, and a
                     // fireSkill of -1 means no skill.
-                    int skillId = partner.m_pData.GetShootSkill(weaponXml.Id, parm.weaponObj.weaponSystem.syncWeaponData.m_weaponItemData.m_nUniqueID);
-                    if(skillId > 0)
-                    {
-                        partner.m_pSkillCon.SkillDo(skillId, param);
-                    }
-                    else if(parm.fireSkill != -1)
-                    {
-                        // 执行武器配置的射击技能
-                        parm.owner.m_pSkillCon.SkillDo(parm.fireSkill, param);
-                    }
+                    skillId = partner.m_pData.GetShootSkill(weaponXml.Id, parm.weaponObj.weaponSystem.syncWeaponData.m_weaponItemData.m_nUniqueID);
+                }
+                if(skillId > 0)
+                {
+                    partner.m_pSkillCon.SkillDo(skillId, param);
+                }
+                else if(parm.fireSkill != -1)
+                {
+                    // 执行武器配置的射击技能
+                    parm.owner.m_pSkillCon.SkillDo(parm.fireSkill, param);
                 }
             }
         }
