@@ -53,7 +53,7 @@ public static class UnityQuaternionExtensions
             Vector3 fwdH = Vector3.forward.ProjectOntoPlane(localUp);
             if (fwdH.AlmostZero())
             {
-                fwdH = Vector3.Dot(fwdH, localUp) > 0
+                fwdH = Vector3.Dot(Vector3.forward, localUp) > 0
                     ? Vector3.down.ProjectOntoPlane(localUp)
                     : Vector3.up.ProjectOntoPlane(localUp);
             }
