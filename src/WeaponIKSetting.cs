@@ -39,7 +39,8 @@ public class WeaponIKSetting : MonoBehaviour {
 	{
 		// Index 0 stays null; shapes use indices 1..ShapeNum, matching szGripList where slot 0 is
 		// empty. ShapeNum above 3 would index past both arrays.
-		WeaponIKCfgList = new WeaponIKCfg[4];
+		if(WeaponIKCfgList == null || WeaponIKCfgList.Length < 4)
+			WeaponIKCfgList = new WeaponIKCfg[4];
 		WeaponIKCfg pCfg;
 		for(int d = 1; d < ShapeNum + 1; d++){
 			pCfg = WeaponIKCfgList[d];
