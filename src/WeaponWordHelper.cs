@@ -194,9 +194,9 @@ public static class WeaponWordHelper
         int totalBasePower = 0;
 
         // 获取品质的powerBonusOrange加成倍率
-        int orangePowerBonus = partner.m_WeaponDropBonusMgr.GetWordQuaWeight(3);
-        int purplePowerBonus = partner.m_WeaponDropBonusMgr.GetWordQuaWeight(4);
-        int yellowPowerBonus = partner.m_WeaponDropBonusMgr.GetWordQuaWeight(6);
+        int orangePowerBonus = partner?.m_WeaponDropBonusMgr.GetWordQuaWeight(3) ?? 1;
+        int purplePowerBonus = partner?.m_WeaponDropBonusMgr.GetWordQuaWeight(4) ?? 1;
+        int yellowPowerBonus = partner?.m_WeaponDropBonusMgr.GetWordQuaWeight(6) ?? 1;
         // 解锁武器灵性词条(橙，黄)
         bool bIsWeaponSpiritUnLock = TalentHelper.IsTalentUnLock(TalFun.WeaponUnLock, partner);
 
