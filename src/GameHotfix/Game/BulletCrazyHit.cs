@@ -75,7 +75,8 @@ namespace GameHotfix.Game
                 
                 // Deals damage only, with no stun, buffs or hit event, so chain hits do not
                 // trigger further chains.
-                target.DoDamage(_attacker.FighterData.CalcAttackDamage(target.FighterData, skillData));
+                if (_attacker != null)
+                    target.DoDamage(_attacker.FighterData.CalcAttackDamage(target.FighterData, skillData));
                 _flyTime = 0;
 
                 PlayBulletHitSound();
