@@ -400,8 +400,8 @@ namespace GameHotfix.Game
 		public override void Dispose()
 		{
 			base.Dispose();
-			_eIcon.Dispose();
-			_attributeItem.Dispose();
+			_eIcon?.Dispose();
+			_attributeItem?.Dispose();
 			WeaponsModel.Instance.SetHeroVisible(true);
 			GuideModel.Instance.CheckGuide(GuideId.EquipTips);
 		}
