@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace GameHotfix.Game
 {
-	[SerializeField]
+	[System.Serializable]
 	public class ActiveSkillData : SerializeData
 	{
 		public void LevelUp(SkillDef cfg)
