@@ -166,6 +166,15 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void TheExperienceBarShowsOnceTheBattleStarts()
+        {
+            EnterBattle();
+            RunUntil(() => FirstMonster() != null);
+            Assert.True(HotfixGameFixture.View("BottomRoot/uiBattle").Find("top/expLevel").gameObject.activeInHierarchy);
+            ReturnHome();
+        }
+
+        [Fact]
         public void FirstWaveSpawnsWalksDownAndIsCleared()
         {
             EnterBattle();

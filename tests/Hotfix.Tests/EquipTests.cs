@@ -83,5 +83,33 @@ namespace Hotfix.Tests
             Assert.True(_game.Click("root/Top/uiBtnClose"));
             Assert.DoesNotContain(pack.equips, e => e.uid == materials[1].uid || e.uid == materials[2].uid);
         }
+
+        [Fact]
+        public void APieceTakenBackOffTheFuseScreenLeavesItsSlotEmpty()
+        {
+            var pack = LocalDataManager.EquipPackData;
+            for (int i = 0; i < 3; i++) ItemModel.Instance.Add("Test", 101051);
+            var necklaces = pack.equips.Where(e => e.tid == 101051).OrderByDescending(e => e.uid).Take(3).ToList();
+            Assert.True(_game.Click("menu/equip"));
+            _game.Frames(5);
+            Assert.True(_game.Click("tab/btnFuse"));
+            _game.Frames(5);
+            var picks = HotfixGameFixture.View("BottomRoot/uiMain/uiFuseView").GetComponentsInChildren<Transform>()
+                .Where(t => t.name == "uiListFuseItem" && t.Find("icon/uiEquipIcon/root/icon").GetComponent<Image>().sprite?.name == "necklace1")
+                .Take(3).ToList();
+            Assert.Equal(3, picks.Count);
+            foreach (var item in picks) _game.Tap(item.Find("icon/uiEquipIcon/root/click").gameObject, item.position);
+            _game.Frames(5);
+            var slot = HotfixGameFixture.View("BottomRoot/uiMain/uiFuseView").Find("root/top/fuse/fuse3/fuse3_fuseIcon3");
+            Assert.Equal(1, slot.childCount);
+
+            // the third piece taken back: its middle slot empties
+            _game.Tap(picks[2].Find("icon/uiEquipIcon/root/click").gameObject, picks[2].position);
+            _game.Frames(5);
+            Assert.Equal(3, WeaponsModel.Instance.GetFuse().Count);
+            Assert.Equal(0, slot.childCount);
+            Assert.True(_game.Click("uiFuseView/root/bot/btnClose"));
+            foreach (var e in necklaces) pack.RemoveEquip(e);
+        }
     }
 }
