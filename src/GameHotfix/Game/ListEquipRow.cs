@@ -70,6 +70,12 @@ namespace GameHotfix.Game
                 return _equipIcons[idx];
             }
             var icon = await UIEquipIcon.AddToParent(_icons as RectTransform);
+            if (_equipIcons.Count > idx)
+            {
+                icon.Dispose();
+                ResourceManager.CollectObj(icon.RectTransform.gameObject);
+                return _equipIcons[idx];
+            }
             // Spacing is 210 units centred on index 2, which gives x positions of -420, -210, 0,
             // 210 and 420 for the five columns.
             icon.RectTransform.localPosition = new Vector3(210 * (idx - 2), 0, 0);
@@ -85,6 +91,12 @@ namespace GameHotfix.Game
                 return _blueIcons[idx];
             }
             var icon = await UIBlueIcon.AddToParent(_icons as RectTransform);
+            if (_blueIcons.Count > idx)
+            {
+                icon.Dispose();
+                ResourceManager.CollectObj(icon.RectTransform.gameObject);
+                return _blueIcons[idx];
+            }
             _blueIcons.Add(icon);
             icon.RectTransform.localPosition = new Vector3(210 * (idx - 2), 0, 0);
             icon.DisplayObject.transform.localScale = Vector3.one * 0.9f;
