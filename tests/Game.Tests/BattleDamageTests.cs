@@ -175,6 +175,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AddBuffTimeFindsItsKeyNotAnotherPairsAmount()
+        {
+            var unit = Actor(ForceType.Force0, Vector3.zero).m_TargetableObjectData;
+            DRCPNBuff.m_szDict[11] = new DRCPNBuff { m_nBuffID = 11, m_nType = BuffType.AddBuffTime, m_szBuffParameters = new[] { 9, 1000 } };
+            DRCPNBuff.m_szDict[12] = new DRCPNBuff { m_nBuffID = 12, m_nType = BuffType.AddBuffTime, m_szBuffParameters = new[] { 1000, 2000 } };
+            BuffMgr.Inst.AddBuff(11, unit, unit, From()); // buff 9 lasts 1 s longer
+            BuffMgr.Inst.AddBuff(12, unit, unit, From()); // its key is buff 11's amount
+
+            var buff = BuffMgr.Inst.AddBuff(9, unit, unit, From());
+            Assert.Equal(6f, buff.m_fEndTime - buff.m_fStartTime, 3);
+        }
+
+        [Fact]
         public void DamageBuffTicksOnItsInterval()
         {
             var attacker = Actor(ForceType.Force0, Vector3.zero).m_TargetableObjectData;
