@@ -134,5 +134,18 @@ namespace Game.Tests
             Assert.Equal(1, phase.CurrentPhaseIndex);
             Assert.Equal(phase.CurrentAIID, boss.AITree.Aiinfo.AIData.m_nKey);
         }
+
+        [Fact]
+        public void BossHitPastHalfBeforeItsFirstFrameStillSwitchesPhase()
+        {
+            Monster boss = Monster(10002, Vector3.zero);
+            TargetableObjectData hero = Hero(new Vector3(0f, 0f, 2f)).m_TargetableObjectData;
+            hero.m_pAttr[(int)EAttribute.AttackPower].m_realValue = 600;
+            // The hit lands while the first phase's enter skill still waits for its first frame.
+            TrueSync.BattleCtrl.OnDamage(hero, boss.m_MonsterData, null, null, DamagePart.Body, Vector3.zero);
+            Assert.Equal(400, boss.m_MonsterData.m_pAttr.m_nHp);
+            Frames(215);
+            Assert.Equal(1, boss.m_MonsterData.m_phaseCtrl.CurrentPhaseIndex);
+        }
     }
 }
