@@ -1,5 +1,5 @@
 using UnityEngine;
-using static JalveDex;
+using JalveDex;
 
 public class GameCfg : MonoBehaviour
 {
