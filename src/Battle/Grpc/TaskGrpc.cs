@@ -393,9 +393,9 @@ namespace Battle.Grpc {
       if (other.CurStage != 0) {
         CurStage = other.CurStage;
       }
-      finishedInfo_.Add(other.finishedInfo_);
-      taskList_.Add(other.taskList_);
-      stageReward_.Add(other.stageReward_);
+      finishedInfo_.MergeFrom(other.finishedInfo_);
+      taskList_.MergeFrom(other.taskList_);
+      stageReward_.MergeFrom(other.stageReward_);
       if (other.CurTime != 0L) {
         CurTime = other.CurTime;
       }
