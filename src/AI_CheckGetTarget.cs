@@ -84,6 +84,8 @@ public class CheckGetTarget : BehaviorBaseConditional
     //返回完成的数据
     public override TaskStatus OnUpdate()
     {
+        if (m_AiInfo == null)
+            return TaskStatus.Failure;
         // The reset flag can also be raised while the task is running, so it is checked on every
         // tick and not only in OnStart.
         if (AITree.m_CheckTargetChangeState)
