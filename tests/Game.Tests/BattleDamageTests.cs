@@ -222,6 +222,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LockAfterAFullUnlockRemovesTheState()
+        {
+            var from = Actor(ForceType.Force0, Vector3.zero).m_TargetableObjectData;
+            var data = Actor(ForceType.Force1, Vector3.forward).m_TargetableObjectData;
+
+            AbnormalStateMgr.Inst.AddStateLock(new[] { 1 }, from, data);
+            AbnormalStateMgr.Inst.DelStateLock(new[] { 1 }, from, data);
+            Assert.True(AbnormalStateMgr.Inst.AddState(1, from, data));
+
+            AbnormalStateMgr.Inst.AddStateLock(new[] { 1 }, from, data);
+            Assert.Null(data.m_pAbnormalStateCtrl.GetStateByID(1));
+            Assert.Equal(0, StateHelper.IsInState(data, StateType.Bind));
+        }
+
+        [Fact]
         public void TeamBuffReachesEveryMemberOfTheSide()
         {
             var owner = Actor(ForceType.Force0, Vector3.zero).m_TargetableObjectData;
