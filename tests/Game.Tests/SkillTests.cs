@@ -170,5 +170,19 @@ namespace Game.Tests
             Assert.True(target.transform.position.z < 4f);
             Assert.True(target.m_TargetableObjectData.m_pAttr.m_nHp < 1000);
         }
+
+        [Fact]
+        public void HookPullsATargetWithoutAnAITree()
+        {
+            var caster = Actor(ForceType.Force0, Vector3.zero);
+            caster.m_pSkillCon.AddSkill(4003);
+            // no AI tree, so no move-control token: the hook moves it directly
+            var target = Actor(ForceType.Force1, new Vector3(0, 0, 8));
+
+            Assert.True(caster.SkillDo(4003));
+            Frames(120);
+
+            Assert.True(target.transform.position.z < 4f);
+        }
     }
 }
