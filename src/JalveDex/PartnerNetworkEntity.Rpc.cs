@@ -4,7 +4,7 @@ using Mirror;
 namespace JalveDex
 {
     /// <summary>
-    /// The requests and replies of PartnerNetworkEntity.2.cs (another client's code base, out of the
+    /// The requests and replies of PartnerNetworkEntity.ClientCodeBase.cs (another client's code base, out of the
     /// build) that this server has a place for: the replies the run sends (their bodies are the
     /// client's), and the etch, pause and finish requests over the server's own helpers.
     /// </summary>
