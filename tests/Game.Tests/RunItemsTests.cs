@@ -14,7 +14,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// f6's jobs: weapons (equip, switch, fire, reload with the clip synced), drops and pick-up, the
+    /// The run's items: weapons (equip, switch, fire, reload with the clip synced), drops and pick-up, the
     /// three-word offer, the run's store, mystery chests, the smith, and the GH sync encoding.
     /// NewPartner builds a player the way the room does.
     /// </summary>
