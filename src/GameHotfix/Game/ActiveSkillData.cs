@@ -47,25 +47,25 @@ namespace GameHotfix.Game
 
 		private void Init()
 		{
-			int num = 0;
-			foreach (int num2 in DataModelBase<ActiveSkillModel>.Instance.GetAllActiveSkill())
+			int ownedCount = 0;
+			foreach (int skillId in DataModelBase<ActiveSkillModel>.Instance.GetAllActiveSkill())
 			{
-				ActiveSkillType type = DataModelBase<ActiveSkillModel>.Instance.GetType(num2);
-				int num3 = num2 % 10;
+				ActiveSkillType type = DataModelBase<ActiveSkillModel>.Instance.GetType(skillId);
+				int skillLast = skillId % 10;
 				// For example, type 2 with id 80013 gives 2000 + 3*100 = 2300.
-				int num4 = (int)type * 1000 + num3 * 100;
-				int[] cost = DataModelBase<ActiveSkillModel>.Instance.GetCost(num4);
+				int upGradeID = (int)type * 1000 + skillLast * 100;
+				int[] cost = DataModelBase<ActiveSkillModel>.Instance.GetCost(upGradeID);
 				// Only skills costing nothing start owned at level 1. The first four fill the
 				// equipped slots; the rest are owned but unequipped.
 				if (cost[0] == 0 && cost[1] == 0)
 				{
-					ActiveSkillUnit item = new ActiveSkillUnit(num2, type, 1);
+					ActiveSkillUnit item = new ActiveSkillUnit(skillId, type, 1);
 					this.activeSkills.Add(item);
-					if (num < 4)
+					if (ownedCount < 4)
 					{
-						this.curAciveSkills[num] = num2;
+						this.curAciveSkills[ownedCount] = skillId;
 					}
-					num++;
+					ownedCount++;
 				}
 			}
 		}
