@@ -29,8 +29,7 @@ public partial class PartnerNetworkEntity : CharacterNetworkEntity
 		}
 		catch (Exception ex)
 		{
-			Exception ex2 = ex;
-			Debug.LogError($"Buy goods failed. storeID={storeID}, goodsID={goodsID}, error={ex2.Message}");
+			Debug.LogError($"Buy goods failed. storeID={storeID}, goodsID={goodsID}, error={ex.Message}");
 			TargetBuyGoods(success: false);
 		}
 		finally
