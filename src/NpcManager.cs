@@ -480,9 +480,9 @@ public class NpcManager
         
         while (szData.Count > 0)
         {
-            int num2 = szData.Count;
-            AttachBomb attachBomb = szData[num2 - 1];
-            szData.RemoveAt(num2 - 1);
+            int count = szData.Count;
+            AttachBomb attachBomb = szData[count - 1];
+            szData.RemoveAt(count - 1);
             attachBomb.OnDeath();
         }
 
