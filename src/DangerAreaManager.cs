@@ -293,7 +293,7 @@ public class DangerAreaManager
 
 		float num;
 
-		Vector3 position = ((Component)pMe).transform.position;
+		Vector3 position = pMe.transform.position;
 
 		num = ((!(fAttackMaxDis - fAttackMinDis > 10f)) ? 1f : 3f);
 
@@ -311,7 +311,7 @@ public class DangerAreaManager
 
 		// Projects the sample down onto ground within 30 units, so a ring point over empty space
 		// is dropped.
-		if (!((Component)pMe).gameObject.scene.GetPhysicsScene().Raycast(positionToGet, Vector3.down, out hitBack, 30f, 16385, QueryTriggerInteraction.UseGlobal))
+		if (!pMe.gameObject.scene.GetPhysicsScene().Raycast(positionToGet, Vector3.down, out hitBack, 30f, 16385, QueryTriggerInteraction.UseGlobal))
 
 		{
 
@@ -327,7 +327,7 @@ public class DangerAreaManager
 		// test.
 		positionToGet += Vector3.up * 0.2f;
 
-		if (GamePlay.GetOwner(((Component)pMe).gameObject).m_aiManager.CheckNavMeshPathStatus(position, positionToGet, -1) != NavMeshPathStatus.PathComplete)
+		if (GamePlay.GetOwner(pMe.gameObject).m_aiManager.CheckNavMeshPathStatus(position, positionToGet, -1) != NavMeshPathStatus.PathComplete)
 
 		{
 
