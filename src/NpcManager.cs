@@ -591,7 +591,7 @@ public class NpcManager
             ray.origin = createPos + Vector3.up * 0.15f;
             ray.direction = (min - createPos).normalized;
             
-            var pyScene = ((Component)pTargetTran).gameObject.scene.GetPhysicsScene();
+            var pyScene = pTargetTran.gameObject.scene.GetPhysicsScene();
 
             {
                 // The path from the cast point is checked against layers 0, 14 and 15. On a hit
