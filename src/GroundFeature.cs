@@ -52,7 +52,7 @@ public class GroundFeature : ProjectileFeature
         // hit within 100, the height is left unchanged.
         var rayOrigin = position + Vector3.up * RAYCAST_START_OFFSET;
         // Casts in the projectile's own physics scene, not the default one.
-        if (((Component)projectile).gameObject.scene.GetPhysicsScene().Raycast(rayOrigin, Vector3.down, out var hit, RAYCAST_MAX_DISTANCE, m_groundLayerMask))
+        if (projectile.gameObject.scene.GetPhysicsScene().Raycast(rayOrigin, Vector3.down, out var hit, RAYCAST_MAX_DISTANCE, m_groundLayerMask))
         {
             // 计算目标高度：地面高度 + 初始高度偏移
             var groundHeight = hit.point.y;
