@@ -125,11 +125,11 @@ public class DangerAreaManager
 				value = m_szAllDangerAreaInfoList[key];
 
 				// Walks backwards so removing expired entries does not skip the next item.
-				for (int num = value.Count - 1; num >= 0; num--)
+				for (int i = value.Count - 1; i >= 0; i--)
 
 				{
 
-					item = value[num];
+					item = value[i];
 
 					if (item.IsInvalid())
 
@@ -291,17 +291,17 @@ public class DangerAreaManager
 
 	{
 
-		float num;
+		float fMinPointDis;
 
 		Vector3 position = pMe.transform.position;
 
-		num = ((!(fAttackMaxDis - fAttackMinDis > 10f)) ? 1f : 3f);
+		fMinPointDis = ((!(fAttackMaxDis - fAttackMinDis > 10f)) ? 1f : 3f);
 
-		float num2 = Vector3.SqrMagnitude(positionToGet - position);
+		float fDisSqr = Vector3.SqrMagnitude(positionToGet - position);
 
 		// Rejects points closer than 1, or 3 when the attack band is wider than 10, and points
 		// farther than the current best plus a margin of 2 in squared distance.
-		if (num2 < Fun.GetDisSqr(num) || num2 > fMinDis + 2f)
+		if (fDisSqr < Fun.GetDisSqr(fMinPointDis) || fDisSqr > fMinDis + 2f)
 
 		{
 
@@ -344,11 +344,11 @@ public class DangerAreaManager
 
 		}
 
-		num2 = Vector3.SqrMagnitude(positionToGet - position);
+		fDisSqr = Vector3.SqrMagnitude(positionToGet - position);
 
 		// Only the single nearest point is kept, always at index 0, so the returned list holds at
 		// most one entry.
-		if (num2 < fMinDis)
+		if (fDisSqr < fMinDis)
 
 		{
 
@@ -368,7 +368,7 @@ public class DangerAreaManager
 
 			}
 
-			fMinDis = num2;
+			fMinDis = fDisSqr;
 
 		}
 
@@ -480,10 +480,10 @@ public class DangerAreaInfo
 
 		{
 
-			float num = Vector3.SqrMagnitude(pos - m_vCenterPos);
+			float fDisSqr = Vector3.SqrMagnitude(pos - m_vCenterPos);
 
 			// Circle zones use m_fWidth as the radius, padded by 0.2.
-			if (!(num < Fun.GetDisSqr(m_fWidth + 0.2f)))
+			if (!(fDisSqr < Fun.GetDisSqr(m_fWidth + 0.2f)))
 
 			{
 
@@ -529,19 +529,19 @@ public class DangerAreaInfo
 
 		float num = Vector3.Distance(vCenterPos, pTagPos);
 
-		Vector3 val = pTagPos - vCenterPos;
+		Vector3 vOffset = pTagPos - vCenterPos;
 
 		// Box test in the area object's local axes; width runs along right, height along forward,
 		// both as full extents.
-		float num2 = Vector3.Dot(val, right);
+		float fRightDis = Vector3.Dot(vOffset, right);
 
-		if (Mathf.Abs(num2) <= m_fWidth * 0.5f)
+		if (Mathf.Abs(fRightDis) <= m_fWidth * 0.5f)
 
 		{
 
-			float num3 = Vector3.Dot(val, forward);
+			float fForwardDis = Vector3.Dot(vOffset, forward);
 
-			if (Mathf.Abs(num3) <= m_fHeight * 0.5f)
+			if (Mathf.Abs(fForwardDis) <= m_fHeight * 0.5f)
 
 			{
 
