@@ -527,8 +527,6 @@ public class DangerAreaInfo
 
 		Vector3 vCenterPos = m_vCenterPos;
 
-		float num = Vector3.Distance(vCenterPos, pTagPos);
-
 		Vector3 vOffset = pTagPos - vCenterPos;
 
 		// Box test in the area object's local axes; width runs along right, height along forward,
