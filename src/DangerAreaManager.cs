@@ -86,7 +86,7 @@ public class DangerAreaManager
 
 		DangerAreaInfo item;
 
-		bool flag = false;
+		bool bInArea = false;
 
 		if (m_szAllDangerAreaInfoList.Count < 1)
 
@@ -151,7 +151,7 @@ public class DangerAreaManager
 
 						}
 
-						flag = true;
+						bInArea = true;
 
 						m_szList.Add(item);
 
@@ -163,7 +163,7 @@ public class DangerAreaManager
 
 		}
 
-		return flag;
+		return bInArea;
 
 	}
 
