@@ -40,9 +40,9 @@ namespace JalveDex
         [Command]
         private void CmdCreateMonster(int nMonsterID, int nLevel, ForceType forceType, Vector3 pos, int nRota)
         {
-            if ((int)forceType < 0 || (int)forceType >= 2)
+            if ((int)forceType < 0 || (int)forceType >= (int)ForceType.End)
             {
-                Debug.LogError($"GM create monster failed. invalid force. monsterId={nMonsterID}, force={(int)forceType}, validRange=[0,{2 - 1}]");
+                Debug.LogError($"GM create monster failed. invalid force. monsterId={nMonsterID}, force={(int)forceType}, validRange=[0,{(int)ForceType.End - 1}]");
                 return;
             }
 
