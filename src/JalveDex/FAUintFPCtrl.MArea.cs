@@ -292,7 +292,7 @@ namespace JalveDex
             int nStartWaveIndex = -100000;
             if (m_szWaveMStartIndex.ContainsKey(nIndex)) nStartWaveIndex = m_szWaveMStartIndex[nIndex];
             int nRotate = 0x00;
-            nRotate += (int)180;
+            nRotate += 180;
             m_pFAUGame.curMonsterWave = nIndex;
             m_pFAUGame.SetSkillCallMonsterStageWaveContext(nIndex + 1, szGroup.Id);
             DRCPNMGBAttAddCfg pMGBCfg = DRCPNMGBAttAddCfg.GetCfg(m_pFAUGame.CurGMCfg.TPId, m_pFAUGame.CurFNode.m_nDepth, nIndex + 1);
