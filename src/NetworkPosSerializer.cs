@@ -17,7 +17,7 @@ public static class NetworkPosSerializer
         writer.WriteVector3(pos.m_vec);
         
         // 写入数据类型（非server，只有0）
-        byte dataType = (byte)0;
+        byte dataType = 0;
         // This writer always sends a data type of 0, so the reader never reads the extra varint
         // for positions written here.
         writer.WriteByte(dataType);        
