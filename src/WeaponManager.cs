@@ -213,7 +213,7 @@ public class WeaponManager
             FightEventHelper.ExecuteWeaponEvent(
                 FightEventHelper.FightEventFormType.WeaponChanged, 
                 m_pPartner.m_TargetableObjectData, 
-                new FEPWeapon(m_pPartner.m_TargetableObjectData, (int)0));
+                new FEPWeapon(m_pPartner.m_TargetableObjectData, 0));
         }
 
         CurWeaponData = new WeaponData(JalveDex.EntityExtension.GenerateSerialId(JalveDex.GameManager.Entity), m_curUseWeapon.weaponXml.m_nModelID, m_pPartner.Id, m_curUseWeapon.weaponXml.m_nWeaponId);
