@@ -293,7 +293,7 @@ namespace TrueSync
                 pHitter.m_playerData.maxDamage = System.Math.Max(pHitter.m_playerData.maxDamage, info.damage);
             }
 
-            uint nAttackNetID = pAttacker != null ? (uint)pAttacker.m_nNetID : 0;
+            uint nAttackNetID = pAttacker != null ? pAttacker.m_nNetID : 0;
             if (pTarget.m_pTargetableObj is Partner partner && partner.playerNetworkEntity != null)
                 partner.playerNetworkEntity.RpcOnDamage(nAttackNetID, info);
             else if (pTarget.m_pTargetableObj is Monster pMonster && pMonster.characterNetworkEntity is MonsterNetworkEntity pMonsterEntity)
