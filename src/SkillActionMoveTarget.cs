@@ -47,7 +47,7 @@ public class SkillActionMoveTarget : SkillActionBase
 
         m_isNavMesh = true;
         m_isFly = ((DRCPNMoveType)ActionCfg.m_nMoveType) == DRCPNMoveType.DirectMove;
-        m_fStartTime = (float)gamePlay.m_time;
+        m_fStartTime = gamePlay.m_time;
 
         // Without a positive sustain time the action could track forever, since
         // IsSustainTimeReached never fires. The flag makes the first OnUpdate end it.
@@ -119,7 +119,7 @@ public class SkillActionMoveTarget : SkillActionBase
             isFly = m_isFly,
             trackTargetY = (DRCPNMoveType)ActionCfg.m_nMoveType == DRCPNMoveType.DirectMove,
             cfgMoveDis = 0,
-            startTime = (float)gamePlay.m_time
+            startTime = gamePlay.m_time
         };
         // If Begin fails, the token is released here and set to Invalid, so StopMoveAndRelease
         // (with a null-safe controller check) will not release it again.
