@@ -53,7 +53,7 @@ namespace TrueSync
 
         public void RefreshClipMaxCache()
         {
-            m_nClipMaxCache = (int)weaponXml.MaxClips();
+            m_nClipMaxCache = weaponXml.MaxClips();
         }
 
         public int GetRemainClipMax() => m_nClipMaxCache;
