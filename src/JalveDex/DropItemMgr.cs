@@ -243,7 +243,7 @@ namespace JalveDex
 
             pData.weaponDic[pos] = data;
             if (data.leftClips < 0)
-                data.SetLeftClips((int)data.weaponXml.MaxClips());
+                data.SetLeftClips(data.weaponXml.MaxClips());
             var sync = up?.GetWeaponSyncDataByPos(pos);
             if (sync != null)
             {
