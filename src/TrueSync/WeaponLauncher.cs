@@ -61,7 +61,7 @@ namespace TrueSync
                 // 设置拥有者为武器系统的拥有者
                 owner = m_parent.weaponSystem.owner,
                 // 设置伤害层
-                damageLayer = (int)m_parent.damageLayer,
+                damageLayer = m_parent.damageLayer,
                 // 创建子弹属性对象
                 attr = new BulletAttr(),
                 // 设置武器对象
@@ -142,7 +142,7 @@ namespace TrueSync
                 // 准备额外参数（如果武器ID大于0）
                 var extraParam = nWeapon <= 0 ? null : new RougeComParmData()
                 {
-                    m_mFormType = (byte)1,
+                    m_mFormType = 1,
                     m_FromUiD   = nWeapon
                 };
 
