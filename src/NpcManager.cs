@@ -198,7 +198,7 @@ public class NpcManager
                             long cur_armor = monsterData.m_pAttr[(int)EAttribute.MaxArmor].m_realValue;
                             long offset = cur_armor * armor_val / finalArmor;
                             // 削弱怪物品质给的属性影响
-                            monsterData.m_pAttr.CoverAttrs((int)EAttribute.MaxArmor, (long)offset);
+                            monsterData.m_pAttr.CoverAttrs((int)EAttribute.MaxArmor, offset);
                             monsterData.m_pAttr.CoverAttrs((int)EAttribute.OriginalArmor, (int)finalArmor);
                         }
                     }
