@@ -728,10 +728,10 @@ internal class PosHelper
                     szSortTag[nTagCount].nSort = ((int)tag.m_TargetableObjectData.m_pAttr.m_nHealthValue);
                     break;
                 case SortType.ShengMingProMax:
-                    szSortTag[nTagCount].nSort = ((int)tag.m_TargetableObjectData.m_pAttr.GetHANowMax_TenThousandth()) * -1;
+                    szSortTag[nTagCount].nSort = tag.m_TargetableObjectData.m_pAttr.GetHANowMax_TenThousandth() * -1;
                     break;
                 case SortType.ShengMingProMin:
-                    szSortTag[nTagCount].nSort = ((int)tag.m_TargetableObjectData.m_pAttr.GetHANowMax_TenThousandth());
+                    szSortTag[nTagCount].nSort = tag.m_TargetableObjectData.m_pAttr.GetHANowMax_TenThousandth();
                     break;
             }
 
