@@ -188,7 +188,7 @@ public class GuangZiHeiDongCtrl : ObjectEntityCtrl
                     continue;
                 }
 
-                if (collideObj.m_TargetableObjectData.m_nFightState != (int)FightState.eAlive)
+                if (collideObj.m_TargetableObjectData.m_nFightState != FightState.eAlive)
                 {
                     continue;
                 }
