@@ -38,7 +38,7 @@ namespace GameHotfix.Game
             switch (id)
             {
                 // 209002 is read from PlayerModel power, not from the items list.
-                case 209002:
+                case ItemID.Power:
                     return PlayerModel.GetPowerNum();
             }
             var itemData = GetItem(id);
@@ -128,19 +128,19 @@ namespace GameHotfix.Game
             {
                 case (int)ItemType.Item:
                     // Power is not stored as an item; AddPower below handles it.
-                    if (id != 209002)
+                    if (id != ItemID.Power)
                     {
                         var item = GetItem(id, true);
                         item.Count += add;
                     }
                     switch (id)
                     {
-                        case 209004://经验
+                        case ItemID.Exp://经验
                             // Experience can cross several level thresholds in one grant, so
                             // levelling repeats until TryLevelUp fails.
                             while (PlayerModel.TryLevelUp()) { }
                             break;
-                        case 209002://体力
+                        case ItemID.Power://体力
                             PlayerModel.AddPower(add, placement);
                             break;
                     }
@@ -162,25 +162,25 @@ namespace GameHotfix.Game
                 // other than power.
                 DispatchEvent(ItemEvent.ItemChange, GetItem(id));
             }
-            if (id == 209001 || id == 209004)
+            if (id == ItemID.Gold || id == ItemID.Exp)
                 PlayerModel.Instance.DispatchEvent(PlayerEvent.RED_DOT_TALENT);
             // Type 2 is compared as a raw number here.
-            if (id == 209001 || cfg.Type == 2)
+            if (id == ItemID.Gold || cfg.Type == 2)
                 PlayerModel.Instance.DispatchEvent(PlayerEvent.RED_DOT_EQUIP);
-            if (id == 209006)
+            if (id == ItemID.GoldKey)
             {
                 ShopModel.Instance.DispatchEvent(ShopEvent.SHOP_KEYGLOF_CHANGE);
             }
             //奖励统计
             switch (id)
             {
-                case 209001:
-                case 209003:
+                case ItemID.Gold:
+                case ItemID.Diamond:
                     AnalyticsModel.Instance.TrackGetCoins(add, placement, id.ToString());
                     break;
-                case 209006:
-                case 209013:
-                case 300001:
+                case ItemID.GoldKey:
+                case ItemID.TalentSkill:
+                case ItemID.RandomBlue:
                     // Reports the balance after the grant.
                     AnalyticsModel.Instance.TrackGetItem(id, placement, GetItemNum(id));
                     break;
@@ -192,7 +192,7 @@ namespace GameHotfix.Game
             // A failed check shows tip 1015 except for power, and spends nothing.
             if (GetItemNum(id) < cost)
             {
-                if (id != 209002)//消耗体力Tips显示购买体力提示，其他物品不足Tips
+                if (id != ItemID.Power)//消耗体力Tips显示购买体力提示，其他物品不足Tips
                 {
                     UITipView.AddTips(1015);
                 }
@@ -204,7 +204,7 @@ namespace GameHotfix.Game
             var item = GetItem(id);
             switch (id)
             {
-                case 209002:
+                case ItemID.Power:
                     PlayerModel.CostPower(placement, cost);
                     break;
                 default:
@@ -217,7 +217,7 @@ namespace GameHotfix.Game
             {
                 DispatchEvent(ItemEvent.ItemChange, item);
             }
-            if (id == 209001)
+            if (id == ItemID.Gold)
             {
                 PlayerModel.Instance.DispatchEvent(PlayerEvent.RED_DOT_ActiveSkill);
                 PlayerModel.Instance.DispatchEvent(PlayerEvent.RED_DOT_TALENT);
@@ -226,13 +226,13 @@ namespace GameHotfix.Game
             //消耗统计
             switch (id)
             {
-                case 209001:
-                case 209003:
+                case ItemID.Gold:
+                case ItemID.Diamond:
                     AnalyticsModel.Instance.TrackCoinsUse(cost, placement, id.ToString());
                     break;
-                case 209006:
-                case 209013:
-                case 300001:
+                case ItemID.GoldKey:
+                case ItemID.TalentSkill:
+                case ItemID.RandomBlue:
                     AnalyticsModel.Instance.TrackUseItem(id, placement);
                     break;
             }
