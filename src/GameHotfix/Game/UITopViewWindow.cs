@@ -165,11 +165,11 @@ namespace GameHotfix.Game
 
             // 209001 is gold, 209003 diamonds, 209013 skill points, matching the cases in
             // UpdateItem.
-            _goldNumText.text = ItemModel.GetItemNum(209001).ToString();
-            _diamondNumText.text = ItemModel.GetItemNum(209003).ToString();
+            _goldNumText.text = ItemModel.GetItemNum(ItemID.Gold).ToString();
+            _diamondNumText.text = ItemModel.GetItemNum(ItemID.Diamond).ToString();
             _levelNum.text = PlayerModel.GetLevel().ToString();
             _expBar.fillAmount = PlayerModel.GetExpProgress();
-            _skillPointNumText.text = ItemModel.GetItemNum(209013).ToString();
+            _skillPointNumText.text = ItemModel.GetItemNum(ItemID.TalentSkill).ToString();
         }
 
         private void UpdateItem(BaseEvent evt)
@@ -179,16 +179,16 @@ namespace GameHotfix.Game
             {
                 // Gold and diamonds animate to the new count; the other items set their text
                 // directly.
-                case 209001: _goldNumText.TweenTextNum(data.Count); break;
-                case 209003: _diamondNumText.TweenTextNum(data.Count); break;
+                case ItemID.Gold: _goldNumText.TweenTextNum(data.Count); break;
+                case ItemID.Diamond: _diamondNumText.TweenTextNum(data.Count); break;
                 // Energy is read from PlayerModel, not from data.Count.
-                case 209002: _powerNumText.text = PlayerModel.GetPowerNum().ToString(); break;
+                case ItemID.Power: _powerNumText.text = PlayerModel.GetPowerNum().ToString(); break;
                 // 209004 changes refresh both level and experience bar.
-                case 209004:
+                case ItemID.Exp:
                     _levelNum.text = PlayerModel.GetLevel().ToString();
                     _expBar.fillAmount = PlayerModel.GetExpProgress();
                     break;
-                case 209013: _skillPointNumText.text = ItemModel.GetItemNum(209013).ToString(); break;
+                case ItemID.TalentSkill: _skillPointNumText.text = ItemModel.GetItemNum(ItemID.TalentSkill).ToString(); break;
             }
         }
     }
