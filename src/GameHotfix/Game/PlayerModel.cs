@@ -37,12 +37,12 @@ namespace GameHotfix.Game
             UserLevelDef cfg = UserLevelConfig.Get(LocalDataManager.PlayerData.level);
             if (cfg != null)
             {
-                int num = ItemModel.GetItemNum(209004);
+                int num = ItemModel.GetItemNum(ItemID.Exp);
                 if (num >= cfg.Exp)
                 {
                     // Experience is consumed only when the cost succeeds, so the level never rises
                     // without paying.
-                    if (ItemModel.Instance.Cost(209004, cfg.Exp))
+                    if (ItemModel.Instance.Cost(ItemID.Exp, cfg.Exp))
                     {
                         LocalDataManager.PlayerData.level++;
                         LocalDataManager.PlayerData.Save();
@@ -68,7 +68,7 @@ namespace GameHotfix.Game
             UserLevelDef cfg = UserLevelConfig.Get(LocalDataManager.PlayerData.level);
             if (cfg != null)
             {
-                int num = ItemModel.GetItemNum(209004);
+                int num = ItemModel.GetItemNum(ItemID.Exp);
                 // Capped at 1 so surplus experience does not overfill the bar; a level with no
                 // config yields 0.
                 return Math.Min(1, num * 1f / cfg.Exp);
@@ -129,22 +129,22 @@ namespace GameHotfix.Game
             List<ItemData> rewards = new List<ItemData>();
             if (gold > 0)
             {
-                rewards.Add(new ItemData(209001, gold));
+                rewards.Add(new ItemData(ItemID.Gold, gold));
             }
 
             if (exp > 0)
             {
-                rewards.Add(new ItemData(209004, exp));
+                rewards.Add(new ItemData(ItemID.Exp, exp));
             }
 
             if (map > 0)
             {
-                rewards.Add(new ItemData(300001, map));
+                rewards.Add(new ItemData(ItemID.RandomBlue, map));
             }
 
             if (equip > 0)
             {
-                rewards.Add(new ItemData(300003, equip));
+                rewards.Add(new ItemData(ItemID.RandomEquip, equip));
             }
 
             return rewards;
@@ -317,7 +317,7 @@ namespace GameHotfix.Game
             }
 
             // Currency 209002 is charged once the daily limit allows the sweep.
-            if (!ItemModel.Instance.Cost(209002, ConstantConfig.Get(1017).Value, "IdleSweep"))
+            if (!ItemModel.Instance.Cost(ItemID.Power, ConstantConfig.Get(1017).Value, "IdleSweep"))
             {
                 UITipView.AddTips(1019);
                 return;
