@@ -163,12 +163,12 @@ namespace GameHotfix.Game
                 case 2:
 
                     List<ItemData> items = new List<ItemData>();
-                    items.Add(new ItemData(209006, 1));
+                    items.Add(new ItemData(ItemID.GoldKey, 1));
                     //金币
-                    items.Add(new ItemData(209001, 2500) );
-                    items.Add(new ItemData(209004, 110));
+                    items.Add(new ItemData(ItemID.Gold, 2500) );
+                    items.Add(new ItemData(ItemID.Exp, 110));
                     items.Add(new ItemData(209007, 1));
-                    items.Add(new ItemData(209013, 10));           
+                    items.Add(new ItemData(ItemID.TalentSkill, 10));           
                     return items;
             }
             return null;
