@@ -45,7 +45,7 @@ namespace GameHotfix.Game
             if (_talentEvt?.Data != null)
             {
                 var status = TalentModel.Instance.GetTalentStatus(_talentEvt.Data);
-                bool coin = ItemModel.CheckItemEnough(209001, _talentEvt.Data.CoinCost);
+                bool coin = ItemModel.CheckItemEnough(ItemID.Gold, _talentEvt.Data.CoinCost);
                 if (status == TalentStatus.Waiting && coin)
                 {
                     TalentModel.Instance.UpgradeTalent();
@@ -95,7 +95,7 @@ namespace GameHotfix.Game
                 _btnUpgrade.gameObject.SetActive(status != TalentStatus.Unlock);
                 _cost.gameObject.SetActive(status != TalentStatus.Unlock);
 
-                bool goldEnough = ItemModel.CheckItemEnough(209001, data.CoinCost);
+                bool goldEnough = ItemModel.CheckItemEnough(ItemID.Gold, data.CoinCost);
                 // The button greys out when the talent is not upgradable yet but stays clickable,
                 // so clicking it shows the matching tip.
                 _btnUpgrade.gameObject.SetGray((status != TalentStatus.Waiting || !goldEnough));
