@@ -297,9 +297,9 @@ namespace GameHotfix.Game
 				int id = costs[i].Key;
 				int cost = costs[i].Value;
 				// Cost id 209001 is treated as gold and shown against the player's held count.
-				if (id == 209001)
+				if (id == ItemID.Gold)
 				{
-					_textGoldNum.text = ItemModel.GetItemNum(209001) + "/" + cost;
+					_textGoldNum.text = ItemModel.GetItemNum(ItemID.Gold) + "/" + cost;
 					var goldEnough = ItemModel.CheckItemEnough(id, cost);
 					_textGoldNum.color = goldEnough ? Color.white : Color.red;
 				}
