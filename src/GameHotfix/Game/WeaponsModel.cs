@@ -969,7 +969,7 @@ namespace GameHotfix.Game
                 int value = list[i].Value;
                 // This id is checked as a plain item count; other costs count only if they are
                 // blueprints, and the max level is not checked here.
-                if (id == 209001)
+                if (id == ItemID.Gold)
                 {
                     bool enough = ItemModel.CheckItemEnough(id, value);
                     if(!enough)
