@@ -588,7 +588,7 @@ namespace GameHotfix.Game
         {
             var dict = new Dictionary<int, ItemData>();
             // Gold is paid out as item 209001 with a count equal to BattleGold.
-            AddReward(new ItemData(209001, BattleGold));
+            AddReward(new ItemData(ItemID.Gold, BattleGold));
             foreach (var item in BattleItems)
             {
                 AddReward(item);
