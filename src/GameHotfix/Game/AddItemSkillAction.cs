@@ -17,7 +17,7 @@ namespace GameHotfix.Game
                 {
                     // Key 209001 drops gold at the target position, with the value truncated to
                     // int.
-                    case 209001:
+                    case ItemID.Gold:
                         DataModelBase<BattleModel>.Instance.AddSkillGold((int)attribution.Value, _targetPos);
                         break;
                 }
