@@ -177,17 +177,17 @@ public class DangerAreaManager
 
 	{
 
-		float num = 2f;
+		float fSpacing = 2f;
 
-		float num2 = 0f;
+		float fRadius = 0f;
 
-		float num3 = 3f;
+		float fRadiusStep = 3f;
 
-		int num4 = 0;
+		int nSampleCount = 0;
 
 		Vector3 vect = default(Vector3);
 
-		float num5 = 1000000f;
+		float fMinDis = 1000000f;
 
 		m_szPosList.Clear();
 
@@ -199,9 +199,9 @@ public class DangerAreaManager
 
 		}
 
-		num2 = fMinRadius;
+		fRadius = fMinRadius;
 
-		num3 = 1f;
+		fRadiusStep = 1f;
 
 		// Forces the outer search radius up to 3 so at least one ring is tried near the centre.
 		if (fMaxRadius < 3f)
@@ -214,21 +214,21 @@ public class DangerAreaManager
 
 		int nSign = 1;
 
-		while (num2 <= fMaxRadius)
+		while (fRadius <= fMaxRadius)
 
 		{
 
 			// A ring of radius 0 is only the centre, so it is tried once and the spacing is left
 			// for the next ring.
-			if (num2 <= 0f)
+			if (fRadius <= 0f)
 
 			{
 
 				vect = Fun.ChangeV3toFloat2Vector3(vCenterPos) + Vector3.up;
 
-				OnSetSafePosSorce(pMe, vect, fMinRadius, fMaxRadius, ref m_szPosList, ref num5, num2);
+				OnSetSafePosSorce(pMe, vect, fMinRadius, fMaxRadius, ref m_szPosList, ref fMinDis, fRadius);
 
-				num2 += num3;
+				fRadius += fRadiusStep;
 
 				continue;
 
@@ -236,48 +236,48 @@ public class DangerAreaManager
 
 			// Beyond radius 30 the spacing widens to 5 so large rings do not produce too many
 			// samples.
-			if (num2 > 30f)
+			if (fRadius > 30f)
 
 			{
 
-				num = 5f;
+				fSpacing = 5f;
 
 			}
 
-			else if (num > num2)
+			else if (fSpacing > fRadius)
 
 			{
 
-				num = num2;
+				fSpacing = fRadius;
 
 			}
 
-			// Angular step whose chord subtends a spacing of num on a ring of radius num2; num is
-			// capped at num2 so the Asin argument stays at most 1 (num 2, radius 10 gives about
-			// 0.201 rad).
-			float num6 = Mathf.Asin(num / num2);
+			// Angular step whose chord subtends fSpacing on a ring of radius fRadius; fSpacing is
+			// capped at fRadius so the Asin argument stays at most 1 (spacing 2, radius 10 gives
+			// about 0.201 rad).
+			float fAngleStep = Mathf.Asin(fSpacing / fRadius);
 
 			// Samples per ring, plus one so the last sample closes the circle; with a step of
 			// 0.201 rad this is 32.
-			num4 = (int)((Mathf.PI * 2f) / num6) + 1;
+			nSampleCount = (int)((Mathf.PI * 2f) / fAngleStep) + 1;
 
-			for (int i = 0; i < num4; i++)
+			for (int i = 0; i < nSampleCount; i++)
 
 			{
 
 				vect = Vector3.zero;
 
-				vect = new Vector3(num2 * Mathf.Sin(num6 * (float)i), 0f, nSign * num2 * Mathf.Cos(num6 * (float)i));
+				vect = new Vector3(fRadius * Mathf.Sin(fAngleStep * (float)i), 0f, nSign * fRadius * Mathf.Cos(fAngleStep * (float)i));
 
 				vect = Fun.ChangeV3toFloat2Vector3(vect);
 
 				vect = Fun.ChangeV3toFloat2Vector3(vCenterPos + vect) + Vector3.up;
 
-				OnSetSafePosSorce(pMe, vect, fMinRadius, fMaxRadius, ref m_szPosList, ref num5, num2);
+				OnSetSafePosSorce(pMe, vect, fMinRadius, fMaxRadius, ref m_szPosList, ref fMinDis, fRadius);
 
 			}
 
-			num2 += num3;
+			fRadius += fRadiusStep;
 
 		}
 
