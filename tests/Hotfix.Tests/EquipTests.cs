@@ -47,12 +47,7 @@ namespace Hotfix.Tests
             Assert.Same(necklaces[0], pack.GetSlotEquip(Equipment.SlotType.Necklace));
 
             // the Equip tab's fuse screen: the worn necklace first, then two more, then Fuse
-            Assert.True(_game.Click("menu/equip"));
-            _game.Frames(5);
-            Assert.True(_game.Click("tab/btnFuse"));
-            _game.Frames(5);
-            var picks = HotfixGameFixture.View("BottomRoot/uiMain/uiFuseView").GetComponentsInChildren<Transform>()
-                .Where(t => t.name == "uiListFuseItem" && t.Find("icon/uiEquipIcon/root/icon").GetComponent<Image>().sprite?.name == "necklace1")
+            var picks = OpenFuseScreenNecklaces()
                 .OrderByDescending(t => t.Find("isWeapon").gameObject.activeSelf).Take(3).ToList();
             foreach (var item in picks) _game.Tap(item.Find("icon/uiEquipIcon/root/click").gameObject, item.position);
             _game.Frames(5);
@@ -90,13 +85,7 @@ namespace Hotfix.Tests
             var pack = LocalDataManager.EquipPackData;
             for (int i = 0; i < 3; i++) ItemModel.Instance.Add("Test", 101051);
             var necklaces = pack.equips.Where(e => e.tid == 101051).OrderByDescending(e => e.uid).Take(3).ToList();
-            Assert.True(_game.Click("menu/equip"));
-            _game.Frames(5);
-            Assert.True(_game.Click("tab/btnFuse"));
-            _game.Frames(5);
-            var picks = HotfixGameFixture.View("BottomRoot/uiMain/uiFuseView").GetComponentsInChildren<Transform>()
-                .Where(t => t.name == "uiListFuseItem" && t.Find("icon/uiEquipIcon/root/icon").GetComponent<Image>().sprite?.name == "necklace1")
-                .Take(3).ToList();
+            var picks = OpenFuseScreenNecklaces().Take(3).ToList();
             Assert.Equal(3, picks.Count);
             foreach (var item in picks) _game.Tap(item.Find("icon/uiEquipIcon/root/click").gameObject, item.position);
             _game.Frames(5);
@@ -110,6 +99,17 @@ namespace Hotfix.Tests
             Assert.Equal(0, slot.childCount);
             Assert.True(_game.Click("uiFuseView/root/bot/btnClose"));
             foreach (var e in necklaces) pack.RemoveEquip(e);
+        }
+
+        /// <summary>The Equip tab's fuse screen, opened; its list cells that show a Silver Necklace.</summary>
+        private System.Collections.Generic.IEnumerable<Transform> OpenFuseScreenNecklaces()
+        {
+            Assert.True(_game.Click("menu/equip"));
+            _game.Frames(5);
+            Assert.True(_game.Click("tab/btnFuse"));
+            _game.Frames(5);
+            return HotfixGameFixture.View("BottomRoot/uiMain/uiFuseView").GetComponentsInChildren<Transform>()
+                .Where(t => t.name == "uiListFuseItem" && t.Find("icon/uiEquipIcon/root/icon").GetComponent<Image>().sprite?.name == "necklace1");
         }
     }
 }
