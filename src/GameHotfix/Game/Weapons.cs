@@ -77,7 +77,7 @@ namespace GameHotfix.Game
 
         private void OnAttributeChange(BaseEvent a = null)
         {
-            // Only attack and hp are written here. The power text is not updated by this method.
+            _power.text = AttributeModel.GetAttributionPower().ToString();
             _attack.text = Mathf.Round(AttributeModel.GetAttribute(AttributeType.Attack)).ToString();
             _hp.text = Mathf.Round(AttributeModel.GetAttribute(AttributeType.MaxHp)).ToString();
         }
