@@ -749,9 +749,6 @@ namespace GameHotfix.Game
                 }
 
                 Equipment fuseEquipment = GetFuseEquipment(_fuse[0]);
-                // The first item keeps its uid and takes the next rarity and the config's FuseId.
-                _fuse[0].rare = fuseEquipment.rare;
-                _fuse[0].tid = fuseEquipment.tid;
                 
                 List<ItemData> result = new List<ItemData>();
                 for (int i = 0; i < _fuse.Count; i++)
@@ -790,6 +787,10 @@ namespace GameHotfix.Game
                         RemoveEquip(_fuse[i]);//移除武器
                 }
                 
+                // The first item keeps its uid and takes the next rarity and the config's FuseId,
+                // once its own refund above is worked out.
+                _fuse[0].rare = fuseEquipment.rare;
+                _fuse[0].tid = fuseEquipment.tid;
                 _fuse[0].lv = lv;//保留的武器级别是最高的级别
 
                 if (isWeapon)
