@@ -101,6 +101,33 @@ namespace Hotfix.Tests
             foreach (var e in necklaces) pack.RemoveEquip(e);
         }
 
+        [Fact]
+        public void TheEquipTabShowsThePlayersPower()
+        {
+            Assert.True(_game.Click("menu/equip"));
+            _game.Frames(5);
+            Assert.Equal(AttributeModel.GetAttributionPower().ToString(),
+                HotfixGameFixture.Text("BottomRoot/uiMain", "SafeArea/views/uiEquipView/top/Weapons/dashboard/power/power"));
+        }
+
+        [Fact]
+        public void AFirstPieceBelowTheTopLevelIsRefundedByItsOwnConfig()
+        {
+            var pack = LocalDataManager.EquipPackData;
+            var kept = pack.equips.ToList();
+            for (int i = 0; i < 3; i++) ItemModel.Instance.Add("Test", 101051);
+            var necklaces = pack.equips.Where(e => e.tid == 101051).OrderByDescending(e => e.uid).Take(3).ToList();
+            necklaces[0].lv = 2;
+            necklaces[1].lv = 3;
+            foreach (var e in necklaces) WeaponsModel.Instance.AddFuse(e);
+
+            var refund = WeaponsModel.Instance.DoFuse();
+            Assert.Contains(refund, d => d.ConfigID == 101051);
+            Assert.DoesNotContain(refund, d => d.ConfigID == 101052);
+            Assert.Equal(3, necklaces[0].lv);
+            foreach (var e in pack.equips.Except(kept).ToList()) pack.RemoveEquip(e);
+        }
+
         /// <summary>The Equip tab's fuse screen, opened; its list cells that show a Silver Necklace.</summary>
         private System.Collections.Generic.IEnumerable<Transform> OpenFuseScreenNecklaces()
         {
