@@ -11,9 +11,8 @@ namespace GameHotfix.Game
 
         public RoundAttributeBuffAction(FighterUnit unit) : base(unit)
         {
-            // The count starts at 1, so the first trigger comes one round early. With Interval 3,
-            // it fires after 2 round changes and then after every 3.
-            _roundCount = 1;
+            // With Interval 3, it fires after every 3 round changes, the first one included.
+            _roundCount = 0;
         }
 
         protected override void AddEffect()
