@@ -78,6 +78,7 @@ public class ObjectPoolManager
 
         if (!pools.TryGetValue(sCfgPath, out var pool))
         {
+            pool = CachePoolManager.Instance.CreatePool(sCfgPath, Resources.Load<GameObject>(sCfgPath));
             pool.isEffectPool = true;
             pools.Add(sCfgPath, pool);
         }
@@ -95,6 +96,8 @@ public class ObjectPoolManager
 
         if (!pools.TryGetValue(path, out var pool))
         {        
+            pool = CachePoolManager.Instance.CreatePool(path, YooAssetCounter.LoadAssetSync<GameObject>(path).GetAssetObject<GameObject>());
+            pools.Add(path, pool);
         }
         GameObject GO = pool.GetInstance(father);     
         
@@ -110,6 +113,8 @@ public class ObjectPoolManager
         }
         if (!pools.TryGetValue(path, out var pool))
         {           
+            pool = CachePoolManager.Instance.CreatePool(path, YooAssetCounter.LoadAssetSync<GameObject>(path).GetAssetObject<GameObject>());
+            pools.Add(path, pool);
         }
         GameObject GO = pool.GetInstance(father);           
         LoadAssetOK(GO, attachBulletData);
@@ -152,6 +157,8 @@ public class ObjectPoolManager
         string assetPath = AssetSrcHelp.PrefabAssetPath(name);
         if(!pools.TryGetValue(name, out var pool))
         {
+            pool = CachePoolManager.Instance.CreatePool(name, YooAssetCounter.LoadAssetSync<GameObject>(assetPath).GetAssetObject<GameObject>());
+            pools.Add(name, pool);
         }
         GameObject GO = pool.GetInstance(father);
         LoadAssetOK(GO,attachBulletData);
