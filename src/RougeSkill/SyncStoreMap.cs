@@ -139,6 +139,7 @@ namespace RougeSkill
         {
             _changes.Clear();
             _storeDataMap.Reset();
+            m_storeDatas.Clear();
         }
         #region member
         private List<JalveDex.BaseChange> _changes = new List<JalveDex.BaseChange>();
