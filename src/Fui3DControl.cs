@@ -107,8 +107,12 @@ public class Fui3DControl
 
     public void ShowModel(string data, object value = null)
     {
-        // Asking again for the path already shown does nothing.
-        if (curr == data) return;
+        // Asking again for the path already shown, or still loading, drops any path queued after it.
+        if (curr == data)
+        {
+            next = null;
+            return;
+        }
         next = data;
         callData = value;
         cleard = false;
