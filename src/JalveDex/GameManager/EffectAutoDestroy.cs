@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace JalveDex.GameManager
+namespace JalveDex
 {
     /// <summary>
     /// Plays a pooled effect and hands it back after autoDestructCheckInterval seconds, either to
